@@ -1,0 +1,17 @@
+using System.ComponentModel;
+
+namespace LorvaTix.Models.Enums
+{
+    /// <summary>
+    /// Explicit values 0 to 2; reordering members keeps stored numbers stable.
+    /// </summary>
+    public enum EnumCalcDivMode
+    {
+        [Description("中心波长")]
+        Center = 0,
+        [Description("权重系数")]
+        Weight = 1,
+        [Description("半波加权")]
+        HalfWeight = 2,
+    }
+}
