@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Builds if needed and starts the program under Mono (under Xvfb only where there is no display).
+set -uo pipefail
+cd "$(dirname "$0")"
+exe=001_ImageSpec/bin/Debug/net48/ImageSpec.exe
+[ -f "$exe" ] || dotnet build ImageSpec.sln -nologo -v q || exit 1
+if [ ! -f "$exe" ]; then
+  echo "ImageSpec.exe is not built yet: the main window (FormUserControl) does not compile yet; see README.md." >&2
+  exit 1
+fi
+export MONO_IOMAP=all
+if [ -z "${DISPLAY:-}" ]; then exec xvfb-run -a mono "$exe" "$@"; else exec mono "$exe" "$@"; fi
