@@ -1,0 +1,40 @@
+// Stand-in for DevExpress.Utils (not DevExpress code): the appearance objects and enums the program sets.
+using System.Drawing;
+
+namespace DevExpress.Utils
+{
+    public enum DefaultBoolean { Default, True, False }
+
+    public enum HorzAlignment { Default, Near, Center, Far }
+
+    public class TextOptions
+    {
+        public HorzAlignment HAlignment { get; set; }
+    }
+
+    public class AppearanceOptions
+    {
+        public bool UseBackColor { get; set; }
+        public bool UseFont { get; set; }
+        public bool UseTextOptions { get; set; }
+    }
+
+    public class AppearanceObject
+    {
+        public Color BackColor { get; set; }
+        public Color ForeColor { get; set; }
+        public Font Font { get; set; }
+        public AppearanceOptions Options { get; } = new AppearanceOptions();
+        public TextOptions TextOptions { get; } = new TextOptions();
+    }
+}
+
+namespace DevExpress.Utils.Animation
+{
+    public enum Transitions { Fade, Slide, Push, Shape, Comb }
+
+    public class TransitionAnimationProperties
+    {
+        public int FrameInterval { get; set; }
+    }
+}
