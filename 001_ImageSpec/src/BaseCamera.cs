@@ -1,11 +1,9 @@
 using Basler.Pylon;
 using LorvaTix.Models;
-using LorvaTix.Models.Constants;
 using LorvaTix.Models.Enums;
 using LorvaTix.Models.Jsons;
 using LorvaTix.Popups;
 using LorvaTix.Tools;
-using DevExpress.Utils.Else;
 using ImageSpec.Properties;
 using ImageSpec.Tools;
 using MvCamCtrl.NET;

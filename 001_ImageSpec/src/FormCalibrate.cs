@@ -1,4 +1,3 @@
-using LorvaTix.Models.Models;
 using LorvaTix.Popups;
 using System;
 using System.Windows.Forms;

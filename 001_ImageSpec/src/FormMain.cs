@@ -2,7 +2,6 @@ using LorvaTix.Popups;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
-using ImageSpec.Models;
 using ImageSpec.Spectral;
 using ImageSpec.UserControls;
 using ImageSpec.Tools;

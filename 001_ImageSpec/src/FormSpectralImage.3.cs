@@ -7,7 +7,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
 using ImageSpec;
-using ImageSpec.Functions;
 using ImageSpec.Tools;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
@@ -39,7 +38,7 @@ namespace ImageSpec
 			{
 				// olock2 is the same lock taken around chart export, so the two never run
 				// together.
-				object obj = this.olock2;
+				object obj = olock2;
 				lock (obj)
 				{
 					string text = this.baseCamera.lEDControl.InnerWhite((byte)this.nudWhite.Value);
@@ -69,7 +68,7 @@ namespace ImageSpec
 		{
 			if (this.chartControl1.Series.Count != 0)
 			{
-				object obj = this.olock2;
+				object obj = olock2;
 				lock (obj)
 				{
 					GlobalData.ExportChartData(this.chartControl1);

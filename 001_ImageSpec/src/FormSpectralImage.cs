@@ -1,23 +1,13 @@
 using AForge;
 using Basler.Pylon;
-using LorvaTix.Base;
-using LorvaTix.Core;
-using LorvaTix.Framework;
-using LorvaTix.Framework.Event;
 using LorvaTix.Globalization;
 using LorvaTix.Models;
 using LorvaTix.Models.Enums;
 using LorvaTix.Popups;
 using DevExpress.Utils;
 using DevExpress.XtraCharts;
-using DevExpress.XtraCharts.Wizard;
-using ImageSpec.Core;
-using ImageSpec.Helper;
-using ImageSpec.Hikvision;
-using ImageSpec.Models;
 using ImageSpec.Properties;
 using ImageSpec.UserControls;
-using ImageSpec.Users.Data;
 using log4net;
 using log4net.Config;
 using Newtonsoft.Json;
@@ -37,9 +27,7 @@ using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
 using Image = System.Drawing.Image;
 using SizeF = System.Drawing.SizeF;
-using Range = DevExpress.XtraCharts.Range;
 using DevExpress.XtraEditors;
-using DevExpress.Data.Access;
 using System.Data.Common;
 
 namespace ImageSpec

@@ -1,4 +1,3 @@
-using LorvaTix.Model.Entity;
 using LorvaTix.Models.Enums;
 using LorvaTix.Popups;
 using LorvaTix.Tools;
@@ -42,25 +41,6 @@ namespace ImageSpec
         float[] currentFData = null;
         int grabedNum = 0;
         bool takePhoto = false;
-        /// <summary>
-        /// 启用曲线
-        /// </summary>
-        private bool EnableShowCurve
-        {
-            set => chxShowCurve.Checked = value;
-        }
-
-        /// <summary>
-        /// 启用暗电流
-        /// </summary>
-        public bool EnableDarkCurrent
-        {
-            set
-            {
-                radioButtonDarkCurrentEnable.Checked = value;
-                radioButtonDarkCurrentDisable.Checked = !value;
-            }
-        }
 
         /// <summary>
         /// 设置按钮使能

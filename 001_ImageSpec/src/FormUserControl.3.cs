@@ -15,23 +15,11 @@ using DevExpress.XtraCharts;
 using ImageSpec.Popups;
 using ImageSpec.UserControls;
 using ImageSpec.Tools;
-using ImageSpec.Services.Enums;
 
 namespace ImageSpec
 {
 	public partial class FormUserControl : Form, IMessageFilter
 	{
-        /// <summary>
-        /// Cube currently shown; every plotting and saving path returns early while this is null.
-        /// </summary>
-        HDR hdr;
-
-        /// <summary>
-        /// Serialises curve rebuilding on point selection against chart export, so an export never
-        /// reads a half-rebuilt series list.
-        /// </summary>
-        private static object olock2 = new object();
-
         /// <summary>
         /// Plots one saved region's spectrum: one chart point per band, with the wavelength on the
         /// X axis. Raw counts are plotted only for non-float cubes (dataType other than 4).

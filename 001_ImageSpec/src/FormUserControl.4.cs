@@ -3,11 +3,9 @@ using AForge.Video;
 using ChartHelper.Drawing;
 using ChartHelper.Series;
 using ChartHelper.Tools;
-using LorvaTix.ImageProc;
 using LorvaTix.Models.Enums;
 using LorvaTix.Popups;
 using LorvaTix.Tools;
-using ColorScience.ChrominanceCorrection;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraCharts;
@@ -32,7 +30,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Timer = System.Windows.Forms.Timer;
-using static ImageSpec.UserControls.UCColorCheck;
 using System.Reflection.Emit;
 
 namespace ImageSpec
@@ -694,7 +691,7 @@ namespace ImageSpec
                 }
             }
 
-            FormCurve form = new FormCurve(xs, ys);
+            ChildForms.FormCurve form = new ChildForms.FormCurve(xs, ys);
             form.ShowDialog();
         }
 

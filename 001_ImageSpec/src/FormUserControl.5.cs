@@ -6,7 +6,6 @@ namespace ImageSpec
 {
     public partial class FormUserControl : Form, IMessageFilter
     {
-        private static object olock2 = new object();
         public struct MyRegion
         {
             public System.Drawing.Rectangle rect;

@@ -1,6 +1,5 @@
 using ImageSpec.Tools;
 using ImageSpec.UserControls;
-using ImageSpec.UserControls.CameraUtil.Camera;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,41 +10,17 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraCharts;
 using System.Threading;
-using ImageSpec.UserControls.CameraUtil;
 using LorvaTix.Tools;
 
 namespace ImageSpec
 {
     public partial class FormUserControl : Form, IMessageFilter
     {
-        FormSimpleSetting formSimpleSetting;
-        public FormDeviceSetting formDeviceSetting;
-        FormMotorSetting formMotorSetting;
-        FormTakePhotos formTakePhotos;
-        FormLens formLens;
 
         private List<MyRegion> selectPoint = new List<MyRegion>();
         private List<int> selectPosition = new List<int>();
 
-        MeasureType measureType;
-
-        bool refreshControl;
-
-        bool isCameraOpened = false;
-        bool isAutoExposureMeasure = false;
-
-
-        HDR hdr;
-
-        bool stopCamera = false;
-        byte[] currentData = null;//缓存一帧数据,用于添加光谱曲线
-        float[] currentFData = null;//缓存一帧数据,用于添加光谱曲线
-
         Pen pen = new Pen(Color.Black);
-
-        int grabedNum = 0;
-
-        bool takePhoto = false;
 
         MyRegion currentRegion;
 

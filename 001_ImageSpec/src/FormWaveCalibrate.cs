@@ -1,4 +1,3 @@
-using LorvaTix.Baslers;
 using LorvaTix.Globalization;
 using LorvaTix.Models;
 using LorvaTix.Models.Enums;
@@ -9,9 +8,7 @@ using DevExpress.XtraBars.Docking;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Card;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraTreeList.Columns;
 using log4net;
 using NPOI.HSSF.UserModel;

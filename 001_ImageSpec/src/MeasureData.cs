@@ -8,15 +8,11 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
-using ImageSpec.Models;
 using ImageSpec.Tools;
-using ImageSpec.Models.Enums;
 using LorvaTix.Tools;
 using LorvaTix.Models.Enums;
 using LorvaTix.Popups;
 using System.Collections.Generic;
-using ImageSpec.Cameras.Tools;
-using LorvaTix.Images.Pictures;
 
 namespace ImageSpec
 {

@@ -1,6 +1,5 @@
 using ImageSpec.UserControls;
 using LorvaTix.Globalization;
-using LorvaTix.Models.DB;
 using LorvaTix.Tools;
 using LorvaTix.Popups;
 using System;

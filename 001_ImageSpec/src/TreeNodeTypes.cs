@@ -1,7 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraTreeList.Nodes;
 using ImageSpec.Tools;
 
 /// <summary>

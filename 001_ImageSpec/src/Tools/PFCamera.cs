@@ -1,5 +1,4 @@
 using Basler.Pylon;
-using ImageSpec.Popups;
 using ImageSpecTrans;
 using System;
 using System.Collections;

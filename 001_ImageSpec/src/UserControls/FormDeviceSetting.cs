@@ -1,5 +1,4 @@
 using Basler.Pylon;
-using ImageSpec.Models.Enums;
 using ImageSpec.Tools;
 using System;
 using System.Collections.Generic;

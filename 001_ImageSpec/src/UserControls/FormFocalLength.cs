@@ -8,7 +8,6 @@ using System.Management;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using ImageSpec.JSON;
 
 namespace ImageSpec.UserControls
 {

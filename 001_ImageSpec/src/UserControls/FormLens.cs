@@ -1,11 +1,7 @@
 using LorvaTix;
-using LorvaTix.ASerialportClass;
-using LorvaTix.ImportFlies;
-using LorvaTix.Jsons;
 using LorvaTix.Models;
 using LorvaTix.Models.Jsons;
 using LorvaTix.Popups;
-using LorvaTix.Properties;
 using ImageSpec.Tools;
 using Newtonsoft.Json;
 using System;
