@@ -833,7 +833,7 @@ namespace ImageSpec
                 // In One mode each pixel is divided by its white reference and scaled by a global
                 // factor. In MultiLine mode the multiplier changes per sensor row, and
                 // WhiteCalibData holds one value per row.
-                if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.One)
+                if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
                 {
                     var factor = defaultSetting.whiteBalanceFactor;
                     for (int i = 0; i < total; i++)
@@ -844,7 +844,7 @@ namespace ImageSpec
                         pbuffer++;
                     }
                 }
-                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.MultiLine)
+                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteCalibData)
                 {
                     fixed (float* whiteCalibData = WhiteCalibData)
                     {
@@ -890,7 +890,7 @@ namespace ImageSpec
                 ushort* pbuffer = (ushort*)buffer;
                 float* pdataBuffer = pdataby;
                 float* pWhiteBalanceData = whiteBalanceData;
-                if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.One)
+                if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
                 {
                     var factor = defaultSetting.whiteBalanceFactor;
                     for (int i = 0; i < total; i++)
@@ -901,7 +901,7 @@ namespace ImageSpec
                         pbuffer++;
                     }
                 }
-                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.MultiLine)
+                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteCalibData)
                 {
                     fixed (float* whiteCalibData = WhiteCalibData)
                     {
@@ -930,14 +930,14 @@ namespace ImageSpec
             {
                 return null;
             }
-            if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.One)
+            if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
             {
                 for (int i = 0; i < total; i++)
                 {
                     dataBy[i] = sData[i] / userData.WhiteBlanceLineData.Data[i] * defaultSetting.whiteBalanceFactor;
                 }
             }
-            else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.MultiLine)
+            else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteCalibData)
             {
                 for (int i = 0; i < baslerHeight; i++)
                 {
@@ -963,14 +963,14 @@ namespace ImageSpec
             {
                 return null;
             }
-            if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.One)
+            if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
             {
                 for (int i = 0; i < total; i++)
                 {
                     dataBy[i] = sData[i] / userData.WhiteBalanceFaceData.Data[displayedIndex][i] * defaultSetting.whiteBalanceFactor;
                 }
             }
-            else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.MultiLine)
+            else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteCalibData)
             {
                 for (int i = 0; i < baslerHeight; i++)
                 {
@@ -999,14 +999,14 @@ namespace ImageSpec
                     whiteBalanceData[i * baslerWidth + j] = userData.ReflexAdjustData[i];
                 }
             }
-            if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.One)
+            if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
             {
                 for (int i = 0; i < total; i++)
                 {
                     dataBy[i] = sData[i] / whiteBalanceData[i] * defaultSetting.whiteBalanceFactor;
                 }
             }
-            else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.MultiLine)
+            else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteCalibData)
             {
                 for (int i = 0; i < baslerHeight; i++)
                 {
@@ -1199,7 +1199,7 @@ namespace ImageSpec
                                 return;
                             }
                         }
-                        if (defaultSetting.AdjustType == EnumAdjustType.LineArray)
+                        if (defaultSetting.AdjustType == EnumAdjustType.Line)
                         {
                             if (userData.WhiteBlanceLineData == null)
                             {
@@ -1208,7 +1208,7 @@ namespace ImageSpec
                                 return;
                             }
                         }
-                        else if (defaultSetting.AdjustType == EnumAdjustType.FocalPlaneArray)
+                        else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                         {
                             if (userData.WhiteBalanceFaceData == null)
                             {
@@ -1226,11 +1226,11 @@ namespace ImageSpec
                                 return;
                             }
                         }
-                        if (defaultSetting.AdjustType == EnumAdjustType.LineArray)
+                        if (defaultSetting.AdjustType == EnumAdjustType.Line)
                         {
                             dataBy = WhiteBalanceCal(sData);
                         }
-                        else if (defaultSetting.AdjustType == EnumAdjustType.FocalPlaneArray)
+                        else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                         {
                             dataBy = WhiteBalanceFaceCal(sData, displayedIndex);
                         }
@@ -2264,7 +2264,7 @@ namespace ImageSpec
                     }
                     if (defaultSetting.deviceType == EnumDeviceType.FS2X || defaultSetting.deviceType == EnumDeviceType.FS5XImaging)
                     {
-                        if (defaultSetting.deviceUseType == EnumDeviceUseType.Spax2x)
+                        if (defaultSetting.deviceUseType == EnumDeviceUseType.ImageSpec)
                         {
                             return DeviceImageSpecUseTypeConnect();
                         }
@@ -3228,7 +3228,7 @@ namespace ImageSpec
             }
             else
             {
-                if (defaultSetting.deviceUseType == EnumDeviceUseType.Spax2x)
+                if (defaultSetting.deviceUseType == EnumDeviceUseType.ImageSpec)
                 {
                     Hdr.LensAdjustMode = EnumLensAdjustMode.Curve;
                 }
@@ -3304,14 +3304,14 @@ namespace ImageSpec
                     {
                         if (defaultSetting.EnableWhiteBalance)
                         {
-                            if (defaultSetting.AdjustType == EnumAdjustType.LineArray)
+                            if (defaultSetting.AdjustType == EnumAdjustType.Line)
                             {
                                 if (userData.WhiteBlanceLineData == null || userData.WhiteBlanceLineData.Data == null || userData.WhiteBlanceLineData.Data.Length != baslerWidth * baslerHeight)
                                 {
                                     return ExFun.ToLanguage("key_calibrate_the_white_balance_first");
                                 }
                             }
-                            else if (defaultSetting.AdjustType == EnumAdjustType.FocalPlaneArray)
+                            else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                             {
                                 if (userData.WhiteBalanceFaceData == null || userData.WhiteBalanceFaceData.Data == null || userData.WhiteBalanceFaceData.Data[0].Length != baslerWidth * baslerHeight)
                                 {
@@ -3482,7 +3482,7 @@ namespace ImageSpec
 
                 // 开启定定线处理
                 error = string.Empty;
-                if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.MultiLine)
+                if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteCalibData)
                 {
                     WhiteCalibData = new float[baslerHeight];
                     error = defaultSetting.GetWhiteCalibData(WhiteCalibData, userData);

@@ -1110,7 +1110,7 @@ namespace ImageSpec
         }
         public string OriginalNum { get; set; } // 定标单个水平坐标
         public string InstrumentSerial { get; set; } // 定标的仪器序列号
-        public bool isTranslationStage => this.deviceType == EnumDeviceType.FS2X || this.deviceType == EnumDeviceType.FS5XImaging || GlobalData.defaultSetting.motorType == EnumMotorType.Line;
+        public bool isTranslationStage => this.deviceType == EnumDeviceType.FS2X || this.deviceType == EnumDeviceType.FS5XImaging || GlobalData.defaultSetting.motorType == EnumMotorType.TranslationStage;
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>

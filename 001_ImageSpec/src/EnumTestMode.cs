@@ -10,5 +10,6 @@ namespace ImageSpec
         /// </summary>
         SCI,
         SCE,
+        Image, /* 图像 */
     }
 }

@@ -44,7 +44,11 @@ namespace ImageSpec
         /// <summary>
         /// 框架
         /// </summary>
-        Frame
+        Frame,
+        /// <summary>
+        /// CS3510FA
+        /// </summary>
+        CS3510FA
     }
     #endregion
 

@@ -34,6 +34,11 @@ namespace ImageSpec
             this.pictureOrigin.PictureMouseEnter += (o, e) => { picParent = pictureOrigin; };
             InitTable2();
         }
+        public FormAutoSeparation(MeasureData measureData, Bitmap originBmp, Action<PickData> clusterData) : this()
+        {
+            ClusterData = clusterData;
+            SetMeasureData(measureData, originBmp);
+        }
         public MeasureData measureData
         {
             get

@@ -541,8 +541,8 @@ namespace ImageSpec
 
             // Each radio pair is set from a single setting, so exactly one button per pair is
             // checked after a refresh.
-            rdoWBFactor.Checked = defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.Factory;
-            rdoWBRef.Checked = defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.File;
+            rdoWBFactor.Checked = defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor;
+            rdoWBRef.Checked = defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteCalibData;
 
             radioButtonAdjustTypeLine.Checked = defaultSetting.AdjustType == EnumAdjustType.Line;
             radioButtonAdjustTypeFace.Checked = defaultSetting.AdjustType == EnumAdjustType.Face;

@@ -241,7 +241,7 @@ namespace ImageSpec
             try
             {
                 string msg;
-                if (MVCamera.GetDeviceType() == DeviceType.none)
+                if (MVCamera.GetDeviceType() == 0)
                     return MultiLanguage.ToMultiLanguage("相机未连接");
                 if (baseCamera == null)
                     return MultiLanguage.ToMultiLanguage("相机未连接");
@@ -285,7 +285,7 @@ namespace ImageSpec
                 if (type != MeasureType.BlackCalibrate && type != MeasureType.WhiteCalibrate)
                 {
                     TimeSpan timeSpan;
-                    if (GlobalData.userData.testMode == TTestMode.RS_SCI)
+                    if (GlobalData.userData.testMode == EnumTestMode.SCI)
                         timeSpan = DateTime.Now.Subtract(GlobalData.userData.LastBlackTime);
                     else
                         timeSpan = DateTime.Now.Subtract(GlobalData.userData.LastBlackTime_SCE);
@@ -311,7 +311,7 @@ namespace ImageSpec
                     // skipped, so one run never asks for both calibrations.
                     if (type != MeasureType.BlackCalibrate && type != MeasureType.WhiteCalibrate)
                     {
-                        if (GlobalData.userData.testMode == TTestMode.RS_SCI)
+                        if (GlobalData.userData.testMode == EnumTestMode.SCI)
                             timeSpan = DateTime.Now.Subtract(GlobalData.userData.LastWhiteTime);
                         else
                             timeSpan = DateTime.Now.Subtract(GlobalData.userData.LastWhiteTime_SCE);
@@ -357,7 +357,7 @@ namespace ImageSpec
 
                 // In slow mode, a measurement that produced no data is cleared instead of being
                 // left as an empty image.
-                if (GlobalData.userData.testSpeed == TestSpeed.Slow)
+                if (GlobalData.userData.testSpeed == EnumTestSpeed.HighQuality)
                 {
                     if (type == MeasureType.Measure || type == MeasureType.VerifyMeasure)
                     {
@@ -1037,7 +1037,7 @@ b:";
         private void btnCluster_Click(object sender, EventArgs e)
         {
             if (measureData == null) return;
-            var frm = new FormCluster(measureData, originBmp, ClusterData);
+            var frm = new FormAutoSeparation(measureData, originBmp, ClusterData);
             frm.ShowDialog();
         }
 

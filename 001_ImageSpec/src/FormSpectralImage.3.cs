@@ -177,7 +177,7 @@ namespace ImageSpec
 
 		private void rdoFastTest_CheckedChanged(object sender, EventArgs e)
 		{
-			this.userData.testSpeed = (this.rdoFastTest.Checked ? EnumTestSpeed.FAST : EnumTestSpeed.SLOW);
+			this.userData.testSpeed = (this.rdoFastTest.Checked ? EnumTestSpeed.Fast : EnumTestSpeed.HighQuality);
 		}
 
 		private void chxInnerWhite_CheckedChanged(object sender, EventArgs e)

@@ -303,7 +303,7 @@ namespace ImageSpec
             //图像参数对话框
             formDeviceSetting = new UserControls.FormDeviceSetting();
             formDeviceSetting.showMode = true;
-            formDeviceSetting.SetFont();
+            formDeviceSetting.SetFont(true, null);
             // ImageHeight is hidden from the device settings panel, so it cannot be edited here.
             formDeviceSetting.HideItems = new List<string>() { "ImageHeight" };
 
@@ -709,7 +709,7 @@ namespace ImageSpec
             list.Add(defaultSetting.fitCaliberInfo);
             list.Add(defaultSetting.verifyCaliberInfo);
             ShowCaliber(dataGridView2, list);
-            nudLaserPosition.Value = defaultSetting.laserPosition;
+            nudLaserPosition.Value = (decimal)defaultSetting.laserPosition;
             chxEnabledLaser.Checked = defaultSetting.EnableLaser;
             chxLedControl.Checked = defaultSetting.ledControl;
             chxCaliberTimer.Checked = defaultSetting.caliberTimer;

@@ -110,10 +110,10 @@ namespace ImageSpec
             this.rdoManual.Checked = GlobalData.defaultSetting.ledManual;
             this.radioButtonDarkCurrentEnable.Checked = GlobalData.defaultSetting.EnableDarkCurrent;
             this.radioButtonDarkCurrentDisable.Checked = !GlobalData.defaultSetting.EnableDarkCurrent;
-            this.rdoWBFactor.Checked = GlobalData.defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.color;
-            this.rdoWBRef.Checked = GlobalData.defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.spec;
-            this.radioButtonAdjustTypeLine.Checked = GlobalData.defaultSetting.AdjustType == EnumAdjustType.line;
-            this.radioButtonAdjustTypeFace.Checked = GlobalData.defaultSetting.AdjustType == EnumAdjustType.face;
+            this.rdoWBFactor.Checked = GlobalData.defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor;
+            this.rdoWBRef.Checked = GlobalData.defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteCalibData;
+            this.radioButtonAdjustTypeLine.Checked = GlobalData.defaultSetting.AdjustType == EnumAdjustType.Line;
+            this.radioButtonAdjustTypeFace.Checked = GlobalData.defaultSetting.AdjustType == EnumAdjustType.Face;
             this.nudWBFactor.Value = (decimal)(GlobalData.defaultSetting.whiteBalanceFactor);
         }
 
@@ -489,7 +489,7 @@ namespace ImageSpec
                         // The stored white balance data checked is the one for the current adjust
                         // type, line or face, and it also has to match the binning; multiFace has
                         // no check here.
-                        if (defaultSetting.AdjustType == EnumAdjustType.line)
+                        if (defaultSetting.AdjustType == EnumAdjustType.Line)
                         {
                             if (userData.WhiteBlanceLineData != null && userData.WhiteBlanceLineData.Data != null)
                             {
@@ -505,7 +505,7 @@ namespace ImageSpec
                                 }
                             }
                         }
-                        else if (defaultSetting.AdjustType == EnumAdjustType.face)
+                        else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                         {
                             if (userData.WhiteBalanceFaceData != null && userData.WhiteBalanceFaceData.Data != null)
                             {
@@ -787,7 +787,7 @@ namespace ImageSpec
         {
             // Multi-face calibration works on the current preview image, so it needs an image but
             // no open camera; line and face calibration need an open camera and start a capture.
-            if (defaultSetting.AdjustType == EnumAdjustType.multiFace)
+            if (defaultSetting.AdjustType == EnumAdjustType.Area)
             {
                 if (picturePreview.Image == null)
                 {
@@ -826,11 +826,11 @@ namespace ImageSpec
                 if (MessageBox.Show(ExFun.ToLanguage("key_start_reflect_calibration"),
                     ExFun.ToLanguage("key_tip"), MessageBoxButtons.YesNo, MessageBoxIcon.Question)
                     != System.Windows.Forms.DialogResult.Yes) return;        //开始反射校验
-                if (defaultSetting.AdjustType == EnumAdjustType.line)
+                if (defaultSetting.AdjustType == EnumAdjustType.Line)
                 {
                     StartCamera(MeasureType.WhiteBalanceCalibrate);
                 }
-                else if (defaultSetting.AdjustType == EnumAdjustType.face)
+                else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                 {
                     StartCamera(MeasureType.WhiteBalanceFaceCalibrate);
                 }

@@ -295,7 +295,7 @@ namespace ImageSpec
             newRow["颜色"] = "";
 
             // Any angle other than Angle10 is labelled 2.
-            var angle=GlobalData.userData.angle== EnumAngle.Angle10 ? "10" : "2";
+            var angle=GlobalData.userData.angle== EnumAngle.TenDegree ? "10" : "2";
             newRow["光源/角度"] = $"{GlobalData.userData.light}/{angle}";
 
             newRow["L"] = Math.Round(pickData.dataL, 2);

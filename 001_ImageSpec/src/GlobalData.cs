@@ -123,27 +123,27 @@ namespace ImageSpec
             userData.SetCaliber(defaultSetting.caliberInfos);
             if (!Enum.IsDefined(typeof(LorvaTix.Models.Enums.EnumAngle), userData.angle))
             {
-                userData.angle = LorvaTix.Models.Enums.EnumAngle.H10D;
+                userData.angle = LorvaTix.Models.Enums.EnumAngle.TenDegree;
 
             }
             var previewHdr = baseCamera?.previewHdr;
             baseCamera?.CloseCamera();
-            if (defaultSetting.deviceType == LorvaTix.Models.Enums.EnumDeviceType.FS2 || defaultSetting.deviceType == LorvaTix.Models.Enums.EnumDeviceType.FS2X)
+            if (defaultSetting.deviceType == EnumDeviceType.FS1X || defaultSetting.deviceType == EnumDeviceType.FS2X)
             {
                 if (MVCamera.GetDeviceType() == 1)
                 {
-                    defaultSetting.cameraType = LorvaTix.Models.Enums.EnumCameraType.MVCamera;
+                    defaultSetting.cameraType = EnumCameraType.MVCamera;
                     baseCamera = new MVCamera(defaultSetting);
                 }
                 else
                 {
-                    defaultSetting.cameraType = LorvaTix.Models.Enums.EnumCameraType.Basler;
+                    defaultSetting.cameraType = EnumCameraType.Basler;
                     baseCamera = new BaslerCamera(defaultSetting);
                 }
                 
             }
             else if (
-                defaultSetting.deviceType == LorvaTix.Models.Enums.EnumDeviceType.FS5X || defaultSetting.deviceType == LorvaTix.Models.Enums.EnumDeviceType.FS5XImaging
+                defaultSetting.deviceType == EnumDeviceType.FS5X || defaultSetting.deviceType == EnumDeviceType.FS5XImaging
                 )
             {
                 PFCamera pfCamera = new PFCamera(defaultSetting);
@@ -152,17 +152,17 @@ namespace ImageSpec
                 int toupCameraCount = toupCamera.EnumDevices().Length;
                 if (toupCameraCount > 0)
                 {
-                    defaultSetting.cameraType = LorvaTix.Models.Enums.EnumCameraType.ToupCamera;
+                    defaultSetting.cameraType = EnumCameraType.ToupCamera;
                     baseCamera = toupCamera;
                 }
                 else if (PfCameraCount > 0)
                 {
-                    defaultSetting.cameraType = LorvaTix.Models.Enums.EnumCameraType.PFCamera;
+                    defaultSetting.cameraType = EnumCameraType.PFCamera;
                     baseCamera = pfCamera;
                 }
                 else
                 {
-                    defaultSetting.cameraType = LorvaTix.Models.Enums.EnumCameraType.EtherCamera;
+                    defaultSetting.cameraType = EnumCameraType.EtherCamera;
                     baseCamera = new EtherCamera(defaultSetting);
                 }
             }
@@ -187,9 +187,9 @@ namespace ImageSpec
                 {
                     return;
                 }
-                if (type == MeasureType.DarkCalibrate)
+                if (type == MeasureType.BlackCalibrate)
                 {
-                    if (userData.testMode == Sce.Normal)
+                    if (userData.testMode == EnumTestMode.SCI)
                     {
                         userData.blackData = data;
                     }
@@ -202,7 +202,7 @@ namespace ImageSpec
                 }
                 else if (type == MeasureType.WhiteCalibrate)
                 {
-                    if (userData.testMode == Sce.Normal)
+                    if (userData.testMode == EnumTestMode.SCI)
                     {
                         userData.whiteData = data;
                     }
@@ -228,7 +228,7 @@ namespace ImageSpec
                 }
                 formUI?.BeginInvoke(new Action(() =>
                 {
-                    if (type == MeasureType.DarkCalibrate || type == MeasureType.WhiteCalibrate)
+                    if (type == MeasureType.BlackCalibrate || type == MeasureType.WhiteCalibrate)
                     {
                         if (formCalibrate == null || formCalibrate.IsDisposed)
                         {

@@ -278,13 +278,13 @@ namespace ImageSpec
                         {
                             ReadByte(pSData, CalcPosition(point.X) * bandLength, bandLength);
                             float[] FData = null;
-                            if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.Manual)
+                            if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
                             {
                                 if (defaultSetting.AdjustType == EnumAdjustType.Line)
                                 {
                                     FData = WhiteBalanceCal(pSData, userData.WhiteBlanceLineData.Data, defaultSetting.whiteBalanceFactor);
                                 }
-                                else if (defaultSetting.AdjustType == EnumAdjustType.Lattice)
+                                else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                                 {
                                     if (userData.WhiteBalanceFaceData == null || userData.WhiteBalanceFaceData.Data == null)
                                     {
@@ -297,7 +297,7 @@ namespace ImageSpec
                                         FData = WhiteBalanceCal(pSData, userData.WhiteBalanceFaceData.Data.Count < lines ? userData.WhiteBalanceFaceData.Data[userData.WhiteBalanceFaceData.Data.Count - 1] : userData.WhiteBalanceFaceData.Data[(int)point.X], defaultSetting.whiteBalanceFactor);
                                     }
                                 }
-                                else if (defaultSetting.AdjustType == EnumAdjustType.Reflex)
+                                else if (defaultSetting.AdjustType == EnumAdjustType.Area)
                                 {
                                     FData = WhiteBalanceCal(pSData, ReflexAdjustData2, defaultSetting.whiteBalanceFactor);
                                 }
@@ -308,7 +308,7 @@ namespace ImageSpec
                                 {
                                     FData = WhiteBalanceCal(pSData, userData.WhiteBlanceLineData.Data, WhiteCalibData);
                                 }
-                                else if (defaultSetting.AdjustType == EnumAdjustType.Lattice)
+                                else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                                 {
                                     if (userData.WhiteBalanceFaceData == null || userData.WhiteBalanceFaceData.Data == null)
                                     {
@@ -319,7 +319,7 @@ namespace ImageSpec
                                         FData = WhiteBalanceCal(pSData, userData.WhiteBalanceFaceData.Data.Count < lines ? userData.WhiteBalanceFaceData.Data[userData.WhiteBalanceFaceData.Data.Count - 1] : userData.WhiteBalanceFaceData.Data[(int)point.X], WhiteCalibData);
                                     }
                                 }
-                                else if (defaultSetting.AdjustType == EnumAdjustType.Reflex)
+                                else if (defaultSetting.AdjustType == EnumAdjustType.Area)
                                 {
                                     FData = WhiteBalanceCal(pSData, ReflexAdjustData2, WhiteCalibData);
                                 }
@@ -361,7 +361,7 @@ namespace ImageSpec
             if (sData != null)
             {
                 float[] FData2 = null;
-                if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.Manual)
+                if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
                 {
                     if (defaultSetting.AdjustType == EnumAdjustType.Line)
                     {
@@ -370,7 +370,7 @@ namespace ImageSpec
                             FData2 = WhiteBalanceCal(sData, userData.WhiteBlanceLineData.Data, defaultSetting.whiteBalanceFactor);
                         }
                     }
-                    else if (defaultSetting.AdjustType == EnumAdjustType.Lattice)
+                    else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                     {
                         // The lattice row is chosen by the rectangle's first line.
                         if (userData.WhiteBalanceFaceData != null && userData.WhiteBalanceFaceData.Data != null && rect.X <= userData.WhiteBalanceFaceData.Data.Count)
@@ -378,7 +378,7 @@ namespace ImageSpec
                             FData2 = WhiteBalanceCal(sData, userData.WhiteBalanceFaceData.Data[rect.X], defaultSetting.whiteBalanceFactor);
                         }
                     }
-                    else if (defaultSetting.AdjustType == EnumAdjustType.Reflex)
+                    else if (defaultSetting.AdjustType == EnumAdjustType.Area)
                     {
                         if (userData.ReflexAdjustData != null && userData.ReflexAdjustData.Length == bands)
                         {
@@ -406,14 +406,14 @@ namespace ImageSpec
                             FData2 = WhiteBalanceCal(sData, userData.WhiteBlanceLineData.Data, WhiteCalibData);
                         }
                     }
-                    else if (defaultSetting.AdjustType == EnumAdjustType.Lattice)
+                    else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                     {
                         if (userData.WhiteBalanceFaceData != null && userData.WhiteBalanceFaceData.Data != null && rect.X <= userData.WhiteBalanceFaceData.Data.Count)
                         {
                             FData2 = WhiteBalanceCal(sData, userData.WhiteBalanceFaceData.Data[rect.X], WhiteCalibData);
                         }
                     }
-                    else if (defaultSetting.AdjustType == EnumAdjustType.Reflex)
+                    else if (defaultSetting.AdjustType == EnumAdjustType.Area)
                     {
                         if (userData.ReflexAdjustData != null && userData.ReflexAdjustData.Length == bands)
                         {
@@ -1278,7 +1278,7 @@ namespace ImageSpec
                                 {
                                     return Tools.ExFun.ToLanguage("key_calibrate_the_white_balance_first");
                                 }
-                                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.Manual)
+                                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
                                 {
                                     if (FData == null)
                                     {
@@ -1289,7 +1289,7 @@ namespace ImageSpec
                                         FData = WhiteBalanceCal(FData, userData.WhiteBlanceLineData.Data, defaultSetting.whiteBalanceFactor);
                                     }
                                 }
-                                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.Auto)
+                                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteCalibData)
                                 {
                                     if (FData == null)
                                     {
@@ -1301,13 +1301,13 @@ namespace ImageSpec
                                     }
                                 }
                             }
-                            else if (defaultSetting.AdjustType == EnumAdjustType.Lattice)
+                            else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                             {
                                 if (userData.WhiteBalanceFaceData == null || userData.WhiteBalanceFaceData.Data[0].Length != samples * bands)
                                 {
                                     return Tools.ExFun.ToLanguage("key_calibrate_the_white_balance_first");
                                 }
-                                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.Manual)
+                                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
                                 {
                                     if (FData == null)
                                     {
@@ -1321,7 +1321,7 @@ namespace ImageSpec
                                         FData = WhiteBalanceCal(FData, userData.WhiteBalanceFaceData.Data.Count < lines ? userData.WhiteBalanceFaceData.Data[userData.WhiteBalanceFaceData.Data.Count - 1] : userData.WhiteBalanceFaceData.Data[k], defaultSetting.whiteBalanceFactor);
                                     }
                                 }
-                                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.Auto)
+                                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteCalibData)
                                 {
                                     if (FData == null)
                                     {
@@ -1333,13 +1333,13 @@ namespace ImageSpec
                                     }
                                 }
                             }
-                            else if (defaultSetting.AdjustType == EnumAdjustType.Reflex)
+                            else if (defaultSetting.AdjustType == EnumAdjustType.Area)
                             {
                                 if (userData.ReflexAdjustData == null || userData.ReflexAdjustData.Length != bands)
                                 {
                                     return Tools.ExFun.ToLanguage("key_calibrate_the_white_balance_first");
                                 }
-                                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.Manual)
+                                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
                                 {
                                     // Reflex data holds one value per band. It is repeated across
                                     // all samples to match the samples * bands layout that
@@ -1366,7 +1366,7 @@ namespace ImageSpec
                                     }
 
                                 }
-                                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.Auto)
+                                else if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteCalibData)
                                 {
                                     float[] ReflexAdjustData = new float[bands * samples];
                                     if (userData.ReflexAdjustData != null && userData.ReflexAdjustData.Length == bands)
@@ -1480,14 +1480,14 @@ namespace ImageSpec
                         return Tools.ExFun.ToLanguage("key_calibrate_the_white_balance_first");
                     }
                 }
-                if (defaultSetting.AdjustType == EnumAdjustType.Lattice)
+                if (defaultSetting.AdjustType == EnumAdjustType.Face)
                 {
                     if (userData.WhiteBalanceFaceData == null || userData.WhiteBalanceFaceData.Data[0].Length != samples * bands)
                     {
                         return Tools.ExFun.ToLanguage("key_calibrate_the_white_balance_first");
                     }
                 }
-                if (defaultSetting.AdjustType == EnumAdjustType.Reflex)
+                if (defaultSetting.AdjustType == EnumAdjustType.Area)
                 {
                     if (userData.ReflexAdjustData == null || userData.ReflexAdjustData.Length != bands)
                     {
@@ -1526,13 +1526,13 @@ namespace ImageSpec
                         }
                         ReadByte(pSData, i * bandLength, pSData.Length);
                         float[] FData = null;
-                        if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.Manual)
+                        if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
                         {
                             if (defaultSetting.AdjustType == EnumAdjustType.Line)
                             {
                                 FData = WhiteBalanceCal(pSData, userData.WhiteBlanceLineData.Data, defaultSetting.whiteBalanceFactor);
                             }
-                            else if (defaultSetting.AdjustType == EnumAdjustType.Lattice)
+                            else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                             {
                                 if (userData.WhiteBalanceFaceData == null || userData.WhiteBalanceFaceData.Data == null)
                                 {
@@ -1543,7 +1543,7 @@ namespace ImageSpec
                                     FData = WhiteBalanceCal(pSData, userData.WhiteBalanceFaceData.Data.Count < lines ? userData.WhiteBalanceFaceData.Data[userData.WhiteBalanceFaceData.Data.Count - 1] : userData.WhiteBalanceFaceData.Data[(int)i], defaultSetting.whiteBalanceFactor);
                                 }
                             }
-                            else if (defaultSetting.AdjustType == EnumAdjustType.Reflex)
+                            else if (defaultSetting.AdjustType == EnumAdjustType.Area)
                             {
                                 float[] ReflexAdjustData = new float[bands * samples];
                                 if (userData.ReflexAdjustData != null && userData.ReflexAdjustData.Length == bands)
@@ -1566,7 +1566,7 @@ namespace ImageSpec
                             {
                                 FData = WhiteBalanceCal(pSData, userData.WhiteBlanceLineData.Data, WhiteCalibData);
                             }
-                            else if (defaultSetting.AdjustType == EnumAdjustType.Lattice)
+                            else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                             {
                                 if (userData.WhiteBalanceFaceData == null || userData.WhiteBalanceFaceData.Data == null)
                                 {
@@ -1577,7 +1577,7 @@ namespace ImageSpec
                                     FData = WhiteBalanceCal(pSData, userData.WhiteBalanceFaceData.Data.Count < lines ? userData.WhiteBalanceFaceData.Data[userData.WhiteBalanceFaceData.Data.Count - 1] : userData.WhiteBalanceFaceData.Data[(int)i], WhiteCalibData);
                                 }
                             }
-                            else if (defaultSetting.AdjustType == EnumAdjustType.Reflex)
+                            else if (defaultSetting.AdjustType == EnumAdjustType.Area)
                             {
                                 float[] ReflexAdjustData = new float[bands * samples];
                                 if (userData.ReflexAdjustData != null && userData.ReflexAdjustData.Length == bands)

@@ -152,7 +152,7 @@ namespace ImageSpec
         public EnumTestMode testMode;
         public EnumTestSpeed testSpeed;
         public EnumLightSource light = EnumLightSource.D65;
-        public EnumAngle angle = EnumAngle.Angle_10;
+        public EnumAngle angle = EnumAngle.TenDegree;
         private bool enableTolerance;
         public event PropertyChangedEventHandler PropertyChanged;
         private float autoTolerance = 2.0f;

@@ -75,7 +75,7 @@ namespace ColorScience
 
         public MyColor (float[] _dataRef, int illu = 4, int angle = 10)
         {
-            UV_Mode = EnumUVMode.One;
+            UV_Mode = EnumUVMode.UV;
             MeasureMode = EnumMeasureMode.Sample;
             LightSource = illu;
             Angle = angle;

@@ -189,10 +189,10 @@ namespace ImageSpec.Spectral
             // whiteFaceData is never filled and stays all zero, so every non-hand coefficient
             // below is 0 divided by the reference.
             float[] whiteFaceData = new float[Hdr.Bands];
-            if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.hand)
+            if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
             {
                 //取正中间
-                if (defaultSetting.AdjustType == EnumAdjustType.time)
+                if (defaultSetting.AdjustType == EnumAdjustType.Line)
                 {
                     //校正白板取最中间
                     if (userData.WhiteBlanceLineData != null && userData.WhiteBlanceLineData.Data.Length == Hdr.SizeOfFrame)
@@ -208,7 +208,7 @@ namespace ImageSpec.Spectral
                     }
                 }
                 //按照面取
-                else if (defaultSetting.AdjustType == EnumAdjustType.face)
+                else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                 {
                     if (userData.WhiteBalanceFaceData != null && userData.WhiteBalanceFaceData.Data != null)
                     {
@@ -229,7 +229,7 @@ namespace ImageSpec.Spectral
                     }
                 }
                 //取光谱平均值
-                else if (defaultSetting.AdjustType == EnumAdjustType.avg)
+                else if (defaultSetting.AdjustType == EnumAdjustType.Area)
                 {
                     float[] whiteAvgDataSource = new float[Hdr.Bands * Hdr.Samples];
                     // The per-band averages are copied across every sample so the buffer matches
@@ -259,7 +259,7 @@ namespace ImageSpec.Spectral
             else
             {
                 //取正中间
-                if (defaultSetting.AdjustType == EnumAdjustType.time)
+                if (defaultSetting.AdjustType == EnumAdjustType.Line)
                 {
                     //校正白板取最中间
                     if (userData.WhiteBlanceLineData != null && userData.WhiteBlanceLineData.Data.Length == Hdr.SizeOfFrame)
@@ -274,7 +274,7 @@ namespace ImageSpec.Spectral
                     }
                 }
                 //按照面取
-                else if (defaultSetting.AdjustType == EnumAdjustType.face)
+                else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                 {
                     if (userData.WhiteBalanceFaceData != null && userData.WhiteBalanceFaceData.Data != null)
                     {
@@ -293,7 +293,7 @@ namespace ImageSpec.Spectral
                     }
                 }
                 //取光谱平均值
-                else if (defaultSetting.AdjustType == EnumAdjustType.avg)
+                else if (defaultSetting.AdjustType == EnumAdjustType.Area)
                 {
                     float[] whiteAvgDataSource = new float[Hdr.Bands * Hdr.Samples];
                     if (userData.ReflexAdjustData != null && userData.ReflexAdjustData.Length == Hdr.Bands)

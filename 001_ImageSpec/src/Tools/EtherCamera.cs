@@ -245,7 +245,7 @@ namespace ImageSpec.Tools
             cameraProperty.ROIZoneOffset = _roiZoonOffsetY;
             cameraProperty.Gain = 0;
 
-            cameraProperty.ExposureAuto = _exposureMode ? AutoExposure.AUTO_ON : AutoExposure.AUTO_OFF;
+            cameraProperty.ExposureAuto = _exposureMode ? AutoExposure.Continuous : AutoExposure.Off;
             cameraProperty.ExposureTime = (int)_exposureTimeSlected;
             cameraProperty.AcquisitionFrameRate = _frameRateSlected;
             // Trigger mode 0 means free-running, where the frame rate setting applies; any other
@@ -254,7 +254,7 @@ namespace ImageSpec.Tools
             // Format code 1 is reported as the 12-bit pixel format, yet the storage bit depth is
             // set to 14, matching the 14 valid bits per 16-bit pixel in the frame callback. Any
             // other code is treated as 8-bit.
-            cameraProperty.PixelFormat = imageFormat == 1 ? PixelFormatParameter.PixelFormatParameter12Bit : PixelFormatParameter.PixelFormatParameter8Bit;
+            cameraProperty.PixelFormat = imageFormat == 1 ? PixelFormatParameter.Mono12 : PixelFormatParameter.Mono8;
             bit = imageFormat == 1 ? 14 : 8;//此处专门用于存储图像的标识位
             cameraProperty.BinningHorizontal = BinningHorizontal.BinningHorizontal1;
             cameraProperty.BinningVertical = BinningVertical.BinningVertical1;
@@ -262,7 +262,7 @@ namespace ImageSpec.Tools
             defaultSetting.BinningHorizontal = 1;
             // Gain code 1 maps to low gain; every other value, including the '\0' written by
             // SetCamera, maps to high.
-            cameraProperty.GainEther = _gainMode == 1 ? Gain.GainLow : Gain.GainHigh;
+            cameraProperty.GainEther = _gainMode == 1 ? Gain.Low : Gain.Hight;
 
             return string.Empty;
         }

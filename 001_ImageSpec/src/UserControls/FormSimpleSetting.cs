@@ -292,7 +292,7 @@ namespace ImageSpec.UserControls
             }
             else if (GlobalData.defaultSetting.deviceType == EnumDeviceType.FS2X)
             {
-                if (GlobalData.defaultSetting.deviceUseType == EnumDeviceUseType.Spectral)
+                if (GlobalData.defaultSetting.deviceUseType == EnumDeviceUseType.FigSpec)
                 {
                     // 电机
                     if (GlobalData.defaultSetting.motorType == LorvaTix.Models.Enums.EnumMotorType.none)
@@ -389,7 +389,7 @@ namespace ImageSpec.UserControls
             }
             else if (GlobalData.defaultSetting.deviceType == EnumDeviceType.FS5XImaging)
             {
-                if (GlobalData.defaultSetting.deviceUseType == EnumDeviceUseType.Spectral)
+                if (GlobalData.defaultSetting.deviceUseType == EnumDeviceUseType.FigSpec)
                 {
                     // 电机
                     if (GlobalData.defaultSetting.motorType == LorvaTix.Models.Enums.EnumMotorType.none)
@@ -705,7 +705,7 @@ namespace ImageSpec.UserControls
                         // binning 2 this gives 100 * 5.86 * 2 / 1000 = 1.172.
                         speed = fram * 5.86 * defaultSetting.BinningHorizontal / 1000;
                     }
-                    else if (defaultSetting.deviceUseType == EnumDeviceUseType.Spectral)
+                    else if (defaultSetting.deviceUseType == EnumDeviceUseType.FigSpec)
                     {
                         speed = fram * 5.86 * defaultSetting.BinningHorizontal * defaultSetting.lenDistance / defaultSetting.focalLength;
                     }
@@ -723,7 +723,7 @@ namespace ImageSpec.UserControls
                             speed = fram * 30 * defaultSetting.BinningHorizontal / 1000;
                         }
                     }
-                    else if (defaultSetting.deviceUseType == EnumDeviceUseType.Spectral)
+                    else if (defaultSetting.deviceUseType == EnumDeviceUseType.FigSpec)
                     {
                         if (defaultSetting.cameraType == EnumCameraType.ToupCamera)
                         {

@@ -8,14 +8,14 @@ namespace LorvaTix.Models.Enums
         /// <summary>
         /// 直线式
         /// </summary>
-        LINE,
+        Line,
         /// <summary>
         /// 面式
         /// </summary>
-        FACE,
+        Face,
         /// <summary>
         /// 区域式
         /// </summary>
-        AREA
+        Area
     }
 }

@@ -8,10 +8,14 @@ namespace LorvaTix.Models.Enums
     public enum EnumCalcDivMode
     {
         [Description("中心波长")]
-        Center = 0,
+        WaveCenter = 0,
         [Description("权重系数")]
         Weight = 1,
         [Description("半波加权")]
-        HalfWeight = 2,
+        HalfWave = 2,
+        [Description("HDR")]
+        HDR = 3,
+        [Description("灰度")]
+        Gray = 4,
     }
 }

@@ -1,11 +1,11 @@
 namespace LorvaTix.Models.Enums
 {
     /// <summary>
-    /// Lower-case names; their text matters if stored by name.
+    /// The names are written by name to the .hdr header (lens adjust mode).
     /// </summary>
     public enum EnumLensAdjustMode
     {
-        line,
-        surface
+        Curve,
+        Surface
     }
 }

@@ -12,6 +12,18 @@ namespace LorvaTix.Models.Enums
         /// <summary>
         /// SCE
         /// </summary>
-        SCE
+        SCE,
+        /// <summary>
+        /// 样品
+        /// </summary>
+        Sample,
+        /// <summary>
+        /// 辐射率
+        /// </summary>
+        辐射率,
+        /// <summary>
+        /// 光谱比辐射率
+        /// </summary>
+        光谱比辐射率
     }
 }

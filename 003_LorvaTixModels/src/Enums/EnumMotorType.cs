@@ -13,6 +13,16 @@ namespace LorvaTix.Models.Enums
         /// <summary>
         /// 收放带电机
         /// </summary>
-        ConveyorBelt
+        ConveyorBelt,
+
+        /// <summary>
+        /// 无电机
+        /// </summary>
+        none,
+
+        /// <summary>
+        /// 编码器电机
+        /// </summary>
+        EncoderMotor
     }
 }

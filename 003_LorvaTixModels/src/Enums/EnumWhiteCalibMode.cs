@@ -16,6 +16,6 @@ namespace LorvaTix.Models.Enums
         /// 白平衡校正
         /// </summary>
         [Description("白平衡系数")]
-        whiteBalanceFactor
+        WhiteBalanceFactor
     }
 }
