@@ -1232,7 +1232,7 @@ namespace ImageSpec
                         }
                         else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                         {
-                            dataBy = WhiteBalanceFaceCal(sData, displayedIndex);
+                            dataBy = WhiteBalanceFaceCal(Tofloat(sData, baslerWidth, baslerHeight), displayedIndex);
                         }
                         else if (defaultSetting.AdjustType == EnumAdjustType.Area)
                         {
@@ -1492,6 +1492,23 @@ namespace ImageSpec
             MoveToNextPos();
         }
 
+        /// <summary>
+        /// 镜像: reverses the samples of every band row of a frame, whatever the bytes per pixel.
+        /// </summary>
+        private byte[] mirror(byte[] frame)
+        {
+            byte[] result = new byte[frame.Length];
+            int pixel = frame.Length / (baslerWidth * baslerHeight);
+            for (int row = 0; row < baslerHeight; row++)
+            {
+                for (int col = 0; col < baslerWidth; col++)
+                {
+                    Buffer.BlockCopy(frame, (row * baslerWidth + col) * pixel, result, (row * baslerWidth + baslerWidth - 1 - col) * pixel, pixel);
+                }
+            }
+            return result;
+        }
+
         private void SaveRecordData(byte[] data)
         {
             recordData.Add(data);
@@ -1695,6 +1712,35 @@ namespace ImageSpec
                     // index 0.
                     calibAutoResetEvent[index + 1 >= calibAutoResetEvent.Count ? 0 : index + 1].Set();
                 }
+            }
+        }
+
+        /// <summary>
+        /// 三刺激数据: one 31-band spectrum per sample becomes one colour in preview column
+        /// displayedIndex. Measurement frames are first calibrated against the black and white data.
+        /// </summary>
+        unsafe private void CalibrateDivData(float[][] divData, int displayedIndex)
+        {
+            if (MeasureType == MeasureType.Measure || MeasureType == MeasureType.VerifyMeasure)
+            {
+                CalibrateData(divData);
+            }
+            lock (bmpBuffer)
+            {
+                fixed (byte* pbmp = bmpBuffer)
+                {
+                    byte* cBuffer = pbmp + displayedIndex * 3;
+                    for (int i = 0; i < divData.Length; i++)
+                    {
+                        var color = new ColorScience.MyColor(divData[i], 4, 10).ColorValue;
+                        cBuffer[0] = color.B;
+                        cBuffer[1] = color.G;
+                        cBuffer[2] = color.R;
+                        cBuffer += bmpStride;
+                    }
+                }
+                this.displayedIndex = displayedIndex;
+                bufferStatus = calibStatus;
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using LorvaTix.Models;
+using LorvaTix.Tools;
 
 namespace ImageSpec
 {

@@ -137,6 +137,30 @@ namespace ImageSpec
             }
         }
 
+        /// <summary>
+        /// Releases the mapped view and file, so the temporary file can be written again. The cube
+        /// is empty afterwards.
+        /// </summary>
+        public unsafe void Clear()
+        {
+            if (stream != null)
+            {
+                if (ptr != null)
+                {
+                    stream.SafeMemoryMappedViewHandle.ReleasePointer();
+                }
+                stream.Dispose();
+                stream = null;
+            }
+            memoryFile?.Dispose();
+            memoryFile = null;
+            ptr = null;
+            writePtr = null;
+            lines = 0;
+            _position = 0;
+            _status = false;
+        }
+
         public void UpdateWritePosition(int position, bool status)
         {
             this._position = position;
@@ -457,6 +481,110 @@ namespace ImageSpec
             }
             return reData;
         }
+
+        /// <summary>
+        /// Line x in display order as stored: samples * bands values, band-major.
+        /// </summary>
+        private byte[] ReadFrame(int x)
+        {
+            byte[] pSData = new byte[_frameSize];
+            ReadByte(pSData, CalcPosition(x) * _frameSize, _frameSize);
+            return pSData;
+        }
+
+        /// <summary>
+        /// Line x as floats: raw counts for 16-bit data, the stored values for float data.
+        /// </summary>
+        private float[] ReadValues(int x)
+        {
+            byte[] pSData = ReadFrame(x);
+            float[] values = new float[samples * bands];
+            if (dataType == 4)
+            {
+                Buffer.BlockCopy(pSData, 0, values, 0, pSData.Length);
+            }
+            else
+            {
+                for (int i = 0; i < values.Length; i++)
+                {
+                    values[i] = BitConverter.ToUInt16(pSData, i * 2);
+                }
+            }
+            return values;
+        }
+
+        /// <summary>
+        /// Per-band mean of the stored values at the points (X is the line, Y the sample); null when
+        /// a point lies outside the image.
+        /// </summary>
+        public float[] GetFDataAt(PointF[] points)
+        {
+            if (points == null || points.Length == 0 || memoryFile == null)
+            {
+                return null;
+            }
+            float[] reData = new float[bands];
+            foreach (var line in points.GroupBy(p => (int)p.X))
+            {
+                if (line.Key < 0 || line.Key >= lines)
+                {
+                    return null;
+                }
+                float[] values = ReadValues(line.Key);
+                foreach (var point in line)
+                {
+                    if (point.Y < 0 || point.Y >= samples)
+                    {
+                        return null;
+                    }
+                    for (int i = 0; i < bands; i++)
+                    {
+                        reData[i] += values[i * samples + (int)point.Y];
+                    }
+                }
+            }
+            for (int i = 0; i < bands; i++)
+            {
+                reData[i] /= points.Length;
+            }
+            return reData;
+        }
+
+        /// <summary>
+        /// Raw counts at the points, averaged per band.
+        /// </summary>
+        public int[] GetDataAt(PointF[] points)
+        {
+            float[] data = GetFDataAt(points);
+            return data == null ? null : Array.ConvertAll(data, v => (int)Math.Round(v));
+        }
+
+        /// <summary>
+        /// Calibrated spectrum at the points, read through their bounding rectangle.
+        /// </summary>
+        public float[] GetFDataAt(PointF[] points, UserData userData, DefaultSetting defaultSetting)
+        {
+            if (points == null || points.Length == 0)
+            {
+                return null;
+            }
+            int x = (int)points.Min(p => p.X), y = (int)points.Min(p => p.Y);
+            var rect = new Rectangle(x, y, (int)points.Max(p => p.X) - x + 1, (int)points.Max(p => p.Y) - y + 1);
+            return GetFDataAt_(rect, points, userData, defaultSetting);
+        }
+
+        /// <summary>
+        /// Every line in display order, as floats.
+        /// </summary>
+        public float[][] GetData()
+        {
+            float[][] datas = new float[lines][];
+            for (int i = 0; i < lines; i++)
+            {
+                datas[i] = ReadValues(i);
+            }
+            return datas;
+        }
         #region 存储
 
         /// <summary>
@@ -501,6 +629,19 @@ namespace ImageSpec
                 LogHelper.WriteLog(ex.Message, ex);
                 return ex.Message;
             }
+        }
+
+        /// <summary>
+        /// Appends every line, in display order, to the data file.
+        /// </summary>
+        public void SaveBILBands(string filePath)
+        {
+            List<byte[]> datas = new List<byte[]>();
+            for (int i = 0; i < lines; i++)
+            {
+                datas.Add(ReadFrame(i));
+            }
+            SaveBILBands(filePath, datas);
         }
 
         public static void SaveBILBands(string filePath, List<byte[]> sDatas)
@@ -560,6 +701,30 @@ namespace ImageSpec
         public byte[] AverageData()
         {
             return AverageData(0, lines);
+        }
+
+        /// <summary>
+        /// Mean of count 16-bit lines from display line start, as one 16-bit frame.
+        /// </summary>
+        public byte[] AverageData(int start, int count)
+        {
+            if (count <= 0 || memoryFile == null)
+            {
+                return null;
+            }
+            float[] sum = new float[samples * bands];
+            for (int x = start; x < start + count; x++)
+            {
+                float[] values = ReadValues(x);
+                for (int i = 0; i < sum.Length; i++)
+                {
+                    sum[i] += values[i];
+                }
+            }
+            ushort[] average = Array.ConvertAll(sum, v => (ushort)Math.Round(v / count));
+            byte[] sData = new byte[average.Length * 2];
+            Buffer.BlockCopy(average, 0, sData, 0, sData.Length);
+            return sData;
         }
 
         public unsafe float[] WhiteBalanceCal(byte[] sData, float[] sWhiteBalanceData, float factor)
@@ -662,6 +827,38 @@ namespace ImageSpec
                 }
             }
             return FData;
+        }
+
+        public float[] WhiteBalanceCal(float[] fData, ushort[] sWhiteBalanceData, float factor)
+        {
+            return WhiteBalanceCal(fData, sWhiteBalanceData == null ? null : Array.ConvertAll(sWhiteBalanceData, v => (float)v), factor);
+        }
+
+        /// <summary>
+        /// Float input with a per-band reflectance, as the byte[] overload below.
+        /// </summary>
+        public float[] WhiteBalanceCal(float[] fData, float[] sWhiteBalanceData, float[] WhiteCalibData)
+        {
+            int lengt = samples * bands;
+            if (fData == null || sWhiteBalanceData == null || sWhiteBalanceData.Length != lengt)
+            {
+                return null;
+            }
+            float[] FData = new float[lengt];
+            for (int j = 0; j < bands; j++)
+            {
+                for (int i = 0; i < samples; i++)
+                {
+                    int k = j * samples + i;
+                    FData[k] = fData[k] == 0 || sWhiteBalanceData[k] == 0 || WhiteCalibData[j] == 0 ? 0.01f : fData[k] / sWhiteBalanceData[k] * WhiteCalibData[j];
+                }
+            }
+            return FData;
+        }
+
+        public float[] WhiteBalanceCal(float[] fData, ushort[] sWhiteBalanceData, float[] WhiteCalibData)
+        {
+            return WhiteBalanceCal(fData, sWhiteBalanceData == null ? null : Array.ConvertAll(sWhiteBalanceData, v => (float)v), WhiteCalibData);
         }
 
         public unsafe float[] WhiteBalanceCal(byte[] sData, ushort[] sWhiteBalanceData, float factor)

@@ -14,7 +14,7 @@ namespace LorvaTix.Tools
         // 两个数组 公用一个下标      //X  Y
         //length 数组的长度
         //从0计数
-        public double[] MultiLine(double[] arrX, double[] arrY, int length, int dimension)
+        public static double[] MultiLine(double[] arrX, double[] arrY, int length, int dimension)
         {
             // Builds an augmented matrix with m[i,j] = Σx^(i+j) and a last column of Σx^i·y.
             // Example: dimension 1 with points (0,1),(1,3),(2,5) gives rows [3,3,9] and [3,5,13],
@@ -57,7 +57,24 @@ namespace LorvaTix.Tools
             return result;
         }
 
-        private double SumArr(double[] arr, int n, int len)
+        /// <summary>
+        /// Maps a measured value onto the standard scale piecewise-linearly: testData holds the
+        /// measured values of the num reference boards and stdData their standard values, both
+        /// sorted ascending. Outside the measured range the end segment is extended, or with
+        /// clamp the end standard value is returned.
+        /// </summary>
+        public static float InterpolationCalcHaze(float value, int num, float[] testData, float[] stdData, bool clamp)
+        {
+            if (clamp && value <= testData[0]) return stdData[0];
+            if (clamp && value >= testData[num - 1]) return stdData[num - 1];
+            int k = 1;
+            while (k < num - 1 && value > testData[k]) k++;
+            float dx = testData[k] - testData[k - 1];
+            if (dx == 0) return stdData[k];
+            return stdData[k - 1] + (value - testData[k - 1]) * (stdData[k] - stdData[k - 1]) / dx;
+        }
+
+        private static double SumArr(double[] arr, int n, int len)
         {
             double s = 0.0;
             for (int i = 0; i < len; i++)
@@ -67,7 +84,7 @@ namespace LorvaTix.Tools
             return s;
         }
 
-        private double SumArr(double[] arr1, int n1, double[] arr2, int n2, int len)
+        private static double SumArr(double[] arr1, int n1, double[] arr2, int n2, int len)
         {
             double s = 0.0;
             for (int i = 0; i < len; i++)
@@ -80,7 +97,7 @@ namespace LorvaTix.Tools
         /// <summary>
         /// The matrix is modified in place.
         /// </summary>
-        private double[] ComputGauss(double[,] Guass, int n)
+        private static double[] ComputGauss(double[,] Guass, int n)
         {
             int i, j, k, r;
             double temp, max;

@@ -1,6 +1,7 @@
 using DevExpress.Utils;
 using DevExpress.XtraCharts;
 using ImageSpec.Tools;
+using LorvaTix.Tools;
 using System;
 using System.ComponentModel;
 using System.Drawing;

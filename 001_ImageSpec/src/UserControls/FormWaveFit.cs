@@ -13,6 +13,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using LorvaTix.Tools;
 using DevExpress.XtraCharts;
 
 namespace ImageSpec.UserControls
