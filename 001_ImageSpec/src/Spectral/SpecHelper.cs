@@ -341,5 +341,59 @@ namespace ImageSpec.Spectral
             }
             return (byte)(255 * (band / threshod));
         }
+
+        /// <summary>
+        /// 获取ushort类型的光谱数据: the spectrum of sample y on line x; null outside the image.
+        /// </summary>
+        public static List<ushort> GetUshortTypeSpecData(SpecHdr hdr, MemoryMappedFile mappedFile, int x, int y)
+        {
+            return ReadSpectrum(hdr, mappedFile, x, y, (view, offset) => view.ReadUInt16(offset));
+        }
+
+        /// <summary>
+        /// 获取float类型的光谱数据: 16-bit counts are widened, float data is read as stored.
+        /// </summary>
+        public static List<float> GetFloatTypeSpecData(SpecHdr hdr, MemoryMappedFile mappedFile, int x, int y)
+        {
+            return ReadSpectrum(hdr, mappedFile, x, y, (view, offset) => hdr.DataType == 4 ? view.ReadSingle(offset) : view.ReadUInt16(offset));
+        }
+
+        /// <summary>
+        /// 获取反射率数据: each band scaled by the coefficient of its band and sample (band-major,
+        /// Bands * Samples values); null without a full set of coefficients.
+        /// </summary>
+        public static List<float> GetFloatTypeSpecData(SpecHdr hdr, MemoryMappedFile mappedFile, int x, int y, List<double> reflexAdjustCoefficient)
+        {
+            var list = GetFloatTypeSpecData(hdr, mappedFile, x, y);
+            if (list == null || reflexAdjustCoefficient == null || reflexAdjustCoefficient.Count != hdr.Bands * hdr.Samples)
+            {
+                return null;
+            }
+            for (int i = 0; i < list.Count; i++)
+            {
+                list[i] = (float)(list[i] * reflexAdjustCoefficient[i * hdr.Samples + y]);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Band-interleaved by line: line x holds Bands rows of Samples values.
+        /// </summary>
+        static List<T> ReadSpectrum<T>(SpecHdr hdr, MemoryMappedFile mappedFile, int x, int y, Func<MemoryMappedViewAccessor, long, T> read)
+        {
+            if (x < 0 || x >= hdr.Lines || y < 0 || y >= hdr.Samples)
+            {
+                return null;
+            }
+            var list = new List<T>(hdr.Bands);
+            using (var view = mappedFile.CreateViewAccessor((long)x * hdr.SizeOfFrame, hdr.SizeOfFrame))
+            {
+                for (int i = 0; i < hdr.Bands; i++)
+                {
+                    list.Add(read(view, (long)(i * hdr.Samples + y) * hdr.SizeOfPixel));
+                }
+            }
+            return list;
+        }
     }
 }

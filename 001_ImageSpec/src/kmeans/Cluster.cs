@@ -1,4 +1,6 @@
+using System;
 using System.Windows.Forms;
+using System.Drawing;
 using System.Drawing.Imaging;
 
 namespace kmeans {
@@ -145,6 +147,78 @@ namespace kmeans {
 				pCents += 3;
 			}
 			return ret;
+		}
+
+		/// <summary>
+		/// 开始聚类: k-means over the 24-bit pixels. Seeds come from GetOriginSeeds; each round labels
+		/// every pixel with its nearest centre and moves each centre to the mean of its pixels, until
+		/// no channel of any centre moves more than threshold. marks holds one label per pixel, row by
+		/// row. Returns a copy painted in the centre colours, or null when StopCluster was called.
+		/// </summary>
+		public static unsafe Bitmap StartCluster(Bitmap bmp, byte num, RGBColor firstColor, int threshold, out byte[] marks, out RGBColor[] cents) {
+			stopCluster = false;
+			marks = null;
+			cents = null;
+			int w = bmp.Width, h = bmp.Height;
+			Bitmap result = bmp.Clone(new Rectangle(0, 0, w, h), PixelFormat.Format24bppRgb);
+			BitmapData bmpData = result.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
+			RGBColor[] seeds = GetOriginSeeds(bmpData, num, firstColor);
+			if (seeds == null) {
+				result.UnlockBits(bmpData);
+				result.Dispose();
+				return null;
+			}
+			byte* pCents = stackalloc byte[num * 3];
+			for (int i = 0; i < num; ++i) {
+				pCents[i * 3] = seeds[i].B;
+				pCents[i * 3 + 1] = seeds[i].G;
+				pCents[i * 3 + 2] = seeds[i].R;
+			}
+			byte[] labels = new byte[w * h];
+			long[] sums = new long[num * 3];
+			int[] counts = new int[num];
+			for (int round = 0, moved = int.MaxValue; moved > threshold && round < 100; ++round) {
+				if (stopCluster) {
+					result.UnlockBits(bmpData);
+					result.Dispose();
+					return null;
+				}
+				Array.Clear(sums, 0, sums.Length);
+				Array.Clear(counts, 0, counts.Length);
+				for (int y = 0; y < h; ++y) {
+					byte* p = (byte*)bmpData.Scan0 + y * bmpData.Stride;
+					for (int x = 0; x < w; ++x, p += 3) {
+						byte label = ClusterLabel(num, pCents, p);
+						labels[y * w + x] = label;
+						counts[label]++;
+						for (int c = 0; c < 3; ++c)
+							sums[label * 3 + c] += p[c];
+					}
+				}
+				moved = 0;
+				for (int i = 0; i < num * 3; ++i) {
+					if (counts[i / 3] == 0)
+						continue;
+					byte mean = (byte)((sums[i] + counts[i / 3] / 2) / counts[i / 3]);
+					moved = Math.Max(moved, Math.Abs(mean - pCents[i]));
+					pCents[i] = mean;
+				}
+			}
+			for (int y = 0; y < h; ++y) {
+				byte* p = (byte*)bmpData.Scan0 + y * bmpData.Stride;
+				for (int x = 0; x < w; ++x, p += 3) {
+					byte* cent = pCents + labels[y * w + x] * 3;
+					p[0] = cent[0];
+					p[1] = cent[1];
+					p[2] = cent[2];
+				}
+			}
+			cents = new RGBColor[num];
+			for (int i = 0; i < num; ++i)
+				cents[i] = new RGBColor() { B = pCents[i * 3], G = pCents[i * 3 + 1], R = pCents[i * 3 + 2] };
+			marks = labels;
+			result.UnlockBits(bmpData);
+			return result;
 		}
 
 		/// <summary>

@@ -108,6 +108,71 @@ namespace kmeans {
 		#endregion
 
 		/// <summary>
+		/// 开始聚类: k-means over Lab triples (three floats per pixel). The first centre is firstColor,
+		/// each further one the pixel farthest from the centres so far; each round labels every pixel
+		/// with its nearest centre and moves each centre to the mean of its pixels, until no value of
+		/// any centre moves more than threshold or StopCluster is called. cents holds L, a, b per centre.
+		/// </summary>
+		public static unsafe string StartCluster(float[] labData, byte num, LabColor firstColor, float threshold, out byte[] marks, out float[] cents) {
+			stopCluster = false;
+			int n = labData.Length / 3;
+			marks = new byte[n];
+			cents = new float[num * 3];
+			cents[0] = firstColor.L;
+			cents[1] = firstColor.a;
+			cents[2] = firstColor.b;
+			float[] sums = new float[num * 3];
+			int[] counts = new int[num];
+			fixed (float* pData = labData, pCents = cents) {
+				for (int i = 1; i < num && !stopCluster; ++i) {
+					float max = -1;
+					float* far = pData;
+					for (int k = 0; k < n; ++k) {
+						float min = float.MaxValue;
+						for (int j = 0; j < i; ++j)
+							min = Math.Min(min, CalcDistance(pData + k * 3, pCents + j * 3));
+						if (min > max) {
+							max = min;
+							far = pData + k * 3;
+						}
+					}
+					pCents[i * 3] = far[0];
+					pCents[i * 3 + 1] = far[1];
+					pCents[i * 3 + 2] = far[2];
+				}
+				float moved = float.MaxValue;
+				for (int round = 0; moved > threshold && round < 100 && !stopCluster; ++round) {
+					Array.Clear(sums, 0, sums.Length);
+					Array.Clear(counts, 0, counts.Length);
+					for (int k = 0; k < n; ++k) {
+						byte label = 0;
+						float dis = CalcDistance(pData + k * 3, pCents);
+						for (byte j = 1; j < num; ++j) {
+							float t = CalcDistance(pData + k * 3, pCents + j * 3);
+							if (t < dis) {
+								dis = t;
+								label = j;
+							}
+						}
+						marks[k] = label;
+						counts[label]++;
+						for (int c = 0; c < 3; ++c)
+							sums[label * 3 + c] += pData[k * 3 + c];
+					}
+					moved = 0;
+					for (int i = 0; i < num * 3; ++i) {
+						if (counts[i / 3] == 0)
+							continue;
+						float mean = sums[i] / counts[i / 3];
+						moved = Math.Max(moved, Math.Abs(mean - pCents[i]));
+						pCents[i] = mean;
+					}
+				}
+			}
+			return string.Empty;
+		}
+
+		/// <summary>
 		/// 结束聚类
 		/// </summary>
 		public static void StopCluster() {
