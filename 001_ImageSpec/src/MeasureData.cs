@@ -557,6 +557,116 @@ namespace ImageSpec
             return string.Empty;
         }
 
+        #region 图像
+
+        /// <summary>
+        /// Builds the origin colours and Lab values from TestDataDiv (strip after strip, one spectrum
+        /// per pixel) and draws the current view.
+        /// </summary>
+        public string OpenMeasureData(out Bitmap bmp)
+        {
+            bmp = null;
+            if (TestDataDiv == null || TestDataDiv.Count == 0 || singleHeight == 0) return "数据不存在";
+            Refresh();
+            originOffset = 0;
+            originLabDataArray = new float[originWidth * originHeight * 3];
+            originBmpData = new byte[originWidth * originHeight * 3];
+            Color back = Color.FromArgb(GlobalData.userData.BackColor);
+            for (int oy = 0; oy < originHeight; oy++)
+            {
+                for (int ox = 0; ox < originWidth; ox++)
+                {
+                    int div = oy / singleHeight * originWidth + ox;
+                    int n = (oy * originWidth + ox) * 3;
+                    Color color = back;
+                    if (div < TestDataDiv.Count)
+                    {
+                        var myColor = new ColorScience.MyColor(TestDataDiv[div][oy % singleHeight], (int)GlobalData.userData.light, (int)GlobalData.userData.angle);
+                        originLabDataArray[n] = myColor.dataL;
+                        originLabDataArray[n + 1] = myColor.dataa;
+                        originLabDataArray[n + 2] = myColor.datab;
+                        color = myColor.ColorValue;
+                    }
+                    originBmpData[n] = color.B;
+                    originBmpData[n + 1] = color.G;
+                    originBmpData[n + 2] = color.R;
+                }
+            }
+            return GetImage(out bmp);
+        }
+
+        /// <summary>
+        /// Takes the colours of the grab bitmap and the Lab values the grab wrote into labDataArray,
+        /// both laid out at the bitmap's width: the last dst columns of each row hold no data.
+        /// </summary>
+        public string GetImage(Bitmap originBitmap, int dst, out Bitmap bitmap)
+        {
+            originOffset = dst;
+            int rowLength = originBitmap.Width * 3;
+            originBmpData = new byte[rowLength * originBitmap.Height];
+            BitmapData bmpData = originBitmap.LockBits(new Rectangle(0, 0, originBitmap.Width, originBitmap.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
+            for (int y = 0; y < originBitmap.Height; y++)
+            {
+                System.Runtime.InteropServices.Marshal.Copy(bmpData.Scan0 + y * bmpData.Stride, originBmpData, y * rowLength, rowLength);
+            }
+            originBitmap.UnlockBits(bmpData);
+            originLabDataArray = labDataArray;
+            Refresh();
+            return GetImage(out bitmap);
+        }
+
+        /// <summary>
+        /// Draws the current (rotated, cropped) view from the origin data and fills labDataArray to
+        /// match it; pixels outside the origin image take the background colour.
+        /// </summary>
+        public unsafe string GetImage(out Bitmap bmp)
+        {
+            bmp = null;
+            if (originBmpData == null || originLabDataArray == null) return "数据不存在";
+            Color back = Color.FromArgb(GlobalData.userData.BackColor);
+            int rowLength = originWidth + originOffset;
+            labDataArray = new float[width * height * 3];
+            bmp = new Bitmap(width, height, PixelFormat.Format24bppRgb);
+            BitmapData bmpData = bmp.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
+            for (int y = 0; y < height; y++)
+            {
+                byte* p = (byte*)bmpData.Scan0 + y * bmpData.Stride;
+                for (int x = 0; x < width; x++, p += 3)
+                {
+                    CalcOriginXY(x, y, out int ox, out int oy);
+                    if (ox < 0 || ox >= originWidth || oy < 0 || oy >= originHeight)
+                    {
+                        p[0] = back.B;
+                        p[1] = back.G;
+                        p[2] = back.R;
+                        continue;
+                    }
+                    int o = (oy * rowLength + ox) * 3;
+                    p[0] = originBmpData[o];
+                    p[1] = originBmpData[o + 1];
+                    p[2] = originBmpData[o + 2];
+                    Array.Copy(originLabDataArray, o, labDataArray, (y * width + x) * 3, 3);
+                }
+            }
+            bmp.UnlockBits(bmpData);
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// A measurement of one strip: each entry of data is one line of spectra.
+        /// </summary>
+        public static MeasureData CreateMeasureData(List<float[][]> data, out Bitmap bmp)
+        {
+            MeasureData measureData = new MeasureData();
+            measureData.TestDataDiv = data;
+            measureData.singleHeight = data[0].Length;
+            measureData.width = measureData.originWidth = measureData.rotateWidth = data.Count;
+            measureData.height = measureData.originHeight = measureData.rotateHeight = measureData.singleHeight;
+            measureData.OpenMeasureData(out bmp);
+            return measureData;
+        }
+        #endregion
+
         #region 打开和保存文件
 
         /// <summary>
