@@ -6,6 +6,11 @@ namespace LorvaTix.Models.Enums
     public enum EnumMotorType
     {
         /// <summary>
+        /// 无电机 (0, the default)
+        /// </summary>
+        none,
+
+        /// <summary>
         /// 平移台电机
         /// </summary>
         TranslationStage,
@@ -14,11 +19,6 @@ namespace LorvaTix.Models.Enums
         /// 收放带电机
         /// </summary>
         ConveyorBelt,
-
-        /// <summary>
-        /// 无电机
-        /// </summary>
-        none,
 
         /// <summary>
         /// 编码器电机
