@@ -3,7 +3,6 @@ using LorvaTix.Models.Enums;
 using LorvaTix.Tools;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors.Controls;
-using ImageSpec.Structures;
 using ImageSpec.Tools;
 using ImageSpec.UserControls;
 using System;

@@ -12,7 +12,6 @@ using LorvaTix.Tools;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraCharts;
-using ImageSpec.Popups;
 using ImageSpec.UserControls;
 using ImageSpec.Tools;
 
