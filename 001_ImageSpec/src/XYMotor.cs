@@ -1070,6 +1070,7 @@ namespace ImageSpec
     }
 
     [NonSerialized]
+    [System.Xml.Serialization.XmlIgnore]
     public System.Timers.Timer timer = new System.Timers.Timer();
 	  [NonSerialized]
 	  [System.Xml.Serialization.XmlIgnore]
