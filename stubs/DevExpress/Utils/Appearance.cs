@@ -21,9 +21,11 @@ namespace DevExpress.Utils
 
     public class AppearanceObject
     {
-        public Color BackColor { get; set; }
-        public Color ForeColor { get; set; }
-        public Font Font { get; set; }
+        internal System.Action Changed;
+        Color backColor;
+        Font font;
+        public Color BackColor { get => backColor; set { backColor = value; Changed?.Invoke(); } }
+        public Font Font { get => font; set { font = value; Changed?.Invoke(); } }
         public AppearanceOptions Options { get; } = new AppearanceOptions();
         public TextOptions TextOptions { get; } = new TextOptions();
     }
