@@ -247,7 +247,7 @@ namespace DevExpress.XtraBars
                 var bars = Bars.Where(b => b.DockStyle == side).OrderByDescending(b => b.DockRow).ThenByDescending(b => b.DockCol).ToList();
                 dc.SuspendLayout();
                 dc.Controls.Clear();
-                int height = 0;
+                int height = 0, width = 0;
                 foreach (var bar in bars)
                 {
                     ToolStrip s = bar == MainMenu ? new MenuStrip() : bar == StatusBar ? new StatusStrip() : new ToolStrip();
@@ -258,8 +258,9 @@ namespace DevExpress.XtraBars
                     bar.ItemLinks.Fill(s.Items, s is MenuStrip);
                     dc.Controls.Add(s);
                     height += s.PreferredSize.Height;
+                    width += s.PreferredSize.Width;
                 }
-                if (side == BarDockStyle.Top || side == BarDockStyle.Bottom) dc.Height = height;
+                if (side == BarDockStyle.Top || side == BarDockStyle.Bottom) dc.Height = height; else dc.Width = width;
                 dc.ResumeLayout();
             }
         }
