@@ -14,11 +14,7 @@ namespace DevExpress.XtraBars.Docking
     public enum DockingStyle { Float, Top, Bottom, Left, Right, Fill }
     public enum DockVisibility { Visible, Hidden, AutoHide }
 
-    public class DockPanelCancelEventArgs : CancelEventArgs
-    {
-        public DockPanelCancelEventArgs(DockPanel panel) { Panel = panel; }
-        public DockPanel Panel { get; }
-    }
+    public class DockPanelCancelEventArgs : CancelEventArgs { }
 
     public delegate void DockPanelCancelEventHandler(object sender, DockPanelCancelEventArgs e);
 
@@ -129,7 +125,7 @@ namespace DevExpress.XtraBars.Docking
         /// <summary>Asks the ClosingPanel handlers, then hides the panel unless one of them cancelled.</summary>
         void Close()
         {
-            var e = new DockPanelCancelEventArgs(this);
+            var e = new DockPanelCancelEventArgs();
             ClosingPanel?.Invoke(this, e);
             if (!e.Cancel) Visibility = DockVisibility.Hidden;
         }
