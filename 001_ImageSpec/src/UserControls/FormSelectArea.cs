@@ -1,4 +1,3 @@
-using ImageSpec.Spectral;
 using ImageSpec.Tools;
 using System;
 using System.Drawing;
@@ -24,7 +23,7 @@ namespace ImageSpec.UserControls
         /// </summary>
         public Action ActionReflectCalibration;
 
-        public FormSelectArea(ImageSplitData imageSplitData, HDR hdr)
+        public FormSelectArea(Spectral.ImageSplitData imageSplitData, HDR hdr)
         {
             InitializeComponent();
             this.hdr = hdr;
