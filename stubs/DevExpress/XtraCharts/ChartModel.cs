@@ -196,7 +196,6 @@ namespace DevExpress.XtraCharts
         /// <paramref name="round"/>) with about one tick per <paramref name="tickPixels"/> of <paramref name="length"/>.</summary>
         internal void Fit(double min, double max, bool round, double length, double tickPixels)
         {
-            if (double.IsInfinity(min)) { min = 0; max = 1; }
             if (max <= min) { min -= 1; max += 1; }
             double raw = (max - min) / Math.Max(1, length / tickPixels);
             double mag = Math.Pow(10, Math.Floor(Math.Log10(raw)));
