@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using ImageSpec.Tools;
 
 namespace ImageSpec.UserControls
 {
