@@ -6,7 +6,10 @@
 Each is a pseudo-terminal with a symlink in $IMAGESPEC_DEVICE_DIR (default /tmp/imagespec).
 Moves take real time (trapezoid profile in full steps, as the program's CalcSleepTime), replies come at once,
 bad frames are skipped byte by byte until a frame with a good CRC/checksum is found.
+The state camera stand-ins need (stage positions, lamps, paddle, inner white, focus) is kept up to date every
+20 ms in $IMAGESPEC_DEVICE_DIR/state.json; a stage position in mm assumes 100 full steps per mm (1.8 deg, 2 mm).
 Usage: devices.py [motor] [led] [lens]   (default: all three)"""
+import json
 import math
 import os
 import select
@@ -240,6 +243,25 @@ def device_info():
                        s("1.0"), s("1.0"), 0, 0, 0, 0, 0, 0, 0, 0)
 
 
+def write_state(ports, last):
+    state = {}
+    for p in ports:
+        name = os.path.basename(p.link)
+        if isinstance(p, MotorPort):
+            state[name] = {a: {"pulses": round(ax.now_pos()[0]), "mm": ax.now_pos()[0] / ax.scale() / 100,
+                               "moving": ax.move is not None} for a, ax in p.axes.items()}
+        else:
+            state[name] = {"leds": {str(k): v for k, v in p.leds.items()}, "paddle": p.paddle,
+                           "inner_white": p.inner_white, "focus": p.focus, "aperture": p.aperture}
+    text = json.dumps(state, sort_keys=True)
+    if text != last:
+        tmp = os.path.join(DIR, "state.json.tmp")
+        with open(tmp, "w") as f:
+            f.write(text)
+        os.replace(tmp, os.path.join(DIR, "state.json"))
+    return text
+
+
 class ControllerPort(Port):
     """The STM32 controller: 38-byte (01 ..) and 60-byte (BB/AA/12 ..) frames, 8-bit sum in the last byte."""
 
@@ -330,12 +352,15 @@ def main(names):
     try:
         print("ready: " + " ".join(p.link for p in ports), flush=True)
         by_fd = {p.master: p for p in ports}
+        state, written = None, 0.0
         while True:
             ready, _, _ = select.select(list(by_fd), [], [], 0.01)
             for fd in ready:
                 by_fd[fd].feed()
             for p in ports:
                 p.stale()
+            if time.monotonic() - written >= 0.02:
+                state, written = write_state(ports, state), time.monotonic()
     finally:
         for p in ports:
             if os.path.islink(p.link):
