@@ -20,7 +20,7 @@ import time
 import tty
 
 DIR = os.environ.get("IMAGESPEC_DEVICE_DIR", "/tmp/imagespec")
-STALE = 0.05  # seconds: an unfinished frame older than this is resynchronised
+STALE = 0.02  # seconds: an unfinished frame older than this is resynchronised (a pty delivers a write at once)
 
 
 def crc16(data):
