@@ -9,4 +9,8 @@ if [ ! -f "$exe" ]; then
   exit 1
 fi
 export MONO_IOMAP=all
-if [ -z "${DISPLAY:-}" ]; then exec xvfb-run -a mono "$exe" "$@"; else exec mono "$exe" "$@"; fi
+# The device stand-ins answer on pseudo-terminals; GetHardName finds them through the variables this sets.
+[ -x stubs/build.sh ] && [ ! -f stubs/Devices/bin/libptyshim.so ] && bash stubs/build.sh
+eval "$(bash stubs/Devices/start-devices.sh)" || exit 1
+trap 'bash stubs/Devices/start-devices.sh stop' EXIT
+if [ -z "${DISPLAY:-}" ]; then xvfb-run -a mono "$exe" "$@"; else mono "$exe" "$@"; fi

@@ -11,10 +11,15 @@ fi
 [ -x stubs/build.sh ] && { bash stubs/build.sh || exit 1; }
 dotnet build ImageSpec.sln -c Debug -nologo -v q || exit 1
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
-runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+# The runner goes beside the tests, so that Application.StartupPath (the program's Assets) is the test folder.
+bin=tests/ImageSpec.Tests/bin/Debug/net48
+cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* "$bin"/
 export MONO_IOMAP=all
+# The device stand-ins (motors, light/lens controller) answer on pseudo-terminals while the tests run.
+eval "$(bash stubs/Devices/start-devices.sh)" || exit 1
+trap 'bash stubs/Devices/start-devices.sh stop' EXIT
 out=$(mktemp)
-xvfb-run -a mono "$runner" tests/ImageSpec.Tests/bin/Debug/net48/ImageSpec.Tests.dll -noshadow -parallel none 2>&1 | tee "$out"
+xvfb-run -a mono "$bin/xunit.console.exe" "$bin/ImageSpec.Tests.dll" -noshadow -parallel none 2>&1 | tee "$out"
 line=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" "$out" | tail -1)
 rm -f "$out"
 [ -n "$line" ] || { echo "0 passed, 1 failed"; exit 1; }
