@@ -636,9 +636,9 @@ namespace ImageSpec
             // 
             this.rdoFastTest.AutoSize = true;
             this.rdoFastTest.Checked = true;
-            this.rdoFastTest.TabStop = true;
             this.rdoFastTest.Location = new System.Drawing.Point(86, 20);
             this.rdoFastTest.Name = "rdoFastTest";
+            this.rdoFastTest.TabStop = true;
             this.rdoFastTest.Text = "快速";
             this.rdoFastTest.UseVisualStyleBackColor = true;
             this.rdoFastTest.CheckedChanged += new System.EventHandler(this.rdoFastTest_CheckedChanged);
@@ -660,8 +660,8 @@ namespace ImageSpec
             // 
             // rdoSci
             // 
-            this.rdoSci.AutoSize = true;
             this.rdoSci.AutoCheck = false;
+            this.rdoSci.AutoSize = true;
             this.rdoSci.Checked = true;
             this.rdoSci.Location = new System.Drawing.Point(86, 50);
             this.rdoSci.Name = "rdoSci";
@@ -671,8 +671,8 @@ namespace ImageSpec
             // 
             // rdoSce
             // 
-            this.rdoSce.AutoSize = true;
             this.rdoSce.AutoCheck = false;
+            this.rdoSce.AutoSize = true;
             this.rdoSce.Location = new System.Drawing.Point(159, 50);
             this.rdoSce.Name = "rdoSce";
             this.rdoSce.Text = "SCE";
@@ -744,8 +744,8 @@ namespace ImageSpec
             // 
             // nudWhiteStartX
             // 
-            this.nudWhiteStartX.Maximum = new decimal(new int[] {255, 0, 0, 0});
             this.nudWhiteStartX.Location = new System.Drawing.Point(86, 140);
+            this.nudWhiteStartX.Maximum = new decimal(new int[] {255, 0, 0, 0});
             this.nudWhiteStartX.Name = "nudWhiteStartX";
             this.nudWhiteStartX.Size = new System.Drawing.Size(70, 21);
             this.nudWhiteStartX.ValueChanged += new System.EventHandler(this.nudWhiteStartX_ValueChanged);
@@ -759,8 +759,8 @@ namespace ImageSpec
             // 
             // nudWhiteEndX
             // 
-            this.nudWhiteEndX.Maximum = new decimal(new int[] {255, 0, 0, 0});
             this.nudWhiteEndX.Location = new System.Drawing.Point(209, 140);
+            this.nudWhiteEndX.Maximum = new decimal(new int[] {255, 0, 0, 0});
             this.nudWhiteEndX.Name = "nudWhiteEndX";
             this.nudWhiteEndX.Size = new System.Drawing.Size(70, 21);
             this.nudWhiteEndX.ValueChanged += new System.EventHandler(this.nudWhiteEndX_ValueChanged);
@@ -783,8 +783,8 @@ namespace ImageSpec
             // 
             // nudLaserPosition
             // 
-            this.nudLaserPosition.Maximum = new decimal(new int[] {10000, 0, 0, 0});
             this.nudLaserPosition.Location = new System.Drawing.Point(194, 170);
+            this.nudLaserPosition.Maximum = new decimal(new int[] {10000, 0, 0, 0});
             this.nudLaserPosition.Name = "nudLaserPosition";
             this.nudLaserPosition.Size = new System.Drawing.Size(70, 21);
             this.nudLaserPosition.ValueChanged += new System.EventHandler(this.nudLaserPosition_ValueChanged);
@@ -1177,8 +1177,8 @@ namespace ImageSpec
             // 
             // nudBlackTime
             // 
-            this.nudBlackTime.Maximum = new decimal(new int[] {1440, 0, 0, 0});
             this.nudBlackTime.Location = new System.Drawing.Point(100, 50);
+            this.nudBlackTime.Maximum = new decimal(new int[] {1440, 0, 0, 0});
             this.nudBlackTime.Name = "nudBlackTime";
             this.nudBlackTime.Size = new System.Drawing.Size(70, 21);
             this.nudBlackTime.ValueChanged += new System.EventHandler(this.nudBlackTime_ValueChanged);
@@ -1199,8 +1199,8 @@ namespace ImageSpec
             // 
             // nudWhiteTime
             // 
-            this.nudWhiteTime.Maximum = new decimal(new int[] {1440, 0, 0, 0});
             this.nudWhiteTime.Location = new System.Drawing.Point(100, 80);
+            this.nudWhiteTime.Maximum = new decimal(new int[] {1440, 0, 0, 0});
             this.nudWhiteTime.Name = "nudWhiteTime";
             this.nudWhiteTime.Size = new System.Drawing.Size(70, 21);
             this.nudWhiteTime.ValueChanged += new System.EventHandler(this.nudWhiteTime_ValueChanged);
@@ -1221,8 +1221,8 @@ namespace ImageSpec
             // 
             // nudInnerWhiteTime
             // 
-            this.nudInnerWhiteTime.Maximum = new decimal(new int[] {1440, 0, 0, 0});
             this.nudInnerWhiteTime.Location = new System.Drawing.Point(114, 110);
+            this.nudInnerWhiteTime.Maximum = new decimal(new int[] {1440, 0, 0, 0});
             this.nudInnerWhiteTime.Name = "nudInnerWhiteTime";
             this.nudInnerWhiteTime.Size = new System.Drawing.Size(70, 21);
             this.nudInnerWhiteTime.ValueChanged += new System.EventHandler(this.nudInnerWhiteTime_ValueChanged);
@@ -1271,9 +1271,9 @@ namespace ImageSpec
             // 
             this.rdoPixel.AutoSize = true;
             this.rdoPixel.Checked = true;
-            this.rdoPixel.TabStop = true;
             this.rdoPixel.Location = new System.Drawing.Point(10, 15);
             this.rdoPixel.Name = "rdoPixel";
+            this.rdoPixel.TabStop = true;
             this.rdoPixel.Text = "原始信号";
             this.rdoPixel.UseVisualStyleBackColor = true;
             this.rdoPixel.CheckedChanged += new System.EventHandler(this.rdoPixel_CheckedChanged);
@@ -1315,21 +1315,21 @@ namespace ImageSpec
             this.label15.AutoSize = true;
             this.label15.Location = new System.Drawing.Point(157, 44);
             this.label15.Name = "label15";
-            this.label15.Text = "横坐标:";
+            this.label15.Text = "行";
             // 
             // label14
             // 
             this.label14.AutoSize = true;
             this.label14.Location = new System.Drawing.Point(10, 69);
             this.label14.Name = "label14";
-            this.label14.Text = "X轴:";
+            this.label14.Text = "横坐标:";
             // 
             // rdoAxisWaveLength
             // 
-            this.rdoAxisWaveLength.AutoSize = true;
             this.rdoAxisWaveLength.AutoCheck = false;
+            this.rdoAxisWaveLength.AutoSize = true;
             this.rdoAxisWaveLength.Checked = true;
-            this.rdoAxisWaveLength.Location = new System.Drawing.Point(51, 65);
+            this.rdoAxisWaveLength.Location = new System.Drawing.Point(71, 65);
             this.rdoAxisWaveLength.Name = "rdoAxisWaveLength";
             this.rdoAxisWaveLength.Text = "波长";
             this.rdoAxisWaveLength.UseVisualStyleBackColor = true;
@@ -1337,9 +1337,9 @@ namespace ImageSpec
             // 
             // rdoAxisNumber
             // 
-            this.rdoAxisNumber.AutoSize = true;
             this.rdoAxisNumber.AutoCheck = false;
-            this.rdoAxisNumber.Location = new System.Drawing.Point(128, 65);
+            this.rdoAxisNumber.AutoSize = true;
+            this.rdoAxisNumber.Location = new System.Drawing.Point(148, 65);
             this.rdoAxisNumber.Name = "rdoAxisNumber";
             this.rdoAxisNumber.Text = "像素序号";
             this.rdoAxisNumber.UseVisualStyleBackColor = true;
@@ -1562,13 +1562,13 @@ namespace ImageSpec
             // 
             // trackBar1
             // 
+            this.trackBar1.Location = new System.Drawing.Point(10, 3);
             this.trackBar1.Maximum = 1000;
             this.trackBar1.Minimum = 10;
-            this.trackBar1.TickStyle = System.Windows.Forms.TickStyle.None;
-            this.trackBar1.Value = 100;
-            this.trackBar1.Location = new System.Drawing.Point(10, 3);
             this.trackBar1.Name = "trackBar1";
             this.trackBar1.Size = new System.Drawing.Size(120, 45);
+            this.trackBar1.TickStyle = System.Windows.Forms.TickStyle.None;
+            this.trackBar1.Value = 100;
             this.trackBar1.Scroll += new System.EventHandler(this.trackBar1_Scroll);
             // 
             // label28
@@ -1587,19 +1587,19 @@ namespace ImageSpec
             // 
             // nudMarkLine
             // 
-            this.nudMarkLine.Maximum = new decimal(new int[] {10000, 0, 0, 0});
             this.nudMarkLine.Location = new System.Drawing.Point(240, 3);
+            this.nudMarkLine.Maximum = new decimal(new int[] {10000, 0, 0, 0});
             this.nudMarkLine.Name = "nudMarkLine";
             this.nudMarkLine.Size = new System.Drawing.Size(70, 21);
             this.nudMarkLine.ValueChanged += new System.EventHandler(this.nudMarkLine_ValueChanged);
             // 
             // trackBar2
             // 
-            this.trackBar2.Maximum = 10000;
-            this.trackBar2.TickStyle = System.Windows.Forms.TickStyle.None;
             this.trackBar2.Location = new System.Drawing.Point(316, 3);
+            this.trackBar2.Maximum = 10000;
             this.trackBar2.Name = "trackBar2";
             this.trackBar2.Size = new System.Drawing.Size(120, 45);
+            this.trackBar2.TickStyle = System.Windows.Forms.TickStyle.None;
             this.trackBar2.Scroll += new System.EventHandler(this.trackBar2_Scroll);
             // 
             // chxAutoScrol
@@ -1643,28 +1643,40 @@ namespace ImageSpec
             // 
             // btnMoveTool
             // 
+            this.btnMoveTool.FlatAppearance.BorderSize = 0;
+            this.btnMoveTool.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnMoveTool.Location = new System.Drawing.Point(57, 3);
             this.btnMoveTool.Name = "btnMoveTool";
             this.btnMoveTool.Size = new System.Drawing.Size(24, 24);
+            this.btnMoveTool.Text = "移";
             this.btnMoveTool.Click += new System.EventHandler(this.btnMoveTool_Click);
             // 
             // btnRectSelect
             // 
+            this.btnRectSelect.FlatAppearance.BorderSize = 0;
+            this.btnRectSelect.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnRectSelect.Location = new System.Drawing.Point(87, 3);
             this.btnRectSelect.Name = "btnRectSelect";
             this.btnRectSelect.Size = new System.Drawing.Size(24, 24);
+            this.btnRectSelect.Text = "矩";
             // 
             // btnMagicTool
             // 
+            this.btnMagicTool.FlatAppearance.BorderSize = 0;
+            this.btnMagicTool.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnMagicTool.Location = new System.Drawing.Point(117, 3);
             this.btnMagicTool.Name = "btnMagicTool";
             this.btnMagicTool.Size = new System.Drawing.Size(24, 24);
+            this.btnMagicTool.Text = "魔";
             // 
             // btnPolygon
             // 
+            this.btnPolygon.FlatAppearance.BorderSize = 0;
+            this.btnPolygon.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnPolygon.Location = new System.Drawing.Point(147, 3);
             this.btnPolygon.Name = "btnPolygon";
             this.btnPolygon.Size = new System.Drawing.Size(24, 24);
+            this.btnPolygon.Text = "多";
             this.btnPolygon.Click += new System.EventHandler(this.btnPolygon_Click);
             // 
             // btnOpen
@@ -1775,11 +1787,11 @@ namespace ImageSpec
             // 
             // trackBarMagic
             // 
-            this.trackBarMagic.Maximum = 100;
-            this.trackBarMagic.TickStyle = System.Windows.Forms.TickStyle.None;
             this.trackBarMagic.Location = new System.Drawing.Point(57, 3);
+            this.trackBarMagic.Maximum = 100;
             this.trackBarMagic.Name = "trackBarMagic";
             this.trackBarMagic.Size = new System.Drawing.Size(120, 45);
+            this.trackBarMagic.TickStyle = System.Windows.Forms.TickStyle.None;
             this.trackBarMagic.Scroll += new System.EventHandler(this.trackBarMagic_Scroll);
             // 
             // txtMagicValue
@@ -1806,19 +1818,19 @@ namespace ImageSpec
             // 
             // nudMarkLine2
             // 
-            this.nudMarkLine2.Maximum = new decimal(new int[] {10000, 0, 0, 0});
             this.nudMarkLine2.Location = new System.Drawing.Point(196, 3);
+            this.nudMarkLine2.Maximum = new decimal(new int[] {10000, 0, 0, 0});
             this.nudMarkLine2.Name = "nudMarkLine2";
             this.nudMarkLine2.Size = new System.Drawing.Size(70, 21);
             this.nudMarkLine2.ValueChanged += new System.EventHandler(this.nudMarkLine2_ValueChanged);
             // 
             // trackBar3
             // 
-            this.trackBar3.Maximum = 10000;
-            this.trackBar3.TickStyle = System.Windows.Forms.TickStyle.None;
             this.trackBar3.Location = new System.Drawing.Point(272, 3);
+            this.trackBar3.Maximum = 10000;
             this.trackBar3.Name = "trackBar3";
             this.trackBar3.Size = new System.Drawing.Size(120, 45);
+            this.trackBar3.TickStyle = System.Windows.Forms.TickStyle.None;
             this.trackBar3.Scroll += new System.EventHandler(this.trackBar3_Scroll);
             // 
             // lbl_LabStd

@@ -1250,23 +1250,32 @@ namespace ImageSpec
             // 
             // btnPolygonSelect
             // 
+            this.btnPolygonSelect.FlatAppearance.BorderSize = 0;
+            this.btnPolygonSelect.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnPolygonSelect.Location = new System.Drawing.Point(3, 100);
             this.btnPolygonSelect.Name = "btnPolygonSelect";
             this.btnPolygonSelect.Size = new System.Drawing.Size(24, 24);
+            this.btnPolygonSelect.Text = "多";
             this.btnPolygonSelect.Click += new System.EventHandler(this.btnPolygonSelect_Click);
             // 
             // btnEllipseSelect
             // 
+            this.btnEllipseSelect.FlatAppearance.BorderSize = 0;
+            this.btnEllipseSelect.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnEllipseSelect.Location = new System.Drawing.Point(3, 70);
             this.btnEllipseSelect.Name = "btnEllipseSelect";
             this.btnEllipseSelect.Size = new System.Drawing.Size(24, 24);
+            this.btnEllipseSelect.Text = "椭";
             this.btnEllipseSelect.Click += new System.EventHandler(this.btnEllipseSelect_Click);
             // 
             // btnMoveTool
             // 
+            this.btnMoveTool.FlatAppearance.BorderSize = 0;
+            this.btnMoveTool.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnMoveTool.Location = new System.Drawing.Point(3, 6);
             this.btnMoveTool.Name = "btnMoveTool";
             this.btnMoveTool.Size = new System.Drawing.Size(24, 24);
+            this.btnMoveTool.Text = "移";
             this.btnMoveTool.Click += new System.EventHandler(this.btnMoveTool_Click);
             // 
             // btnCustomZoom
@@ -1274,20 +1283,27 @@ namespace ImageSpec
             this.btnCustomZoom.Location = new System.Drawing.Point(3, 163);
             this.btnCustomZoom.Name = "btnCustomZoom";
             this.btnCustomZoom.Size = new System.Drawing.Size(24, 24);
+            this.btnCustomZoom.Text = "适";
             this.btnCustomZoom.Click += new System.EventHandler(this.btnCustomZoom_Click);
             // 
             // btnLocationTool
             // 
+            this.btnLocationTool.FlatAppearance.BorderSize = 0;
+            this.btnLocationTool.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnLocationTool.Location = new System.Drawing.Point(3, 131);
             this.btnLocationTool.Name = "btnLocationTool";
             this.btnLocationTool.Size = new System.Drawing.Size(24, 24);
+            this.btnLocationTool.Text = "点";
             this.btnLocationTool.Click += new System.EventHandler(this.btnLocationTool_Click);
             // 
             // btnRectSelect
             // 
+            this.btnRectSelect.FlatAppearance.BorderSize = 0;
+            this.btnRectSelect.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnRectSelect.Location = new System.Drawing.Point(3, 40);
             this.btnRectSelect.Name = "btnRectSelect";
             this.btnRectSelect.Size = new System.Drawing.Size(24, 24);
+            this.btnRectSelect.Text = "矩";
             this.btnRectSelect.Click += new System.EventHandler(this.btnRectSelect_Click);
             // 
             // panel1
