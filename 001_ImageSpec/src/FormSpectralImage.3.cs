@@ -1,6 +1,3 @@
-using AForge;
-using AForge.Video;
-using AForge.Video.DirectShow;
 using DevExpress.Charts.Native;
 using DevExpress.Utils;
 using DevExpress.XtraBars;

@@ -1,5 +1,3 @@
-using AForge;
-using Basler.Pylon;
 using LorvaTix.Base;
 using LorvaTix.Core;
 using LorvaTix.Framework;
@@ -22,7 +20,6 @@ using log4net;
 using log4net.Config;
 using Newtonsoft.Json;
 using NPOI.HSSF.UserModel;
-using PFCLRCameraLib;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,8 +1,3 @@
-using AForge.Controls;
-using AForge.Video;
-using ChartHelper.Drawing;
-using ChartHelper.Series;
-using ChartHelper.Tools;
 using LorvaTix.ImageProc;
 using LorvaTix.Models.Enums;
 using LorvaTix.Popups;
@@ -17,9 +12,6 @@ using ImageSpec.Properties;
 using ImageSpec.Tools;
 using ImageSpec.UserControls;
 using log4net;
-using MvCameraControl;
-using PFCLRCameraLib;
-using Sobey.ImagingTool.CorrectColour2;
 using SPLINE;
 using System;
 using System.Collections.Generic;

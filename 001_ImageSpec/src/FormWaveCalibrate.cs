@@ -18,8 +18,6 @@ using NPOI.HSSF.UserModel;
 using NPOI.OpenXmlFormats.Dml;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
-using PFCLRCameraLib;
-using Pylon;
 using System;
 using System.Collections.Generic;
 using System.Data;

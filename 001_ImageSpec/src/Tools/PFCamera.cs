@@ -1,6 +1,4 @@
-using Basler.Pylon;
 using ImageSpec.Popups;
-using ImageSpecTrans;
 using System;
 using System.Collections;
 using System.Collections.Generic;

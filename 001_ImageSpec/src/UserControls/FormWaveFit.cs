@@ -1,4 +1,3 @@
-using AForge.Video;
 using LorvaTix.Models;
 using DevExpress.XtraEditors;
 using Newtonsoft.Json;

@@ -1,0 +1,6 @@
+#!/usr/bin/env bash
+# Builds the native stand-ins: stubs/native/libEtherCamera.so (for DllImport("EtherCamera.dll"); the ImageSpec
+# build copies it beside the program, where Mono looks for it).
+set -euo pipefail
+cd "$(dirname "$0")/native"
+gcc -shared -fPIC -O2 -Wall -pthread -o libEtherCamera.so EtherCamera.c -lm
