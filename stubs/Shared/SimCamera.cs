@@ -15,17 +15,18 @@ internal static class SimCamera
     public static void Fill(byte[] buf, int w, int h, double level, int max, Func<int, double> band)
     {
         double dark = max / 64.0;
+        // gentle fall-off towards the edges of the spatial line
+        var column = new double[w];
+        for (int c = 0; c < w; c++) column[c] = 0.9 + 0.1 * Math.Cos(Math.PI * ((c + 0.5) / w - 0.5));
         for (int r = 0; r < h; r++)
         {
             double x = band(r);
             // a lamp spectrum over the rows: broad peak in the middle, weaker at both ends
             double rowGain = (max - dark) * level / 20000 * (0.15 + 0.85 * Math.Exp(-(x - 0.55) * (x - 0.55) / 0.08));
-            for (int c = 0; c < w; c++)
+            for (int c = 0, i = r * w * 2; c < w; c++, i += 2)
             {
-                // gentle fall-off towards the edges of the spatial line
-                double v = dark + rowGain * (0.9 + 0.1 * Math.Cos(Math.PI * ((c + 0.5) / w - 0.5)));
+                double v = dark + rowGain * column[c];
                 int p = v >= max ? max : (int)v;
-                int i = (r * w + c) * 2;
                 buf[i] = (byte)p;
                 buf[i + 1] = (byte)(p >> 8);
             }
@@ -50,7 +51,7 @@ internal static class SimCamera
                 while (token == me)
                 {
                     // an exception from a frame handler is reported and the stream goes on, as a driver thread would
-                    try { frame(); } catch (Exception e) { Console.Error.WriteLine("simulated camera: frame handler failed: " + e); }
+                    try { frame(); } catch (Exception e) when (!(e is ThreadAbortException)) { Console.Error.WriteLine("simulated camera: frame handler failed: " + e); }
                     due += 1000 / Math.Max(0.1, fps());
                     double wait = due - sw.Elapsed.TotalMilliseconds;
                     if (wait > 0) Thread.Sleep((int)wait);

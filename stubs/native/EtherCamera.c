@@ -92,12 +92,13 @@ static void *Capture(void *arg)
     unsigned short *frame = malloc(SensorWidth * SensorHeight * 2);
     while (capturing && generation == me) {
         int w = roiWidth, h = roiHeight, max = imageFormat == 1 ? 16383 : 255;
-        double dark = max / 64.0, level = exposure * (gainValue == 0 ? 2.0 : 1.0);
+        double dark = max / 64.0, level = exposure * (gainValue == 0 ? 2.0 : 1.0), column[SensorWidth];
+        for (int c = 0; c < w; c++) column[c] = 0.9 + 0.1 * cos(M_PI * ((c + 0.5) / w - 0.5));
         for (int r = 0; r < h; r++) {
             double x = (roiY + r + 0.5) / SensorHeight;
             double rowGain = (max - dark) * level / 20000 * (0.15 + 0.85 * exp(-(x - 0.55) * (x - 0.55) / 0.08));
             for (int c = 0; c < w; c++) {
-                double v = dark + rowGain * (0.9 + 0.1 * cos(M_PI * ((c + 0.5) / w - 0.5)));
+                double v = dark + rowGain * column[c];
                 frame[r * w + c] = v >= max ? max : (unsigned short)v; /* little-endian host */
             }
         }
