@@ -105,7 +105,7 @@ namespace MvCamCtrl.NET
         public static int MV_CC_EnumDevices_NET(uint nTLayerType, ref MV_CC_DEVICE_INFO_LIST stDevList)
         {
             bool found = (nTLayerType & MV_USB_DEVICE) != 0;
-            if (found && deviceInfo == IntPtr.Zero)
+            if (found)
             {
                 var usb = new MV_USB3_DEVICE_INFO { chManufacturerName = "Simulated", chSerialNumber = "00E12345678",
                     chModelName = Environment.GetEnvironmentVariable("MVS_SIM_MODEL") ?? "SIM-1920-U3", chUserDefinedName = "" };
@@ -113,7 +113,7 @@ namespace MvCamCtrl.NET
                 var pin = GCHandle.Alloc(info.SpecialInfo.stGigEInfo, GCHandleType.Pinned);
                 Marshal.StructureToPtr(usb, pin.AddrOfPinnedObject(), false);
                 pin.Free();
-                deviceInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(MV_CC_DEVICE_INFO)));
+                if (deviceInfo == IntPtr.Zero) deviceInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(MV_CC_DEVICE_INFO)));
                 Marshal.StructureToPtr(info, deviceInfo, false);
             }
             stDevList.nDeviceNum = found ? 1u : 0u;
