@@ -289,7 +289,7 @@ namespace Basler.Pylon
         public event EventHandler<ImageGrabbedEventArgs> ImageGrabbed;
         public event EventHandler<GrabStopEventArgs> GrabStopped;
 
-        public bool IsGrabbing => clock.Running;
+        internal bool IsGrabbing => clock.Running;
 
         public void Start(GrabStrategy strategy, GrabLoop loop)
         {
