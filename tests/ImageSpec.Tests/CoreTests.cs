@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -6,12 +7,13 @@ using System.IO.MemoryMappedFiles;
 using System.Reflection;
 using ImageSpec.Spectral;
 using kmeans;
+using LorvaTix.Models.Enums;
 using LorvaTix.Tools;
 using Xunit;
 
 namespace ImageSpec.Tests
 {
-    /// <summary>Jobs of 001's core that compile on their own: grey-board fit, spectra of a .spe/.hdr pair, RGB k-means.</summary>
+    /// <summary>Jobs of 001's core: settings files, .spe/.hdr cubes, calibration arithmetic, k-means, grey-board fit, default camera.</summary>
     public class CoreTests
     {
         [Fact]
@@ -54,11 +56,11 @@ namespace ImageSpec.Tests
             {
                 Assert.Equal(new ushort[] { 2002, 2012, 2022, 2032, 2042 }, SpecHelper.GetUshortTypeSpecData(hdr, file, 2, 2));
                 Assert.Equal(new float[] { 1003, 1013, 1023, 1033, 1043 }, SpecHelper.GetFloatTypeSpecData(hdr, file, 1, 3));
-                var half = new System.Collections.Generic.List<double>(new double[20]);
+                var half = new List<double>(new double[20]);
                 for (int i = 0; i < 20; i++) half[i] = i % 4 == 1 ? 0.5 : 0;
                 Assert.Equal(new float[] { 500.5f, 505.5f, 510.5f, 515.5f, 520.5f }, SpecHelper.GetFloatTypeSpecData(hdr, file, 1, 1, half));
                 Assert.Null(SpecHelper.GetUshortTypeSpecData(hdr, file, 3, 0));
-                Assert.Null(SpecHelper.GetFloatTypeSpecData(hdr, file, 0, 1, new System.Collections.Generic.List<double>()));
+                Assert.Null(SpecHelper.GetFloatTypeSpecData(hdr, file, 0, 1, new List<double>()));
             }
             Directory.Delete(dir, true);
         }
@@ -84,6 +86,129 @@ namespace ImageSpec.Tests
                 Assert.Equal(199, cents[1].B);
                 Assert.Equal(Color.FromArgb(200, 12, 10).ToArgb(), painted.GetPixel(1, 3).ToArgb());
             }
+        }
+
+        static string NewDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void SettingsSavedAndReadBackBinaryAndXml()
+        {
+            string dir = NewDir();
+            foreach (string name in new[] { "setting.lorvatix", "setting.xml" })
+            {
+                var saved = new DefaultSetting();
+                saved.deviceType = EnumDeviceType.FS5X;
+                saved.AdjustType = EnumAdjustType.Face;
+                saved.WhiteCalibMode = EnumWhiteCalibMode.WhiteCalibData;
+                saved.calcDivType = EnumCalcDivMode.HalfWave;
+                saved.motorType = EnumMotorType.EncoderMotor;
+                saved.focalLength = 35;
+                // Saving reads computed properties (WaveIndex) that look at the running settings.
+                GlobalData.defaultSetting = saved;
+                string file = Path.Combine(dir, name);
+                Assert.Equal(string.Empty, saved.SaveDefaultSetting(file));
+                DefaultSetting read = DefaultSetting.ReadDefaultSetting(file);
+                Assert.Equal(EnumDeviceType.FS5X, read.deviceType);
+                Assert.Equal(EnumAdjustType.Face, read.AdjustType);
+                Assert.Equal(EnumWhiteCalibMode.WhiteCalibData, read.WhiteCalibMode);
+                Assert.Equal(EnumCalcDivMode.HalfWave, read.calcDivType);
+                Assert.Equal(EnumMotorType.EncoderMotor, read.motorType);
+                Assert.Equal(35, read.focalLength);
+            }
+            // The user data sits beside the settings as .chnuser.
+            var user = new UserData { testMode = EnumTestMode.SCE, testSpeed = EnumTestSpeed.HighQuality, angle = EnumAngle.TenDegree };
+            user.blackData = new[] { new float[] { 1, 2 } };
+            string settings = Path.Combine(dir, "setting.lorvatix");
+            Assert.Equal(string.Empty, user.SaveUserData(settings));
+            UserData back = UserData.ReadUserData(settings);
+            Assert.Equal(EnumTestMode.SCE, back.testMode);
+            Assert.Equal(EnumTestSpeed.HighQuality, back.testSpeed);
+            Assert.Equal(EnumAngle.TenDegree, back.angle);
+            Assert.Equal(new float[] { 1, 2 }, back.blackData[0]);
+            Assert.Null(DefaultSetting.ReadDefaultSetting(Path.Combine(dir, "missing.lorvatix")));
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void CubeWrittenAndReadBackWithItsBands()
+        {
+            string dir = NewDir();
+            string spe = Path.Combine(dir, "cube.spe");
+            var hdr = new HDR { samples = 3, lines = 2, bands = 4, dataType = 12, fileType = "ENVI Standard", interleave = "bil",
+                waveLength = new double[] { 400, 410, 420, 430 }, LensAdjustMode = EnumLensAdjustMode.Surface };
+            Assert.Equal(string.Empty, EnviHelper.SaveHeader(spe.Replace(".spe", ".hdr"), hdr));
+            var lines = new List<byte[]>();
+            for (int x = 0; x < 2; x++)
+            {
+                var line = new ushort[12];
+                for (int b = 0; b < 4; b++)
+                    for (int s = 0; s < 3; s++)
+                        line[b * 3 + s] = (ushort)(100 * x + 10 * b + s);
+                var bytes = new byte[24];
+                Buffer.BlockCopy(line, 0, bytes, 0, 24);
+                lines.Add(bytes);
+            }
+            HDR.SaveBILBands(spe, lines);
+
+            HDR read = EnviHelper.ReadHeader(spe);
+            Assert.Equal(new double[] { 400, 410, 420, 430 }, read.waveLength);
+            Assert.Equal(EnumLensAdjustMode.Surface, read.LensAdjustMode);
+            Assert.Equal(string.Empty, EnviHelper.ReadBILBands(spe.Replace(".spe", ".hdr"), read));
+            Assert.Equal(new[] { 102, 112, 122, 132 }, read.GetDataAt(new[] { new PointF(1, 2) }));
+            Assert.Equal(new[] { 51, 61, 71, 81 }, read.GetDataAt(new[] { new PointF(0, 1), new PointF(1, 1) }));
+            Assert.Null(read.GetDataAt(new[] { new PointF(2, 0) }));
+            Assert.Equal(12, read.GetData()[1].Length);
+            ushort[] mean = new ushort[12];
+            Buffer.BlockCopy(read.AverageData(), 0, mean, 0, 24);
+            Assert.Equal(50, mean[0]);
+            read.Clear();
+            Assert.Equal(0, read.lines);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void WhiteAndDarkCalibrationArithmetic()
+        {
+            var hdr = new HDR { samples = 2, bands = 2, dataType = 12 };
+            var raw = new byte[8];
+            Buffer.BlockCopy(new ushort[] { 2000, 0, 1000, 300 }, 0, raw, 0, 8);
+            // Reflectance = raw / white * factor; a zero anywhere gives 0.01.
+            Assert.Equal(new[] { 50f, 0.01f, 25f, 10f }, hdr.WhiteBalanceCal(raw, new float[] { 4000, 4000, 4000, 3000 }, 100f));
+            // With a per-band white reflectance the factor steps once per band.
+            Assert.Equal(new[] { 45f, 0.01f, 20f, 8f }, hdr.WhiteBalanceCal(raw, new float[] { 4000, 4000, 4000, 3000 }, new float[] { 90, 80 }));
+            Assert.Equal(new[] { 45f, 0.01f, 20f, 8f }, hdr.WhiteBalanceCal(new float[] { 2000, 0, 1000, 300 }, new ushort[] { 4000, 4000, 4000, 3000 }, new float[] { 90, 80 }));
+            // Dark current is subtracted; a negative result becomes 0.01.
+            Assert.Equal(new[] { 1900f, 0.01f, 900f, 0.01f }, hdr.DarkCurrentCal(raw, new float[] { 100, 100, 100, 400 }));
+            Assert.Null(hdr.WhiteBalanceCal(raw, new float[3], 100f));
+        }
+
+        [Fact]
+        public void LabKMeansSeparatesTwoGroups()
+        {
+            var lab = new List<float>();
+            for (int i = 0; i < 6; i++) lab.AddRange(i < 4 ? new float[] { 50, 10 + i % 2, 10 } : new float[] { 80, -20, 30 + i % 2 });
+            MethodInfo start = typeof(LabColor).Assembly.GetType("kmeans.ClusterLab").GetMethod("StartCluster");
+            var args = new object[] { lab.ToArray(), (byte)2, new LabColor { L = 50, a = 10, b = 10 }, 0.2f, null, null };
+            Assert.Equal(string.Empty, start.Invoke(null, args));
+            Assert.Equal(new byte[] { 0, 0, 0, 0, 1, 1 }, (byte[])args[4]);
+            Assert.Equal(new[] { 50f, 10.5f, 10f, 80f, -20f, 30.5f }, (float[])args[5]);
+        }
+
+        [Fact]
+        public void DefaultDeviceTypeChoosesACamera()
+        {
+            GlobalData.defaultSetting = new DefaultSetting();
+            GlobalData.userData = new UserData();
+            Assert.Equal(EnumDeviceType.FS1X, GlobalData.defaultSetting.deviceType);
+            GlobalData.InitBaslerCamera();
+            Assert.NotNull(GlobalData.baseCamera);
+            Assert.Contains(GlobalData.defaultSetting.cameraType, new[] { EnumCameraType.MVCamera, EnumCameraType.Basler });
+            GlobalData.baseCamera.CloseCamera();
         }
     }
 }

@@ -1,5 +1,3 @@
-using Basler.Pylon;
-using ImageSpecTrans;
 using System;
 using System.Collections;
 using System.Collections.Generic;
