@@ -476,6 +476,8 @@ namespace ImageSpec
             form.Parent = parentControl;
             form.Dock = DockStyle.Fill;
             form.Show();
+            // Mono creates a child form's handle only once its parent has one; the docked forms Invoke on themselves at once.
+            IntPtr handle = form.Handle;
         }
 
         public static string ImportWaveInfo(string fileName, out WaveInfo waveInfo)
