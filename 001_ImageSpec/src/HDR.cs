@@ -358,11 +358,11 @@ namespace ImageSpec
                             }
                         }
                     }
-                    for (int i = 0; i < ReflexAdjustData.Length; i++)
-                    {
-                        ReflexAdjustData[i] /= points.Length;
-                    }
                 }
+            }
+            for (int i = 0; i < ReflexAdjustData.Length; i++)
+            {
+                ReflexAdjustData[i] /= points.Length;
             }
             return ReflexAdjustData;
         }
