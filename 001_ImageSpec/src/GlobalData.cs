@@ -476,7 +476,8 @@ namespace ImageSpec
             form.Parent = parentControl;
             form.Dock = DockStyle.Fill;
             form.Show();
-            // Mono creates a child form's handle only once its parent has one; the docked forms Invoke on themselves at once.
+            // Mono creates a child form's handle only once its parent has one (else as a window of its own); the docked forms Invoke on themselves at once.
+            IntPtr parentHandle = parentControl.Handle;
             IntPtr handle = form.Handle;
         }
 

@@ -130,7 +130,12 @@ namespace DevExpress.XtraBars.Docking
             if (!e.Cancel) Visibility = DockVisibility.Hidden;
         }
 
-        protected override void OnControlAdded(ControlEventArgs e) { base.OnControlAdded(e); if (e.Control is DockPanel) Arrange(); }
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control is DockPanel) Arrange();
+            else if (!(e.Control is ControlContainer)) e.Control.BringToFront(); // a control put straight on the panel shows above its container
+        }
         protected override void OnControlRemoved(ControlEventArgs e) { base.OnControlRemoved(e); if (e.Control is DockPanel) Arrange(); }
 
         /// <summary>Lays out a container: one child at a time with tabs along the bottom, or all children side by side.</summary>
