@@ -804,6 +804,9 @@ namespace ImageSpec
         public static long MemoryAvailable()
         {
             long memory = 0;
+            // Mono has no WMI: there the free memory is MemAvailable of /proc/meminfo (kB).
+            if (Type.GetType("Mono.Runtime") != null)
+                return 1024 * long.Parse(System.Text.RegularExpressions.Regex.Match(File.ReadAllText("/proc/meminfo"), @"MemAvailable:\s*(\d+)").Groups[1].Value);
             ManagementClass mc = new ManagementClass("Win32_OperatingSystem");
             foreach (ManagementObject obj in mc.GetInstances())
             {

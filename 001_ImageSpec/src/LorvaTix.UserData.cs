@@ -150,7 +150,7 @@ namespace ImageSpec
 
 
         public EnumTestMode testMode;
-        public EnumTestSpeed testSpeed;
+        public EnumTestSpeed testSpeed = EnumTestSpeed.HighQuality; // the main window measures while the stage runs on (no step moves)
         public EnumLightSource light = EnumLightSource.D65;
         public EnumAngle angle = EnumAngle.TenDegree;
         private bool enableTolerance;
