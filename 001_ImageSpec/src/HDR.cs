@@ -95,8 +95,8 @@ namespace ImageSpec
                 // count, so the ring never wraps.
                 _maxLines = lines;
                 // The data file sits beside the header and has the same name with the .spe
-                // extension.
-                memoryFile = MemoryMappedFile.CreateFromFile(fileName.Replace(".hdr", ".spe"), FileMode.Open);
+                // extension. Mono maps the file by its literal path (no MONO_IOMAP), hence the separators.
+                memoryFile = MemoryMappedFile.CreateFromFile(fileName.Replace(".hdr", ".spe").Replace('\\', Path.DirectorySeparatorChar), FileMode.Open);
                 return string.Empty;
             }
             catch (Exception ex)
