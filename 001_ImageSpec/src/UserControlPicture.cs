@@ -35,6 +35,8 @@ namespace ImageSpec
         {
             InitializeComponent();
             pictureBox1.MouseWheel += new MouseEventHandler(this.pictureBox1_MouseWheel);
+            // Refresh redraws the picture: Mono's Invalidate(true) reaches only the direct children, not pictureBox1 in its panels.
+            this.Invalidated += (s, e) => pictureBox1.Invalidate();
             SetScrollBar(0, 0);
             dashPen.DashStyle = DashStyle.Dash;
             dashPen.DashOffset = 1;
