@@ -93,6 +93,10 @@ namespace ImageSpec.UserControls
             string portName = GetHardName.GetSerialPort("USB Serial Port");
             string error = string.IsNullOrEmpty(portName) ? ExFun.ToLanguage("key_motor_connect_fail")
                 : XYMotor.ConnectMotor(portName, GlobalData.defaultSetting);
+            if (!string.IsNullOrEmpty(error))
+            {
+                ModbusHelper.DisconnectMotor();
+            }
             UpdateUI();
             return error;
         }

@@ -1,4 +1,3 @@
-// Pending: enable (rename to CameraTests.cs) once BaseCamera and the camera classes compile after the merge.
 // Each camera class is opened through its SDK stand-in (stubs/) the way GlobalData.InitBaslerCamera picks it,
 // records frames through BaseCamera (StartRecord -> vendor StartGrab -> SDK callback -> GrabedOneFrameData) and
 // checks that the frames are W x H little-endian ushorts whose level follows the exposure.

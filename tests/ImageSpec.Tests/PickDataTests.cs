@@ -1,5 +1,3 @@
-// Pending: enable (rename to .cs) once MyColor, PickData, BoolConverter, DirectionConverter,
-// UserControlPicture and RectSelectTool are in the build (enum drift, ExFun/GlobalData, BaseTools).
 using System.Drawing;
 using System.Linq;
 using ColorScience;
@@ -36,13 +34,18 @@ namespace ImageSpec.Tests
         [Fact]
         public void BoolAndDirectionTextRoundTrip()
         {
-            // Without a loaded language file the keys themselves are shown.
-            var yesNo = new BoolConverter();
-            Assert.Equal("key_yes", yesNo.ConvertToString(true));
-            Assert.Equal(false, yesNo.ConvertFromString("key_no"));
-            var dir = new DirectionConverter();
-            Assert.Equal("key_forward", dir.ConvertToString(true));
-            Assert.Equal(false, dir.ConvertFromString(dir.ConvertToString(false)));
+            ImageSpec.Tools.TranslateTool old = GlobalData.TranslateTool;
+            GlobalData.TranslateTool = new ImageSpec.Tools.TranslateTool(ImageSpec.Tools.Local.EN);
+            try
+            {
+                var yesNo = new BoolConverter();
+                Assert.Equal("Yes", yesNo.ConvertToString(true));
+                Assert.Equal(false, yesNo.ConvertFromString("No"));
+                var dir = new DirectionConverter();
+                Assert.Equal("Forward", dir.ConvertToString(true));
+                Assert.Equal(false, dir.ConvertFromString(dir.ConvertToString(false)));
+            }
+            finally { GlobalData.TranslateTool = old; }
         }
 
         [Fact]
