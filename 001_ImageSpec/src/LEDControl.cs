@@ -196,6 +196,7 @@ namespace ImageSpec
                             // For imaging-only use, the single port is shared by both fields.
                             // GetDeviceInfo still reads through serialPort.
                             imageSpecSerialPort = serialPort;
+                            ImageSpecArea = Area;
                             GetDeviceInfo();
                         }
                         else
@@ -355,6 +356,7 @@ namespace ImageSpec
                         if (Area.type == 1)
                         {
 							imageSpecSerialPort = serialPort;
+							ImageSpecArea = Area;
                             GetDeviceInfo();
                         }
                         else
@@ -469,6 +471,7 @@ namespace ImageSpec
 							if (Area.type == 1)
                             {
                                 serialPort = serialPortTemp;
+                                ImageSpecArea = Area;
                                 msg = GetDeviceInfo();
                             }
                         }

@@ -116,5 +116,78 @@ namespace ImageSpec.Tests
             Assert.Equal(320, camera.baslerWidth);
             Assert.Equal(256, camera.baslerHeight);
         }
+
+        /// <summary>ConnectDevice as the main window calls it: the loading form is shown on this thread and the
+        /// awaited connect continues through this thread's message loop.</summary>
+        static string ConnectDevice(BaseCamera camera)
+        {
+            var connect = camera.ConnectDevice();
+            while (!connect.IsCompleted) System.Windows.Forms.Application.DoEvents();
+            return connect.Result;
+        }
+
+        static BaseCamera SelectWithSettings(EnumDeviceType deviceType)
+        {
+            GlobalData.defaultSetting = new DefaultSetting();
+            if (GlobalData.TranslateTool == null)
+            {
+                GlobalData.InitTranslateTool();
+            }
+            return Select(deviceType);
+        }
+
+        [Fact]
+        public void DefaultSettings_ConnectDeviceOpensTheCameraOnly()
+        {
+            // FS1X without light control or motor: the one controller port is left alone on purpose.
+            var camera = SelectWithSettings(EnumDeviceType.FS1X);
+            Assert.Equal(string.Empty, ConnectDevice(camera));
+            Assert.True(camera.IsCameraConnect);
+            Assert.False(camera.lEDControl.IsConnected);
+            Assert.False(ModbusHelper.IsConnected);
+        }
+
+        [Fact]
+        public void Fs1xWithLightAndMotor_ConnectDeviceOpensAll()
+        {
+            var camera = SelectWithSettings(EnumDeviceType.FS1X);
+            GlobalData.defaultSetting.ledControl = GlobalData.defaultSetting.EnableMotor = true;
+            try
+            {
+                DeviceStandIns.With(DeviceStandIns.StmVar, DeviceStandIns.Port("led"),
+                    () => Assert.Equal(string.Empty, ConnectDevice(camera)));
+                Assert.True(camera.IsCameraConnect);
+                Assert.True(camera.lEDControl.IsConnected);
+                Assert.Equal(2, camera.lEDControl.Area.type);
+                Assert.Equal(new byte[] { 1, 2 }, ModbusHelper.MotorList.ConvertAll(m => m.MotorAdress).ToArray());
+            }
+            finally
+            {
+                camera.lEDControl.DisconnectMotor();
+                ModbusHelper.DisconnectMotor();
+            }
+        }
+
+        [Fact]
+        public void Fs2xImagingUnit_ConnectDeviceParksTheSecondAxisAndOpensAll()
+        {
+            var camera = SelectWithSettings(EnumDeviceType.FS2X);
+            GlobalData.defaultSetting.ledControl = GlobalData.defaultSetting.EnableMotor = true;
+            try
+            {
+                DeviceStandIns.With(DeviceStandIns.StmVar, DeviceStandIns.Port("lens"),
+                    () => Assert.Equal(string.Empty, ConnectDevice(camera)));
+                Assert.True(camera.IsCameraConnect);
+                Assert.True(camera.lEDControl.IsConnected);
+                Assert.Equal(1, camera.lEDControl.ImageSpecArea.type);
+                // After parking the second axis, the stage is connected again through the first motor's port.
+                Assert.Equal(new byte[] { 1, 2 }, ModbusHelper.MotorList.ConvertAll(m => m.MotorAdress).ToArray());
+            }
+            finally
+            {
+                camera.lEDControl.DisconnectMotor();
+                ModbusHelper.DisconnectMotor();
+            }
+        }
     }
 }
