@@ -2342,6 +2342,7 @@ namespace ImageSpec
                 error = XYMotor.ConnectMotor(port, defaultSetting);
                 if (!string.IsNullOrEmpty(error))
                 {
+                    ModbusHelper.DisconnectMotor();
                     return error;
                 }
             }

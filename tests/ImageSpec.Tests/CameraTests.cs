@@ -169,6 +169,20 @@ namespace ImageSpec.Tests
         }
 
         [Fact]
+        public void MotorEnabledButNoDriveAnswering_ConnectDeviceFailsEachTime()
+        {
+            var camera = SelectWithSettings(EnumDeviceType.FS1X);
+            GlobalData.defaultSetting.EnableMotor = true;
+            // The light-source controller's port: it is there, but no drive answers on it.
+            DeviceStandIns.With(DeviceStandIns.MotorVar, DeviceStandIns.Port("led"), () =>
+            {
+                Assert.NotEqual(string.Empty, ConnectDevice(camera));
+                Assert.NotEqual(string.Empty, ConnectDevice(camera));
+            });
+            Assert.False(ModbusHelper.IsConnected);
+        }
+
+        [Fact]
         public void Fs2xImagingUnit_ConnectDeviceParksTheSecondAxisAndOpensAll()
         {
             var camera = SelectWithSettings(EnumDeviceType.FS2X);
