@@ -142,6 +142,8 @@ namespace ImageSpec.Tests
             // FS1X without light control or motor: the one controller port is left alone on purpose.
             var camera = SelectWithSettings(EnumDeviceType.FS1X);
             Assert.Equal(string.Empty, ConnectDevice(camera));
+            // A measurement connects again while the light is not connected: the open camera is opened again.
+            Assert.Equal(string.Empty, ConnectDevice(camera));
             Assert.True(camera.IsCameraConnect);
             Assert.False(camera.lEDControl.IsConnected);
             Assert.False(ModbusHelper.IsConnected);
