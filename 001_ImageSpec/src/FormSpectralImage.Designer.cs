@@ -1069,6 +1069,7 @@ namespace ImageSpec
             // cbxDeviceType
             // 
             this.cbxDeviceType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbxDeviceType.Items.AddRange(new object[] { "CS828", "FS1X", "框架" });
             this.cbxDeviceType.Location = new System.Drawing.Point(86, 165);
             this.cbxDeviceType.Name = "cbxDeviceType";
             this.cbxDeviceType.Size = new System.Drawing.Size(120, 20);

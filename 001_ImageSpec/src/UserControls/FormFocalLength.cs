@@ -44,7 +44,8 @@ namespace ImageSpec.UserControls
             try
             {
                 // Row numbers are drawn 1-based, so row index 0 shows as "1".
-                e.Graphics.DrawString(e.RowIndex + 1 + "", e.InheritedRowStyle.Font, new SolidBrush(Color.CadetBlue), e.RowBounds.Location.X + 15, e.RowBounds.Location.Y + 5);
+                // Mono leaves the inherited row style without a font, so the grid's own font stands in.
+                e.Graphics.DrawString(e.RowIndex + 1 + "", e.InheritedRowStyle.Font ?? dataGridView3.Font, new SolidBrush(Color.CadetBlue), e.RowBounds.Location.X + 15, e.RowBounds.Location.Y + 5);
             }
             catch (Exception ex)
             {

@@ -291,7 +291,8 @@ namespace ImageSpec.UserControls
         {
             try
             {
-                e.Graphics.DrawString((e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font,
+                // Mono leaves the inherited row style without a font, so the grid's own font stands in.
+                e.Graphics.DrawString((e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font ?? dataGridView3.Font,
                     new SolidBrush(Color.CadetBlue), e.RowBounds.Location.X + 15, e.RowBounds.Location.Y + 5);
             }
             catch (Exception ex)
