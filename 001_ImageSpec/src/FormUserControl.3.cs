@@ -544,6 +544,8 @@ namespace ImageSpec
             }
             ShowCurve();
 
+            // Mono's list binding keeps the old position of the shrunk list, past its end, unless refreshed.
+            ((CurrencyManager)listBox1.BindingContext[listBox1.DataSource]).Refresh();
             listBox1.DataSource = null;
             if (chxShowCurve.Checked)
             {
@@ -567,6 +569,7 @@ namespace ImageSpec
                 picturePreview.Refresh();
                 ShowCurve();
 
+                ((CurrencyManager)listBox1.BindingContext[listBox1.DataSource]).Refresh();
                 listBox1.DataSource = null;
                 if (chxShowCurve.Checked)
                 {
