@@ -11,6 +11,8 @@ fi
 export MONO_IOMAP=all
 # The device stand-ins answer on pseudo-terminals; GetHardName finds them through the variables this sets.
 [ -x stubs/build.sh ] && [ ! -f stubs/Devices/bin/libptyshim.so ] && bash stubs/build.sh
+# The default device type FS1X has a light-source unit (the controller that answers as AREA type 2).
+export IMAGESPEC_STM_UNITS=${IMAGESPEC_STM_UNITS:-led}
 eval "$(bash stubs/Devices/start-devices.sh)" || exit 1
 trap 'bash stubs/Devices/start-devices.sh stop' EXIT
 if [ -z "${DISPLAY:-}" ]; then xvfb-run -a mono "$exe" "$@"; else mono "$exe" "$@"; fi
