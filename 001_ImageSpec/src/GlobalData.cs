@@ -476,9 +476,11 @@ namespace ImageSpec
             form.Parent = parentControl;
             form.Dock = DockStyle.Fill;
             form.Show();
-            // Mono creates a child form's handle only once its parent has one (else as a window of its own); the docked forms Invoke on themselves at once.
-            IntPtr parentHandle = parentControl.Handle;
-            IntPtr handle = form.Handle;
+            // The docked forms Invoke on themselves at once. Mono gives a control a window inside its parent's only when the
+            // parent already has one (else a window of its own), so the handles are made from the top form down.
+            var chain = new Stack<Control>();
+            for (Control c = form; c != null; c = c.Parent) chain.Push(c);
+            foreach (Control c in chain) { IntPtr handle = c.Handle; }
         }
 
         public static string ImportWaveInfo(string fileName, out WaveInfo waveInfo)
