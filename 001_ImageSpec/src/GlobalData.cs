@@ -495,7 +495,8 @@ namespace ImageSpec
             if(Path.GetExtension(fileName) == ".chnwave")
             {
                 var srcBytes = Convert.FromBase64String(File.ReadAllText(fileName));
-                lines = Encoding.Default.GetString(srcBytes).Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                // Lines end in Environment.NewLine of the writer (WaveInfo.GetDataStr): "\r\n" on Windows, "\n" under Mono.
+                lines = Encoding.Default.GetString(srcBytes).Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
             }
             else
             {
