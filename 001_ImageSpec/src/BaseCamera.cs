@@ -380,8 +380,13 @@ namespace ImageSpec
             // it on.
             calibAutoResetEvent[0].Set();
 
-            // The inner-white thread is created here but not started in this method.
-            innerWhiteThread = new Thread(InnerCalib);
+            // The inner-white thread is started once; a thread still running from an earlier call
+            // carries on, so only one of them serves the calibration queue.
+            if (innerWhiteThread == null || !innerWhiteThread.IsAlive)
+            {
+                innerWhiteThread = new Thread(InnerCalib);
+                innerWhiteThread.Start();
+            }
         }
 
         public XYMotor xMotor

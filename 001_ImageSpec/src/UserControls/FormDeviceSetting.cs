@@ -2304,7 +2304,7 @@ namespace ImageSpec.UserControls
                         ret = toupCamera.GetFrameRate(out fps1);
                         fps1 = (float)Math.Round(fps1);
                         GlobalData.defaultSetting.AcquisitionFrameRate = this.cameraProperty.AcquisitionFrameRate = fps1;
-                        PropertyChanged?.Invoke(name, fps1);
+                        PropertyChanged?.Invoke(name, (double)fps1);
                         break;
                     case "ROIZoneMode":
                         GlobalData.defaultSetting.ROIZoneMode = (ROIZoneMode)Enum.Parse(typeof(ROIZoneMode), e.ChangedItem.Value.ToString());
@@ -2384,16 +2384,16 @@ namespace ImageSpec.UserControls
                             {
                                 break;
                             }
-                            size = intEnd - GlobalData.defaultSetting.ROIZone0Offset;
+                            size = intEnd - GlobalData.defaultSetting.ROIZoneOffset;
                             minH = 16;
                             if (size < minH)
                             {
-                                size = lastIntEnd - GlobalData.defaultSetting.ROIZone0Offset;
+                                size = lastIntEnd - GlobalData.defaultSetting.ROIZoneOffset;
                             }
                             ret = toupCamera.SetROIHeight(size);
                             if (!string.IsNullOrEmpty(ret))
                             {
-                                size = lastIntEnd - GlobalData.defaultSetting.ROIZone0Offset;
+                                size = lastIntEnd - GlobalData.defaultSetting.ROIZoneOffset;
                                 MessageBox.Show(ret);
                             }
                             GlobalData.defaultSetting.ROIZoneSize = size;

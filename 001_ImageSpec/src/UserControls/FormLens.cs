@@ -99,7 +99,7 @@ namespace ImageSpec.UserControls
             checkBoxLensAdjust.Checked = GlobalData.defaultSetting.EnableLensAdjust;
             textEditLensAdjustFile.Text = GlobalData.defaultSetting.LensAdjustFilePath;
 
-            panel1.Enabled = !(GlobalData.defaultSetting.deviceType == default(EnumDeviceType) && GlobalData.defaultSetting.deviceType == EnumDeviceType.FS5X);
+            panel1.Enabled = !(GlobalData.defaultSetting.deviceType == default(EnumDeviceType) || GlobalData.defaultSetting.deviceType == EnumDeviceType.FS5X);
 
             rdoEnableFocus.Checked = GlobalData.defaultSetting.focusControl;
             rdoDisableFocus.Checked = !GlobalData.defaultSetting.focusControl;
@@ -402,7 +402,7 @@ namespace ImageSpec.UserControls
             {
                 // A parse exception falls through to the format-error message, leaving the stored
                 // path unchanged.
-                JsonConvert.DeserializeObject<LensCalibrationCoefficient>(stringContent);
+                JsonConvert.DeserializeObject<LensCalibrationCoefficient>(stringContent).init();
                 textEditLensAdjustFile.Text = selectPath;
                 defaultSetting.LensAdjustFilePath = selectPath;
                 GlobalData.defaultSetting.SaveDefaultSetting(GlobalData.fileName);
