@@ -1,0 +1,41 @@
+// The lens-correction file rule the lens tab rests on (FormLens imports a *.txt only when it parses and
+// initialises as LensCalibrationCoefficient, the way DefaultSetting.LensAdjustData reads it back).
+// The tests of the settings forms themselves are in SettingsFormTests.cs.pending.
+using System;
+using LorvaTix.Models.Jsons;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace ImageSpec.Tests
+{
+    public class SettingsFormTests
+    {
+        internal const string LensFile = "{\"Samples\":2,\"Bands\":2,\"Coefficients\":[" +
+            "{\"Key\":0,\"Value\":[1.0,0.5]},{\"Key\":1,\"SurfaceValue\":[[1.0,2.0],[3.0,4.0]]}]}";
+
+        static LensCalibrationCoefficient Read(string text)
+        {
+            var coefficient = JsonConvert.DeserializeObject<LensCalibrationCoefficient>(text);
+            coefficient.init();
+            return coefficient;
+        }
+
+        [Fact]
+        public void LensFileGivesCurveTableForValueEntriesAndSurfaceTableForSurfaceEntries()
+        {
+            var coefficient = Read(LensFile);
+            Assert.Equal(new[] { 1f, 0.5f }, coefficient.Value[0]);
+            Assert.False(coefficient.Value.ContainsKey(1));
+            Assert.Equal(4f, coefficient.SurfaceValue[1][1][1]);
+            Assert.False(coefficient.SurfaceValue.ContainsKey(0));
+        }
+
+        [Fact]
+        public void EmptyCutOffOrRepeatedKeyLensFileIsRejected()
+        {
+            Assert.Throws<NullReferenceException>(() => Read(""));
+            Assert.ThrowsAny<JsonException>(() => Read("{\"Coefficients\":[{\"Key\":0,\"Value\":[1.0,"));
+            Assert.Throws<ArgumentException>(() => Read("{\"Coefficients\":[{\"Key\":3,\"Value\":[1]},{\"Key\":3,\"Value\":[2]}]}"));
+        }
+    }
+}
