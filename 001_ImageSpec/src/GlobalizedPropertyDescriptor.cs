@@ -115,7 +115,9 @@ namespace ImageSpec
 
                 // Get value from specified table.
                 ResourceManager resMgr = new ResourceManager(sTable, basePropertyDescriptor.ComponentType.Assembly);
-                string sValue = resMgr.GetString(sName);
+                string sValue;
+                try { sValue = resMgr.GetString(sName); }
+                catch (MissingManifestResourceException) { sValue = null; }
 
                 // Set the property value and return the value
                 localizedName = (sValue != null ? sValue : basePropertyDescriptor.DisplayName);
@@ -160,7 +162,8 @@ namespace ImageSpec
 
                 // Get value from specified table.
                 ResourceManager resMgr = new ResourceManager(sTable, basePropertyDescriptor.ComponentType.Assembly);
-                sValue = resMgr.GetString(sName);
+                try { sValue = resMgr.GetString(sName); }
+                catch (MissingManifestResourceException) { sValue = null; }
 
                 // Set the property value and return the value
                 localizedDescription = (sValue != null ? sValue : "");

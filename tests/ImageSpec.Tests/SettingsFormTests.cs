@@ -1,15 +1,32 @@
+// The property grids of the camera and motor tabs show CameraProperty / MotorProperty2 through
+// GlobalizedPropertyDescriptor, whose name tables do not ship: a missing table shows the property name.
 // The lens-correction file rule the lens tab rests on (FormLens imports a *.txt only when it parses and
 // initialises as LensCalibrationCoefficient, the way DefaultSetting.LensAdjustData reads it back).
 // The tests of the settings forms themselves are in SettingsFormTests.cs.pending.
 using System;
+using System.ComponentModel;
 using LorvaTix.Models.Jsons;
 using Newtonsoft.Json;
 using Xunit;
 
 namespace ImageSpec.Tests
 {
+    /// <summary>A grid object with no name table ("ImageSpec.Tests.UntabledGrid" is not embedded).</summary>
+    public class UntabledGrid : GlobalizedObject
+    {
+        public float Gain { get; set; }
+    }
+
     public class SettingsFormTests
     {
+        [Fact]
+        public void GridObjectWithoutANameTableShowsItsPropertyNames()
+        {
+            PropertyDescriptor gain = TypeDescriptor.GetProperties(new UntabledGrid())["Gain"];
+            Assert.Equal("Gain", gain.DisplayName);
+            Assert.Equal("", gain.Description);
+        }
+
         internal const string LensFile = "{\"Samples\":2,\"Bands\":2,\"Coefficients\":[" +
             "{\"Key\":0,\"Value\":[1.0,0.5]},{\"Key\":1,\"SurfaceValue\":[[1.0,2.0],[3.0,4.0]]}]}";
 
