@@ -41,7 +41,7 @@ namespace ImageSpec
                 // This writes the private field of the attribute instance the descriptor holds.
                 // Such instances can be shared, so the change may show on every object of that
                 // type, not only obj.
-                FieldInfo field = type.GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic); //Visible Browsable
+                FieldInfo field = type.GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic) ?? type.GetField("<Browsable>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic); //Visible Browsable
                 field.SetValue(attris[type], visible);
             }
         }
@@ -62,7 +62,7 @@ namespace ImageSpec
                 return false;
             }
 
-            FieldInfo field = type.GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic); //Visible Browsable
+            FieldInfo field = type.GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic) ?? type.GetField("<Browsable>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic); //Visible Browsable
             return (bool)field.GetValue(attris[type]);
         }
 
@@ -80,7 +80,7 @@ namespace ImageSpec
             {
                 // As with visibility, this changes the attribute instance the descriptor holds.
                 // The property must already carry a ReadOnlyAttribute, or the lookup returns null.
-                FieldInfo field = type.GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.CreateInstance);
+                FieldInfo field = type.GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.CreateInstance) ?? type.GetField("<IsReadOnly>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic);
                 field.SetValue(attris[type], readOnly);
             }
         }

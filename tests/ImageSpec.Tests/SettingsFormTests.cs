@@ -1,5 +1,6 @@
 // The property grids of the camera and motor tabs show CameraProperty / MotorProperty2 through
-// GlobalizedPropertyDescriptor, whose name tables do not ship: a missing table shows the property name.
+// GlobalizedPropertyDescriptor, whose name tables do not ship: a missing table shows the property name;
+// PropertyHelper locks and hides grid rows through the attributes' fields, named differently under Mono.
 // The lens-correction file rule the lens tab rests on (FormLens imports a *.txt only when it parses and
 // initialises as LensCalibrationCoefficient, the way DefaultSetting.LensAdjustData reads it back).
 // The tests of the settings forms themselves are in SettingsFormTests.cs.pending.
@@ -15,6 +16,9 @@ namespace ImageSpec.Tests
     public class UntabledGrid : GlobalizedObject
     {
         public float Gain { get; set; }
+
+        [ReadOnly(false), Browsable(true)]
+        public int Width { get; set; }
     }
 
     public class SettingsFormTests
@@ -25,6 +29,20 @@ namespace ImageSpec.Tests
             PropertyDescriptor gain = TypeDescriptor.GetProperties(new UntabledGrid())["Gain"];
             Assert.Equal("Gain", gain.DisplayName);
             Assert.Equal("", gain.Description);
+        }
+
+        [Fact]
+        public void GridPropertyIsLockedAndHiddenAsTheSettingFormsAsk()
+        {
+            var grid = new UntabledGrid();
+            PropertyHelper.SetPropertyReadOnly(grid, "Width", true);
+            Assert.True(TypeDescriptor.GetProperties(grid)["Width"].IsReadOnly);
+            PropertyHelper.SetPropertyReadOnly(grid, "Width", false);
+            Assert.False(TypeDescriptor.GetProperties(grid)["Width"].IsReadOnly);
+            PropertyHelper.SetPropertyVisibility(grid, "Width", false);
+            Assert.False(PropertyHelper.GetPropertyVisibility(grid, "Width"));
+            PropertyHelper.SetPropertyVisibility(grid, "Width", true);
+            Assert.True(PropertyHelper.GetPropertyVisibility(grid, "Width"));
         }
 
         internal const string LensFile = "{\"Samples\":2,\"Bands\":2,\"Coefficients\":[" +
