@@ -187,9 +187,16 @@ namespace ImageSpec.UserControls
                 PropertyHelper.SetPropertyReadOnly(this.cameraProperty, "WhiteCalibMode", disable);
             }
             EnableROIAttribute(enabled);
-            // Invoke lets a non-UI thread call this method. It needs the form's window handle to
-            // exist.
-            this.Invoke(new Action(() => { this.propertyGrid1.Refresh(); }));
+            // Invoke lets a non-UI thread call this method. On the UI thread, also before the window
+            // handle exists (the main window's constructor calls this), the grid refreshes directly.
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action(() => { this.propertyGrid1.Refresh(); }));
+            }
+            else
+            {
+                this.propertyGrid1.Refresh();
+            }
         }
         /// <summary>
         /// 设置属性显示
@@ -2303,7 +2310,7 @@ namespace ImageSpec.UserControls
                         ret = toupCamera.GetFrameRate(out fps1);
                         fps1 = (float)Math.Round(fps1);
                         GlobalData.defaultSetting.AcquisitionFrameRate = this.cameraProperty.AcquisitionFrameRate = fps1;
-                        PropertyChanged?.Invoke(name, fps1);
+                        PropertyChanged?.Invoke(name, (double)fps1);
                         break;
                     case "ROIZoneMode":
                         GlobalData.defaultSetting.ROIZoneMode = (ROIZoneMode)Enum.Parse(typeof(ROIZoneMode), e.ChangedItem.Value.ToString());
@@ -2383,16 +2390,16 @@ namespace ImageSpec.UserControls
                             {
                                 break;
                             }
-                            size = intEnd - GlobalData.defaultSetting.ROIZone0Offset;
+                            size = intEnd - GlobalData.defaultSetting.ROIZoneOffset;
                             minH = 16;
                             if (size < minH)
                             {
-                                size = lastIntEnd - GlobalData.defaultSetting.ROIZone0Offset;
+                                size = lastIntEnd - GlobalData.defaultSetting.ROIZoneOffset;
                             }
                             ret = toupCamera.SetROIHeight(size);
                             if (!string.IsNullOrEmpty(ret))
                             {
-                                size = lastIntEnd - GlobalData.defaultSetting.ROIZone0Offset;
+                                size = lastIntEnd - GlobalData.defaultSetting.ROIZoneOffset;
                                 MessageBox.Show(ret);
                             }
                             GlobalData.defaultSetting.ROIZoneSize = size;
