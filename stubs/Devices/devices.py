@@ -330,7 +330,7 @@ class ControllerPort(Port):
                 self.focus = 0
             elif f[3] == 0x02:
                 step = struct.unpack("<h", f[5:7])[0]
-                self.focus = {0: 0, 1: 3000, 2: self.focus + step, 3: self.focus - step}.get(f[4], self.focus)
+                self.focus = {0: 0, 1: 3000, 2: self.focus + abs(step), 3: self.focus - abs(step)}.get(f[4], self.focus)  # the program sends "decrease" as a negative step
                 self.focus = max(-32768, min(32767, self.focus))
             r[7:9] = struct.pack("<h", self.focus)
         elif f[1] == 0x00 and f[2] == 0x03:

@@ -6,7 +6,7 @@
 #   IMAGESPEC_STM_UNITS   which controller units GetHardName reports for "STMicroelectronics Virtual COM
 #                         Port": "lens" (imaging unit, AREA type 1: FS2X/FS5XImaging, default), "led"
 #                         (light-source unit, type 2: FS1X/FS5X) or "led lens" (both, FigSpec use type)
-# Exports IMAGESPEC_PORT_USB_SERIAL_PORT, IMAGESPEC_PORT_STMICROELECTRONICS_VIRTUAL_COM_PORT and
+# Exports IMAGESPEC_DEVICE_DIR, IMAGESPEC_PORT_USB_SERIAL_PORT, IMAGESPEC_PORT_STMICROELECTRONICS_VIRTUAL_COM_PORT and
 # LD_PRELOAD (libptyshim.so, so Mono's SerialPort can open a pty).
 _imagespec_devices() {
   local here dir units pidfile p
@@ -32,7 +32,9 @@ _imagespec_devices() {
     IMAGESPEC_PORT_STMICROELECTRONICS_VIRTUAL_COM_PORT+=${IMAGESPEC_PORT_STMICROELECTRONICS_VIRTUAL_COM_PORT:+:}$dir/$p
   done
   LD_PRELOAD=$here/bin/libptyshim.so${LD_PRELOAD:+:$LD_PRELOAD}
-  export IMAGESPEC_PORT_USB_SERIAL_PORT IMAGESPEC_PORT_STMICROELECTRONICS_VIRTUAL_COM_PORT LD_PRELOAD
+  IMAGESPEC_DEVICE_DIR=$dir
+  export IMAGESPEC_DEVICE_DIR IMAGESPEC_PORT_USB_SERIAL_PORT IMAGESPEC_PORT_STMICROELECTRONICS_VIRTUAL_COM_PORT LD_PRELOAD
+  echo "export IMAGESPEC_DEVICE_DIR='$dir'"
   echo "export IMAGESPEC_PORT_USB_SERIAL_PORT='$IMAGESPEC_PORT_USB_SERIAL_PORT'"
   echo "export IMAGESPEC_PORT_STMICROELECTRONICS_VIRTUAL_COM_PORT='$IMAGESPEC_PORT_STMICROELECTRONICS_VIRTUAL_COM_PORT'"
   echo "export LD_PRELOAD='$LD_PRELOAD'"

@@ -1,12 +1,6 @@
-// Pending: rename to SettingsFormPendingTests.cs once the settings forms compile after the merge (FormSimpleSetting,
-// FormDeviceSetting, FormMotorSetting, FormLens, FormTakePhotos, FormCalibrate, FormUserControl, GlobalData,
-// BaseCamera and the camera classes). Each job of the docked settings forms is driven through the form's own
-// handler and checked on the camera stand-ins (stubs/), the device stand-ins or the settings. Needs:
-// - the device stand-ins with both controller units: IMAGESPEC_STM_UNITS="led lens" before
-//   stubs/Devices/start-devices.sh (DeviceStandIns is in MotorTests.cs, pending too);
-// - Assets/output.json beside the running exe (TranslateTool reads Application.StartupPath, i.e. the xunit runner's folder).
-// Run against a merge of all branches (whole class in one runner, ~40 s), all pass but FocusButtonsStepAndDriveTheLensToItsEnds, which fails until the lens stand-in takes the focus
-// step's magnitude for direction 3 (the program sends the "decrease" step negated, as FormFocalLength does too).
+// Each job of the docked settings forms (FormSimpleSetting, FormDeviceSetting, FormMotorSetting, FormLens,
+// FormTakePhotos, FormCalibrate) driven through the form's own handler and checked on the camera stand-ins, the
+// device stand-ins (started by test.sh; DeviceStandIns is in MotorTests.cs) or the settings.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
