@@ -64,12 +64,12 @@ namespace ImageSpec.Tests
         }
     }
 
-    public class SettingsFormPendingTests : IDisposable
+    public class SettingsFormJobTests : IDisposable
     {
         readonly List<KeyValuePair<string, object>> reported = new List<KeyValuePair<string, object>>();
         DefaultSetting setting => GlobalData.defaultSetting;
 
-        public SettingsFormPendingTests()
+        public SettingsFormJobTests()
         {
             GlobalData.defaultSetting = new DefaultSetting { ledControl = false };
             GlobalData.userData = new UserData();
