@@ -2,6 +2,7 @@
 # Builds if needed and starts the program under Mono (under Xvfb only where there is no display).
 set -uo pipefail
 cd "$(dirname "$0")"
+[ -n "${DISPLAY:-}" ] || exec xvfb-run -a bash start.sh "$@"
 exe=001_ImageSpec/bin/Debug/net48/ImageSpec.exe
 [ -f "$exe" ] || dotnet build ImageSpec.sln -nologo -v q || exit 1
 if [ ! -f "$exe" ]; then
@@ -15,4 +16,6 @@ export MONO_IOMAP=all
 export IMAGESPEC_STM_UNITS=${IMAGESPEC_STM_UNITS:-led}
 eval "$(bash stubs/Devices/start-devices.sh)" || exit 1
 trap 'bash stubs/Devices/start-devices.sh stop' EXIT
-if [ -z "${DISPLAY:-}" ]; then xvfb-run -a mono "$exe" "$@"; else mono "$exe" "$@"; fi
+mono "$exe" "$@"
+# A language switch restarts the program (Application.Restart: mono with the full path); the stand-ins stay until it ends.
+while pgrep -f "mono $PWD/$exe" >/dev/null; do sleep 1; done
