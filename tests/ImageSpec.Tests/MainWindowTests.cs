@@ -106,11 +106,8 @@ namespace ImageSpec.Tests
             var cube = new HDR { samples = 20, lines = 10, bands = 4, dataType = 12, interleave = "bil", waveLength = new double[] { 500, 510, 520, 530 } };
             Assert.Equal("", EnviHelper.SaveHeader(file.Replace(".spe", ".hdr"), cube));
             File.WriteAllBytes(file, Enumerable.Range(0, 20 * 10 * 4).SelectMany(i => BitConverter.GetBytes((ushort)(100 + i / 20 % 4 * 10))).ToArray());
-            GlobalData.defaultSetting.userWaveInfo.cameraSN = "40012345"; // no wizard at load
             using (var form = new FormUserControl())
             {
-                form.Show();
-                Application.DoEvents();
                 Type t = typeof(FormUserControl);
                 object[] args = { file, null };
                 Assert.Equal("", t.GetMethod("Read", Private).Invoke(form, args));
@@ -131,7 +128,6 @@ namespace ImageSpec.Tests
                 Assert.Equal(new[] { "X=1,Y=2" }, list.Items.Cast<object>().Select(o => o.ToString()));
                 Assert.Contains(chart.Series.Cast<Series>(), s => s.Name == "X=1,Y=2");
                 Assert.DoesNotContain(chart.Series.Cast<Series>(), s => s.Name == "X=5,Y=2");
-                form.Close();
             }
         }
     }
