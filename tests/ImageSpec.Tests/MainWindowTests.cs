@@ -50,7 +50,7 @@ namespace ImageSpec.Tests
         }
 
         [Fact]
-        public void MeasureWithFirstStartDefaultsFillsThePreviewCube()
+        public void MeasureWithFirstStartDefaultsThenSaveAndOpenTheCube()
         {
             BaseCamera camera = Measure();
             HDR hdr = camera.previewHdr;
@@ -59,12 +59,7 @@ namespace ImageSpec.Tests
             // The spectrum of a point follows the lamp: brighter in the middle bands than at the ends.
             int[] spectrum = hdr.GetDataAt(new[] { new PointF(10, hdr.samples / 2) });
             Assert.True(spectrum[hdr.bands / 2] > 2 * spectrum[0]);
-        }
-
-        [Fact]
-        public void SavedMeasureOpensWithTheSameSpectra()
-        {
-            HDR hdr = Measure().previewHdr;
+            // Save (btnSave, original signal) and open (btnOpen) give the same spectra back.
             string file = Path.Combine(dir, "m.spe");
             Assert.Equal("", hdr.SaveHdr(file));
             HDR opened = EnviHelper.ReadHeader(file);
