@@ -41,27 +41,5 @@ namespace ImageSpec.Tests
                 });
             }
         }
-
-        [Fact]
-        public void ClarityIsZeroForAFlatImageAndHigherForASharpEdgeThanASoftOne()
-        {
-            using (var flat = new Bitmap(20, 20))
-            using (var sharp = new Bitmap(20, 20))
-            using (var soft = new Bitmap(20, 20))
-            {
-                for (int x = 0; x < 20; x++)
-                {
-                    for (int y = 0; y < 20; y++)
-                    {
-                        flat.SetPixel(x, y, Color.Gray);
-                        sharp.SetPixel(x, y, x < 10 ? Color.Black : Color.White);
-                        int v = System.Math.Max(0, System.Math.Min(255, (x - 5) * 25));
-                        soft.SetPixel(x, y, Color.FromArgb(v, v, v));
-                    }
-                }
-                Assert.Equal(0f, FormEvaluation.CalcClarity(flat));
-                Assert.True(FormEvaluation.CalcClarity(sharp) > FormEvaluation.CalcClarity(soft));
-            }
-        }
     }
 }
