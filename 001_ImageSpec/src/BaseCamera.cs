@@ -833,9 +833,9 @@ namespace ImageSpec
                 ushort* pbuffer = (ushort*)buffer;
                 float* pDataBuffer = pDataby;
                 float* pWhiteBalanceData = whiteBalanceData;
-                // In One mode each pixel is divided by its white reference and scaled by a global
-                // factor. In MultiLine mode the multiplier changes per sensor row, and
-                // WhiteCalibData holds one value per row.
+                // In WhiteBalanceFactor mode each pixel is divided by its white reference and scaled
+                // by a global factor. In WhiteCalibData mode the multiplier changes per sensor row,
+                // and WhiteCalibData holds one value per row.
                 if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
                 {
                     var factor = defaultSetting.whiteBalanceFactor;

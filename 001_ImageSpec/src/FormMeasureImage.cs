@@ -355,7 +355,7 @@ namespace ImageSpec
 
                 msg = await Task.Run(() => baseCamera.StartMeasure());
 
-                // In slow mode, a measurement that produced no data is cleared instead of being
+                // In HighQuality mode, a measurement that produced no data is cleared instead of being
                 // left as an empty image.
                 if (GlobalData.userData.testSpeed == EnumTestSpeed.HighQuality)
                 {

@@ -487,7 +487,7 @@ namespace ImageSpec
                     if (measureType == MeasureType.None || measureType == MeasureType.CameraMeasure || measureType == MeasureType.CameraMeasureWhithAutoExposure)
                     {
                         // The stored white balance data checked is the one for the current adjust
-                        // type, line or face, and it also has to match the binning; multiFace has
+                        // type, line or face, and it also has to match the binning; Area has
                         // no check here.
                         if (defaultSetting.AdjustType == EnumAdjustType.Line)
                         {
@@ -785,7 +785,7 @@ namespace ImageSpec
         /// <param name="e"></param>
         private void btnWhiteCalib_ItemClick(object sender, ItemClickEventArgs e)
         {
-            // Multi-face calibration works on the current preview image, so it needs an image but
+            // Area calibration works on the current preview image, so it needs an image but
             // no open camera; line and face calibration need an open camera and start a capture.
             if (defaultSetting.AdjustType == EnumAdjustType.Area)
             {

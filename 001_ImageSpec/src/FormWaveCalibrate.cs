@@ -292,7 +292,7 @@ namespace ImageSpec
             newRow["名称"] = pickData.name;
             newRow["颜色"] = "";
 
-            // Any angle other than Angle10 is labelled 2.
+            // Any angle other than TenDegree is labelled 2.
             var angle=GlobalData.userData.angle== EnumAngle.TenDegree ? "10" : "2";
             newRow["光源/角度"] = $"{GlobalData.userData.light}/{angle}";
 

@@ -186,8 +186,8 @@ namespace ImageSpec.Spectral
         List<double> CalcReflexAdjustCoefficient(int x, int y, UserData userData, DefaultSetting defaultSetting)
         {
             List<double> reflexAdjustCoefficient = new List<double>();
-            // whiteFaceData is never filled and stays all zero, so every non-hand coefficient
-            // below is 0 divided by the reference.
+            // whiteFaceData is never filled and stays all zero, so every coefficient of the
+            // WhiteCalibData branch below is 0 divided by the reference.
             float[] whiteFaceData = new float[Hdr.Bands];
             if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
             {

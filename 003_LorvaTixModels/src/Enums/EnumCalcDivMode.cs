@@ -3,7 +3,7 @@ using System.ComponentModel;
 namespace LorvaTix.Models.Enums
 {
     /// <summary>
-    /// Explicit values 0 to 2; reordering members keeps stored numbers stable.
+    /// Explicit values 0 to 4; reordering members keeps stored numbers stable.
     /// </summary>
     public enum EnumCalcDivMode
     {
