@@ -5,10 +5,6 @@ cd "$(dirname "$0")"
 [ -n "${DISPLAY:-}" ] || exec xvfb-run -a bash start.sh "$@"
 exe=001_ImageSpec/bin/Debug/net48/ImageSpec.exe
 [ -f "$exe" ] || dotnet build ImageSpec.sln -nologo -v q || exit 1
-if [ ! -f "$exe" ]; then
-  echo "ImageSpec.exe is not built yet: the main window (FormUserControl) does not compile yet; see README.md." >&2
-  exit 1
-fi
 export MONO_IOMAP=all
 # The device stand-ins answer on pseudo-terminals; GetHardName finds them through the variables this sets.
 [ -x stubs/build.sh ] && [ ! -f stubs/Devices/bin/libptyshim.so ] && bash stubs/build.sh
