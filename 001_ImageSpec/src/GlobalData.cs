@@ -473,6 +473,8 @@ namespace ImageSpec
         {
             form.TopLevel = false;
             form.FormBorderStyle = FormBorderStyle.None;
+            // The docked form fills its parent; under Mono an AutoSize form keeps resizing itself against the docking.
+            form.AutoSize = false;
             form.Parent = parentControl;
             form.Dock = DockStyle.Fill;
             form.Show();
