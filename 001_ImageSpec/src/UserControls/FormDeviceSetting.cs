@@ -187,16 +187,9 @@ namespace ImageSpec.UserControls
                 PropertyHelper.SetPropertyReadOnly(this.cameraProperty, "WhiteCalibMode", disable);
             }
             EnableROIAttribute(enabled);
-            // Invoke lets a non-UI thread call this method. On the UI thread, also before the window
-            // handle exists (the main window's constructor calls this), the grid refreshes directly.
-            if (this.InvokeRequired)
-            {
-                this.Invoke(new Action(() => { this.propertyGrid1.Refresh(); }));
-            }
-            else
-            {
-                this.propertyGrid1.Refresh();
-            }
+            // Invoke lets a non-UI thread call this method. It needs the form's window handle to
+            // exist.
+            this.Invoke(new Action(() => { this.propertyGrid1.Refresh(); }));
         }
         /// <summary>
         /// 设置属性显示
