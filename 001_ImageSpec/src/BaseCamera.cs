@@ -1641,9 +1641,9 @@ namespace ImageSpec
                             saveFileStream.WriteByte(sData[i]);
                         }
                         var tempHdr = GetHdr();
-                        // The header line count grows with each write until the first wrap, and
-                        // from then on stays fixed at singleWidth.
-                        tempHdr.lines = sSaveDataStatus ? singleWidth : saveDataLength;
+                        // The header line count is the number of lines written until the first wrap,
+                        // and from then on stays fixed at singleWidth.
+                        tempHdr.lines = sSaveDataStatus ? singleWidth : saveDataLength + 1;
                         var error = EnviHelper.SaveHeader($"{GlobalData.TempPath}\\Temp.hdr", tempHdr);
                         if (!string.IsNullOrEmpty(error))
                         {

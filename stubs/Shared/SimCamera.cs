@@ -8,8 +8,9 @@ internal static class SimCamera
 {
     /// <summary>
     /// Fills buf with a w × h frame of little-endian ushorts (w spatial columns, h spectral rows):
-    /// dark + (max - dark) · level / 20000 · S(row) · C(column), clamped to max. level is exposure (µs) ×
-    /// linear gain × binning sum factor, so a pixel at the spectrum's peak saturates at level 20000.
+    /// dark + (max - dark) · level / 100000 · S(row) · C(column), clamped to max. level is exposure (µs) ×
+    /// linear gain × binning sum factor, so a pixel at the spectrum's peak saturates at level 100000
+    /// (5000 µs with 4 × 4 sum binning peaks at 80 % of full scale).
     /// band(r) is the position of row r along the sensor's spectral axis, 0..1 (ROI offset and binning).
     /// </summary>
     public static void Fill(byte[] buf, int w, int h, double level, int max, Func<int, double> band)
@@ -22,7 +23,7 @@ internal static class SimCamera
         {
             double x = band(r);
             // a lamp spectrum over the rows: broad peak in the middle, weaker at both ends
-            double rowGain = (max - dark) * level / 20000 * (0.15 + 0.85 * Math.Exp(-(x - 0.55) * (x - 0.55) / 0.08));
+            double rowGain = (max - dark) * level / 100000 * (0.15 + 0.85 * Math.Exp(-(x - 0.55) * (x - 0.55) / 0.08));
             for (int c = 0, i = r * w * 2; c < w; c++, i += 2)
             {
                 double v = dark + rowGain * column[c];

@@ -33,28 +33,37 @@ namespace ImageSpec.Tests
             Directory.Delete(dir, true);
         }
 
-        /// <summary>Open camera and measure as btnOpenCloseCamera and StartCamera(CameraMeasure) do, with the first-start defaults.</summary>
-        static BaseCamera Measure()
+        /// <summary>Open the camera as btnOpenCloseCamera does, with the first-start defaults.</summary>
+        static BaseCamera Connect()
         {
             GlobalData.InitBaslerCamera();
-            BaseCamera camera = GlobalData.baseCamera;
-            var connect = camera.ConnectDevice(); // shows the loading form and continues through this thread's message loop
+            var connect = GlobalData.baseCamera.ConnectDevice(); // shows the loading form and continues through this thread's message loop
             while (!connect.IsCompleted) Application.DoEvents();
             Assert.Equal("", connect.Result);
+            return GlobalData.baseCamera;
+        }
+
+        /// <summary>Measure as StartCamera(type) does, until the grab stops; the cube measured.</summary>
+        static HDR Measure(BaseCamera camera, MeasureType type)
+        {
             var stopped = new ManualResetEventSlim();
             camera.GrabStopped += (o, e) => stopped.Set();
-            Assert.Equal("", camera.InitMeasureData(MeasureType.CameraMeasure, out MeasureData data, out Bitmap bmp));
+            Assert.Equal("", camera.InitMeasureData(type, out MeasureData data, out Bitmap bmp));
             Assert.Equal("", camera.StartPreview());
             Assert.True(stopped.Wait(30000));
-            return camera;
+            return camera.previewHdr;
         }
 
         [Fact]
         public void MeasureWithFirstStartDefaultsThenSaveAndOpenTheCube()
         {
-            BaseCamera camera = Measure();
-            HDR hdr = camera.previewHdr;
-            Assert.True(hdr.lines > 100);
+            BaseCamera camera = Connect();
+            HDR hdr = Measure(camera, MeasureType.CameraMeasure);
+            // Every frame measured is one line of the cube, in the header and in the data.
+            int frames = GlobalData.defaultSetting.GrabCount;
+            long frameBytes = (long)hdr.samples * hdr.bands * 2;
+            Assert.Equal(frames, hdr.lines);
+            Assert.Equal(frames * frameBytes, new FileInfo(GlobalData.TempPath + "\\Temp.spe").Length);
             Assert.Equal(camera.baslerWidth, hdr.samples);
             // The spectrum of a point follows the lamp: brighter in the middle bands than at the ends.
             int[] spectrum = hdr.GetDataAt(new[] { new PointF(10, hdr.samples / 2) });
@@ -64,9 +73,26 @@ namespace ImageSpec.Tests
             Assert.Equal("", hdr.SaveHdr(file));
             HDR opened = EnviHelper.ReadHeader(file);
             Assert.Equal("", EnviHelper.ReadBILBands(file, opened));
-            Assert.Equal(hdr.lines, opened.lines);
+            Assert.Equal(frames, opened.lines);
+            Assert.Equal(frames * frameBytes, new FileInfo(file).Length);
             var points = new[] { new PointF(5, 7), new PointF(40, 100) };
             Assert.Equal(hdr.GetDataAt(points), opened.GetDataAt(points));
+        }
+
+        [Fact]
+        public void AutoExposureMeasureEndsBelowFullScale()
+        {
+            BaseCamera camera = Connect();
+            // StartCamera(CameraMeasureWhithAutoExposure): a pass at the 5000 µs reference, its peak signal rate
+            // (GrabStopped), then CameraMeasure at 5000 / rate × 0.6.
+            Assert.Equal("", camera.SetFloatValue("ExposureTime", 5000));
+            GlobalData.defaultSetting.AutoExposureMasSignalRateArr = null;
+            camera.CalcAutoExposureMaxSignalRate(Measure(camera, MeasureType.CameraMeasureWhithAutoExposure).GetData());
+            double expTime = Math.Min(5000f / GlobalData.defaultSetting.AutoExposureMaxSignalRate * 0.6, 500000);
+            Assert.Equal("", camera.SetFloatValue("ExposureTime", (int)expTime));
+            float[][] lines = Measure(camera, MeasureType.CameraMeasure).GetData();
+            int fullScale = (1 << camera.bit) - 1;
+            Assert.True(lines.Sum(l => l.Count(v => v >= fullScale)) < 0.01 * lines.Sum(l => l.Length));
         }
 
         [Fact]
