@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using log4net.Config;
 using System.Windows.Forms;
 
 namespace ImageSpec
@@ -11,6 +13,7 @@ namespace ImageSpec
         [STAThread]
         static void Main()
         {
+            XmlConfigurator.Configure(new FileInfo(Path.Combine(Application.StartupPath, "log4net.config")));
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new FormUserControl());

@@ -7,6 +7,9 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
+using log4net;
+using log4net.Appender;
+using log4net.Config;
 using LorvaTix.Globalization;
 using LorvaTix.Models.Jsons;
 using LorvaTix.Tools;
@@ -121,10 +124,24 @@ namespace ImageSpec.Tests
         }
 
         [Fact]
-        public void LogHelperWritesWithoutConfigurationOrThrowing()
+        public void LogHelperWritesInfoAndErrorToTheShippedConfigurationsFiles()
         {
-            LogHelper.WriteLog("info");
-            LogHelper.WriteLog("error", new InvalidOperationException("x"));
+            // As Program.Main configures log4net at start.
+            XmlConfigurator.Configure(new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log4net.config")));
+            string marker = Guid.NewGuid().ToString("N");
+            LogHelper.WriteLog("info " + marker);
+            LogHelper.WriteLog("error " + marker, new InvalidOperationException("exception " + marker));
+            string Read(string name)
+            {
+                var appender = (FileAppender)LogManager.GetRepository().GetAppenders().Single(a => a.Name == name);
+                using (var reader = new StreamReader(new FileStream(appender.File, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    return reader.ReadToEnd();
+            }
+            string info = Read("InfoFile"), error = Read("ErrorFile");
+            Assert.Contains("INFO  info " + marker, info);
+            Assert.DoesNotContain("error " + marker, info);
+            Assert.Contains("ERROR error " + marker, error);
+            Assert.Contains("System.InvalidOperationException: exception " + marker, error);
         }
 
         [Fact]
