@@ -139,8 +139,10 @@ namespace ImageSpec.Tests
         [Fact]
         public void DefaultSettings_ConnectDeviceOpensTheCameraOnly()
         {
-            // FS1X without light control or motor: the one controller port is left alone on purpose.
+            // FS1X (the default device type) without light control or motor: the one controller port is left alone on purpose.
+            Assert.Equal(EnumDeviceType.FS1X, new DefaultSetting().deviceType);
             var camera = SelectWithSettings(EnumDeviceType.FS1X);
+            Assert.Contains(GlobalData.defaultSetting.cameraType, new[] { EnumCameraType.MVCamera, EnumCameraType.Basler });
             Assert.Equal(string.Empty, ConnectDevice(camera));
             // A measurement connects again while the light is not connected: the open camera is opened again.
             Assert.Equal(string.Empty, ConnectDevice(camera));

@@ -9,7 +9,7 @@ namespace ImageSpec.Tests
     /// CIE 1931 2° / 1964 10° colour-matching functions as tabulated in the colormath package's
     /// spectral_constants, D65 built from the CIE daylight basis S0/S1/S2, CIELAB per CIE 15).
     /// Cross-check: colormath's own spectral conversion over 340-830 nm gives the red sample
-    /// L*a*b* = 57.028, 61.546, 52.222 (10°, D65), within 0.03 of the values below.
+    /// L*a*b* = 57.028, 61.546, 52.222 (10°, D65), within 0.03 of the values PickDataTests checks.
     /// </summary>
     public class ColorTests
     {
@@ -37,14 +37,6 @@ namespace ImageSpec.Tests
         internal static void Near(double[] expected, float[] actual, double tol = 0.01)
         {
             for (int i = 0; i < expected.Length; i++) Assert.InRange(actual[i], expected[i] - tol, expected[i] + tol);
-        }
-
-        [Fact]
-        public void GreyAndRedUnderD65GiveIndependentlyComputedLab()
-        {
-            Near(new[] { 76.0693, 0, 0 }, Lab(Grey, 4, 10));
-            Near(new[] { 57.0143, 61.5189, 52.2061 }, Lab(Red, 4, 10));
-            Near(new[] { 58.2561, 63.1853, 54.2505 }, Lab(Red, 4, 2));
         }
 
         [Fact]

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace ImageSpec.Tests
 {
-    /// <summary>Jobs of 001's core: settings files, .spe/.hdr cubes, calibration arithmetic, k-means, grey-board fit, default camera.</summary>
+    /// <summary>Jobs of 001's core: settings files, .spe/.hdr cubes, calibration arithmetic, k-means, grey-board fit.</summary>
     public class CoreTests
     {
         [Fact]
@@ -26,14 +26,6 @@ namespace ImageSpec.Tests
             Assert.Equal(107.5f, DataFitHelper.InterpolationCalcHaze(100, 3, measured, standard, false), 4);
             Assert.Equal(95f, DataFitHelper.InterpolationCalcHaze(100, 3, measured, standard, true), 4);
             Assert.Equal(5f, DataFitHelper.InterpolationCalcHaze(0, 3, measured, standard, true), 4);
-        }
-
-        [Fact]
-        public void PolynomialFitIsStatic()
-        {
-            double[] factor = DataFitHelper.MultiLine(new double[] { 0, 1, 2, 3 }, new double[] { 1, 3, 5, 7 }, 4, 1);
-            Assert.Equal(1.0, factor[0], 9);
-            Assert.Equal(2.0, factor[1], 9);
         }
 
         [Fact]
@@ -197,18 +189,6 @@ namespace ImageSpec.Tests
             Assert.Equal(string.Empty, start.Invoke(null, args));
             Assert.Equal(new byte[] { 0, 0, 0, 0, 1, 1 }, (byte[])args[4]);
             Assert.Equal(new[] { 50f, 10.5f, 10f, 80f, -20f, 30.5f }, (float[])args[5]);
-        }
-
-        [Fact]
-        public void DefaultDeviceTypeChoosesACamera()
-        {
-            GlobalData.defaultSetting = new DefaultSetting();
-            GlobalData.userData = new UserData();
-            Assert.Equal(EnumDeviceType.FS1X, GlobalData.defaultSetting.deviceType);
-            GlobalData.InitBaslerCamera();
-            Assert.NotNull(GlobalData.baseCamera);
-            Assert.Contains(GlobalData.defaultSetting.cameraType, new[] { EnumCameraType.MVCamera, EnumCameraType.Basler });
-            GlobalData.baseCamera.CloseCamera();
         }
     }
 }

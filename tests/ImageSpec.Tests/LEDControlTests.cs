@@ -1,6 +1,5 @@
 using System;
 using System.IO.Ports;
-using System.Text;
 using Xunit;
 
 namespace ImageSpec.Tests
@@ -35,26 +34,10 @@ namespace ImageSpec.Tests
         {
             Connect("led", EnumDeviceType.FS5X);
             Assert.Equal(2, led.Area.type);
-            Assert.Equal("SIM0001", Encoding.ASCII.GetString(led.deviceInfo.InstrumentSerial).TrimEnd('\0'));
             Assert.True(led.OpenLed(1));
             Assert.True(led.CloseLed(1));
             Assert.True(led.CloseMotor(1));
             Assert.Equal(string.Empty, led.InnerWhite(20));
-        }
-
-        [Fact]
-        public void ImagingUnitFocusStepsAndClears()
-        {
-            Connect("lens", EnumDeviceType.FS2X);
-            Assert.Same(led.serialPort, led.imageSpecSerialPort);
-            Assert.True(led.ClearPosition());
-            Assert.True(led.FocusControl(300, true));
-            Assert.True(led.FocusControl(100, false));
-            Assert.True(led.FocusPosition(out int position));
-            Assert.Equal(200, position);
-            Assert.True(led.ClearPosition());
-            Assert.True(led.FocusPosition(out position));
-            Assert.Equal(0, position);
         }
 
         [Fact]

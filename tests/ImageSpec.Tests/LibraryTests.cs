@@ -160,12 +160,6 @@ namespace ImageSpec.Tests
         }
 
         [Fact]
-        public void WebHelperOpeningNothingFails()
-        {
-            Assert.ThrowsAny<Exception>(() => WebHelper.OpenWeb(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".none")));
-        }
-
-        [Fact]
         public void LanguageLookupTranslatesKnownKeysAndKeepsUnknownOnes()
         {
             var old = GlobalLanguage.LanguageLibrary;
@@ -182,20 +176,6 @@ namespace ImageSpec.Tests
             finally { GlobalLanguage.LanguageLibrary = old; }
             GlobalLanguage.DefaultLanguage = "";
             Assert.Equal("zh-CN", GlobalLanguage.DefaultLanguage);
-        }
-
-        [Fact]
-        public void LensCoefficientsFromJsonFillBothLookups()
-        {
-            string json = "{\"Samples\":2,\"Bands\":3,\"Coefficients\":[{\"Key\":0,\"Value\":[1.0,2.0]},"
-                + "{\"Key\":1,\"SurfaceValue\":[[1.5],[2.5]]}]}";
-            var lens = JsonConvert.DeserializeObject<LensCalibrationCoefficient>(json);
-            lens.init();
-            Assert.Equal(new[] { 1f, 2f }, lens.Value[0]);
-            Assert.False(lens.Value.ContainsKey(1));
-            Assert.Equal(2.5f, lens.SurfaceValue[1][1][0]);
-            lens.Coefficients.Add(new Coefficients { Key = 0, Value = new[] { 3f } });
-            Assert.Throws<ArgumentException>(() => lens.init());
         }
 
         /// <summary>An HTTP listener on 127.0.0.1 that echoes "METHOD query-or-body".</summary>

@@ -11,11 +11,13 @@ namespace ImageSpec.Tests
         [Fact]
         public void PickedGreyAndRedGiveLabAndColourDifference()
         {
-            // Expected values: see ColorTests (independent Python computation, D65, 10°).
+            // Expected values: see ColorTests (independent Python computation, D65, 10° and 2°).
             var grey = new PickData(ColorTests.Grey, 4, 10);
             var red = new PickData(ColorTests.Red, 4, 10);
+            var red2 = new PickData(ColorTests.Red, 4, 2);
             ColorTests.Near(new[] { 76.0693, 0, 0 }, new[] { grey.dataL, grey.dataa, grey.datab });
             ColorTests.Near(new[] { 57.0143, 61.5189, 52.2061 }, new[] { red.dataL, red.dataa, red.datab });
+            ColorTests.Near(new[] { 58.2561, 63.1853, 54.2505 }, new[] { red2.dataL, red2.dataa, red2.datab });
             red.CalcDE(grey);
             Assert.InRange(red.DEab, 82.9045 - 0.01, 82.9045 + 0.01);
             Assert.Equal(188, grey.ColorValue.R);

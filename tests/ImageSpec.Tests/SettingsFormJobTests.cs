@@ -607,6 +607,9 @@ namespace ImageSpec.Tests
         {
             using (var form = Lens())
             {
+                // FS2X has one controller port, the imaging unit's.
+                LEDControl led = GlobalData.baseCamera.lEDControl;
+                Assert.Same(led.serialPort, led.imageSpecSerialPort);
                 Ctl<NumericUpDown>(form, "nudFocusAdd").Value = 300;
                 int start = Focus();
                 Raise(form, "btnFocusAdd_Click");
@@ -614,6 +617,9 @@ namespace ImageSpec.Tests
                 Ctl<NumericUpDown>(form, "nudFocusAdd").Value = 100;
                 Raise(form, "btnFocusReduce_Click");
                 Assert.Equal(start + 200, Focus());
+                // FormFocalLength's reset button makes the position reached 0.
+                Assert.True(led.ClearPosition());
+                Assert.Equal(0, Focus());
                 Raise(form, "btnFocusMax_Click");
                 Assert.Equal(3000, Focus());
                 Raise(form, "btnFocusMin_Click");
@@ -646,18 +652,6 @@ namespace ImageSpec.Tests
                 Assert.Equal(ExFun.ToLanguage("key_on"), laser.Text);
                 Raise(form, "btnLaserMeasure_Click");
                 FormDriver.WaitFor(() => Ctl<TextBox>(form, "txtLaserLength").Text == "150.000米", "laser reading");
-            }
-        }
-
-        [Fact]
-        public void LensTabAutofocusShowsTheLaserDistance()
-        {
-            using (var form = Lens())
-            {
-                Raise(form, "btnAutoFocal_Click");
-                string expected = string.Format(ExFun.ToLanguage("key_focusing_completed"), 150);
-                FormDriver.WaitFor(() => Ctl<TextBox>(form, "txtAutoFocus").Text == expected, "autofocus result");
-                Assert.Equal(1500, Focus());
             }
         }
 

@@ -3,7 +3,7 @@
 // PropertyHelper locks and hides grid rows through the attributes' fields, named differently under Mono.
 // The lens-correction file rule the lens tab rests on (FormLens imports a *.txt only when it parses and
 // initialises as LensCalibrationCoefficient, the way DefaultSetting.LensAdjustData reads it back).
-// The tests of the settings forms themselves are in SettingsFormTests.cs.pending.
+// The tests of the settings forms themselves are in SettingsFormJobTests.cs.
 using System;
 using System.ComponentModel;
 using LorvaTix.Models.Jsons;

@@ -223,7 +223,6 @@ namespace DevExpress.XtraBars
 
     public class BarManager : Component, ISupportInitialize
     {
-        public BarManager() { }
         public BarManager(IContainer container) { container?.Add(this); }
 
         public Bars Bars { get; } = new Bars();

@@ -27,9 +27,6 @@ namespace DevExpress.XtraCharts
 
     public enum PointLabelPosition { Outside, Center }
 
-    /// <summary>Only named by a using alias in the program.</summary>
-    public class Range { }
-
     /// <summary>Collection that tells its owner when it changes (the chart then repaints).</summary>
     public class ChartItemCollection<T> : Collection<T>
     {
