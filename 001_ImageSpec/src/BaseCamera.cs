@@ -1056,7 +1056,7 @@ namespace ImageSpec
                         int length = sampleValue.Length;
                         for (int j = 0; j < baslerWidth; j++)
                         {
-                            int sampleIndex = Convert.ToInt32(j * ratio_sample);
+                            int sampleIndex = Math.Min(Convert.ToInt32(j * ratio_sample), length - 1);
                             (pBuffer + i * baslerWidth)[j] = (ushort)((pBuffer + i * baslerWidth)[j] * sampleValue[sampleIndex]);
                         }
                     }
@@ -1244,7 +1244,10 @@ namespace ImageSpec
                         if (defaultSetting.EnableCIERgb)
                         {
                             divData = defaultSetting.ToFloat31(dataBy, baslerWidth, baslerHeight);
-                            divList.Enqueue(divData);
+                            lock (divList)
+                            {
+                                divList.Enqueue(divData);
+                            }
                         }
                         else
                         {
@@ -1286,7 +1289,10 @@ namespace ImageSpec
                     {
                         divData = defaultSetting.DivHalfWaveWeight(sData, baslerWidth, baslerHeight, defaultSetting.halfWaveOffset, defaultSetting.halfWaveTotalOffset);
                     }
-                    divList.Enqueue(divData);
+                    lock (divList)
+                    {
+                        divList.Enqueue(divData);
+                    }
                 }
                 CopyToBuffer(sData, displayedIndex);
             ret:
@@ -1670,8 +1676,8 @@ namespace ImageSpec
                 if (!Exit)
                 {
                     // The two calibration threads hand a single token back and forth through their
-                    // AutoResetEvents. Because only one thread runs at a time, the unsynchronised
-                    // divList Queue and calibLength are accessed by one thread at a time.
+                    // AutoResetEvents. Because only one thread runs at a time, calibLength is
+                    // accessed by one thread at a time; divList is locked against the div thread.
                     calibAutoResetEvent[index].WaitOne();
                 }
                 if (divList.Count == 0)
@@ -1682,7 +1688,11 @@ namespace ImageSpec
                 else
                 {
                     iscalibThreadSleep = false;
-                    var dl = divList.Dequeue();
+                    float[][] dl;
+                    lock (divList)
+                    {
+                        dl = divList.Dequeue();
+                    }
                     if (dl != null)
                     {
                         if (calibLength >= singleWidth)
@@ -2749,6 +2759,8 @@ namespace ImageSpec
                 // The inner calibration takes 10 lines, stepping the inner-white position once per
                 // frame from minInnerWhitePos.
                 totalCount = 10;
+                singleWidth = totalCount;
+                grabedFrame = 0;
                 accumulationSum = new int[pixelCount];
                 DivDataList.Clear();
                 isReading = false;
