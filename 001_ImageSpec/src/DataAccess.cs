@@ -159,9 +159,9 @@ namespace ImageSpec
                     // group the first three columns are L*, a* and b*.
                     for (int j = 0; j < 5; j++)
                     {
-                        std.STDSCI_DIFL[0] = (float)row.GetCell(6 + 4 * j).NumericCellValue;
-                        std.STDSCI_DIFa[0] = (float)row.GetCell(7 + 4 * j).NumericCellValue;
-                        std.STDSCI_DIFb[0] = (float)row.GetCell(8 + 4 * j).NumericCellValue;
+                        std.STDSCI_DIFL[j] = (float)row.GetCell(6 + 4 * j).NumericCellValue;
+                        std.STDSCI_DIFa[j] = (float)row.GetCell(7 + 4 * j).NumericCellValue;
+                        std.STDSCI_DIFb[j] = (float)row.GetCell(8 + 4 * j).NumericCellValue;
                     }
                 }
 
@@ -177,9 +177,9 @@ namespace ImageSpec
                     std.STDSCE_DIFRC = (float)row.GetCell(1).NumericCellValue;
                     for (int j = 0; j < 5; j++)
                     {
-                        std.STDSCE_DIFL[0] = (float)row.GetCell(6 + 4 * j).NumericCellValue;
-                        std.STDSCE_DIFa[0] = (float)row.GetCell(7 + 4 * j).NumericCellValue;
-                        std.STDSCE_DIFb[0] = (float)row.GetCell(8 + 4 * j).NumericCellValue;
+                        std.STDSCE_DIFL[j] = (float)row.GetCell(6 + 4 * j).NumericCellValue;
+                        std.STDSCE_DIFa[j] = (float)row.GetCell(7 + 4 * j).NumericCellValue;
+                        std.STDSCE_DIFb[j] = (float)row.GetCell(8 + 4 * j).NumericCellValue;
                     }
                 }
 
