@@ -9,7 +9,7 @@ namespace ImageSpec
         /// 用于表示表格表头、行标题或空白区域中的某个区域的值（复制被选择的内容）.
         /// </summary>
         /// <param name="dgv"></param>
-        public static void dgvCopy(DataGridView dgv)
+        public static bool dgvCopy(DataGridView dgv)
         {
             // Nothing is copied when no cell is selected, leaving the clipboard untouched.
             if (dgv.GetCellCount(DataGridViewElementStates.Selected) > 0)
@@ -17,12 +17,14 @@ namespace ImageSpec
                 try
                 {
                     Clipboard.SetDataObject(dgv.GetClipboardContent());
+                    return true;
                 }
                 catch (System.Exception ex)
                 {
                     MessageBox.Show(ex.Message, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
             }
+            return false;
         }
 
         /// <summary>
@@ -31,8 +33,9 @@ namespace ImageSpec
         /// <param name="dgv"></param>
         public static void dgvCut(DataGridView dgv)
         {
-            // Copy reports its own errors, so deletion still runs after a failed copy.
-            dgvCopy(dgv);
+            // Deletion runs only after the selection has been placed on the clipboard.
+            if (!dgvCopy(dgv))
+                return;
             try
             {
                 dgvDel(dgv);
@@ -79,9 +82,9 @@ namespace ImageSpec
                 string bb = Clipboard.GetText();
                 if (!string.IsNullOrEmpty(bb))
                 {
-                    // Trim drops the trailing newline a spreadsheet copy adds; \r is removed per
+                    // TrimEnd drops the trailing newline a spreadsheet copy adds; \r is removed per
                     // line below.
-                    string[] Powstings = bb.Trim().Split('\n');
+                    string[] Powstings = bb.TrimEnd('\r', '\n').Split('\n');
                     int m = Powstings.Length;
                     var lstSelectedCell = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Cast<DataGridViewCell>(dgv.SelectedCells));
                     // Pasting starts at the top-left selected cell; with no selection Min throws
