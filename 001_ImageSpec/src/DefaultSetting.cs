@@ -982,7 +982,7 @@ namespace ImageSpec
 
         /// <summary>
         /// Writes one sensor column, chosen by position, to CSV as one "wavelength,sample" line per
-        /// row. Each sample is read as a little-endian Int16 at byte (row * width + position) * 2.
+        /// row. Each sample is read as a little-endian UInt16 at byte (row * width + position) * 2.
         /// </summary>
         public static void ExportSData(byte[] currentDatas, double[] WaveLengths_Camera, int width, int height, int position)
         {
@@ -1007,7 +1007,7 @@ namespace ImageSpec
                 streamWriter.WriteLine(tmp);
                 for (int i = 0; i < height; i++)
                 {
-                    tmp = string.Format("{0},{1}", WaveLengths_Camera[i], BitConverter.ToInt16(currentDatas, (i * width + position) * 2));
+                    tmp = string.Format("{0},{1}", WaveLengths_Camera[i], BitConverter.ToUInt16(currentDatas, (i * width + position) * 2));
                     streamWriter.WriteLine(tmp);
                 }
                 MessageBox.Show(ExFun.ToLanguage("key_save_success"));
@@ -1061,7 +1061,7 @@ namespace ImageSpec
             {
                 if (BinningVertical == 1)
                 {
-                    WaveLengths_Camera = GlobalData.HalfWave(waveArr);
+                    WaveLengths_Camera = GlobalData.DoubledWave(waveArr);
                 }
                 else if (BinningVertical == 2)
                 {
@@ -1070,7 +1070,7 @@ namespace ImageSpec
                 }
                 else
                 {
-                    WaveLengths_Camera = GlobalData.DoubledWave(waveArr);
+                    WaveLengths_Camera = GlobalData.HalfWave(waveArr);
                 }
             }
             else

@@ -118,6 +118,11 @@ namespace ImageSpec.Tests
             Assert.Equal("40012345", wave.cameraSN);
             Assert.Equal(new[] { 450.0, 451.25 }, wave.waveLength);
             Assert.Equal(2, wave.BinningVertical);
+            // A table saved at binning 2 doubles for a camera at binning 1.
+            setting.userWaveInfo = wave;
+            setting.BinningVertical = 1;
+            setting.GetWavelength();
+            Assert.Equal(4, setting.WaveLengths_Camera.Length);
         }
 
         [Fact]
