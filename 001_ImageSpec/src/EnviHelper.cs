@@ -61,7 +61,7 @@ namespace ImageSpec
             int.TryParse(lines.GetFieldValue("byte order"), out hdr.byteOrder);
             hdr.wavelengthUnits = lines.GetFieldValue("wavelength units");
             hdr.defaultStretch = lines.GetFieldValue("default stretch");
-            hdr.defaultBands = lines.GetFieldValue("default bands").Trim(new char[] { '{', '}' });
+            hdr.defaultBands = lines.GetFieldValue("default bands")?.Trim(new char[] { '{', '}' });
             var lensAdjust = lines.GetFieldValue("wavelength");
             if (lensAdjust != null)
             {
@@ -189,7 +189,7 @@ namespace ImageSpec
             var data = str.Split('e');
             var d1 = Convert.ToDouble(data[0]);
             var d2 = Convert.ToInt16(data[1]);
-            return Convert.ToInt16(Math.Pow(d1, d2));
+            return Convert.ToInt16(d1 * Math.Pow(10, d2));
         }
 
         /// <summary>
@@ -335,15 +335,15 @@ namespace ImageSpec
         /// <param name="copyLength">总共需复制的数据长度</param>
         public static void CopyStream(Stream srcStream, Stream dstStream, int eachCopyLength, long copyLength)
         {
-            // When the total length is no larger than one chunk, it is passed as a single buffer
-            // size.
+            // When the total length is no larger than one chunk, it is copied as a single
+            // chunk.
             if (eachCopyLength < copyLength)
             {
 
                 long flag = 0;
                 while (flag + eachCopyLength <= copyLength)
                 {
-                    srcStream.CopyTo(dstStream, eachCopyLength);
+                    CopyBytes(srcStream, dstStream, eachCopyLength);
                     flag += eachCopyLength;
                 }
 
@@ -352,15 +352,30 @@ namespace ImageSpec
                 int ll = (int)(copyLength - flag);
                 if (ll > 0)
                 {
-                    srcStream.CopyTo(dstStream, ll);
+                    CopyBytes(srcStream, dstStream, ll);
                 }
 
             }
             else
             {
-                srcStream.CopyTo(dstStream, (int)copyLength);
+                CopyBytes(srcStream, dstStream, (int)copyLength);
             }
 
+        }
+
+        private static void CopyBytes(Stream src, Stream dst, int count)
+        {
+            var buffer = new byte[count];
+            while (count > 0)
+            {
+                int read = src.Read(buffer, 0, Math.Min(count, buffer.Length));
+                if (read <= 0)
+                {
+                    break;
+                }
+                dst.Write(buffer, 0, read);
+                count -= read;
+            }
         }
 
         /// <summary>
@@ -377,6 +392,7 @@ namespace ImageSpec
             FileStream fromFile = new FileStream(fromPath, FileMode.Open, FileAccess.Read);
             //信息文件存放路径，继续读取读取流的位置读取剩余文件
             FileStream toFile = new FileStream(toPath, FileMode.Append, FileAccess.Write);
+            long toStart = toFile.Position;
             int r = 0;
             //防止文件过大，每次读取固定大小的内容
             if (eachReadLength < fromFile.Length)
@@ -392,7 +408,7 @@ namespace ImageSpec
                     fromFile.Flush();
                     toFile.Write(buffer, 0, eachReadLength);
                     toFile.Flush();
-                    toFile.Position = fromFile.Position;
+                    toFile.Position = toStart + fromFile.Position;
                     j += r;
                 }
                 // The remainder is always less than eachReadLength, so it fits in the same buffer.

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.IO.MemoryMappedFiles;
+using System.Linq;
 using System.Reflection;
 using ImageSpec.Spectral;
 using kmeans;
@@ -146,6 +147,9 @@ namespace ImageSpec.Tests
                 lines.Add(bytes);
             }
             HDR.SaveBILBands(spe, lines);
+            // A header without a default bands line is read all the same.
+            string hdrFile = spe.Replace(".spe", ".hdr");
+            File.WriteAllLines(hdrFile, File.ReadAllLines(hdrFile).Where(l => !l.StartsWith("default bands")));
 
             HDR read = EnviHelper.ReadHeader(spe);
             Assert.Equal(new double[] { 400, 410, 420, 430 }, read.waveLength);
