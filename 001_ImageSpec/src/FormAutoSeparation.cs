@@ -14,6 +14,7 @@ namespace ImageSpec
         UserControlPicture picParent;
         public Bitmap originBmp;
         private DataTable table;
+        private bool clusterRunning;
 
         public FormAutoSeparation()
         {
@@ -292,18 +293,36 @@ namespace ImageSpec
 
             // Clustering runs off the UI thread; errors come back as a message string, and an
             // empty string means success.
-            string mes = await Task.Run(() =>
-             {
-                 try
+            var button = sender as Control;
+            if (button != null)
+                button.Enabled = false;
+            this.gridControl1.Enabled = false;
+            this.clusterRunning = true;
+            var workBmp = (Bitmap)this.originBmp.Clone();
+            string mes;
+            try
+            {
+                mes = await Task.Run(() =>
                  {
-                     return measureData.StartAutoCluster(this.originBmp);
-                 }
-                 catch (Exception ex)
-                 {
-                     LogHelper.WriteLog(ex.Message, ex);
-                     return ex.Message;
-                 }
-             });
+                     try
+                     {
+                         return measureData.StartAutoCluster(workBmp);
+                     }
+                     catch (Exception ex)
+                     {
+                         LogHelper.WriteLog(ex.Message, ex);
+                         return ex.Message;
+                     }
+                 });
+            }
+            finally
+            {
+                workBmp.Dispose();
+                this.clusterRunning = false;
+                this.gridControl1.Enabled = true;
+                if (button != null)
+                    button.Enabled = true;
+            }
             if (!string.IsNullOrEmpty(mes))
             {
                 MessageBox.Show(mes);
@@ -379,7 +398,7 @@ namespace ImageSpec
         {
             if (e.Column.FieldName == "颜色")
             {
-                if (e.RowHandle >= 0 && e.RowHandle < this.measureData.autoColorList.Count)
+                if (!this.clusterRunning && e.RowHandle >= 0 && e.RowHandle < this.measureData.autoColorList.Count)
                 {
                     var color = this.measureData.autoColorList[e.RowHandle].ColorValue;
                     e.Appearance.BackColor = color;
