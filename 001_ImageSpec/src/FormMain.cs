@@ -698,20 +698,30 @@ namespace ImageSpec
 
                 ClearData();
                 FormShowHelper.ShowLoadingForm(ExFun.ToLanguage("key_opening_file"), 2000, true);
-                spec = new SpecStream(dlg.FileName);
-
-                // Rendering runs on a worker thread so the UI stays responsive. The await resumes
-                // on the UI thread, which is where picturePreview and the loading form must be
-                // touched.
-                ImageSplitData dataSplit = await Task.Run(() =>
+                try
                 {
-                    return spec.Render(defaultSetting.rIndex, defaultSetting.gIndex, defaultSetting.bIndex,
-                        defaultSetting.SignalThresholdR, defaultSetting.SignalThresholdG, defaultSetting.SignalThresholdB, null);
-                });
-                // Only the first bitmap of the split result is shown in the preview.
-                picturePreview.Image = dataSplit.Bitmaps[0];
-                FormShowHelper.CloseLoadingForm();
-                SetFileName(spec.FileName);
+                    spec = new SpecStream(dlg.FileName);
+
+                    // Rendering runs on a worker thread so the UI stays responsive. The await resumes
+                    // on the UI thread, which is where picturePreview and the loading form must be
+                    // touched.
+                    ImageSplitData dataSplit = await Task.Run(() =>
+                    {
+                        return spec.Render(defaultSetting.rIndex, defaultSetting.gIndex, defaultSetting.bIndex,
+                            defaultSetting.SignalThresholdR, defaultSetting.SignalThresholdG, defaultSetting.SignalThresholdB, null);
+                    });
+                    // Only the first bitmap of the split result is shown in the preview.
+                    picturePreview.Image = dataSplit.Bitmaps[0];
+                    SetFileName(spec.FileName);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
+                finally
+                {
+                    FormShowHelper.CloseLoadingForm();
+                }
             }
         }
         #endregion
@@ -788,9 +798,9 @@ namespace ImageSpec
                     {
                         return;
                     }
-                    // The smoothed array replaces currentFData, and the plots below read from the
-                    // smoothed values.
-                    currentFData = DataSmooth(currentFData, defaultSetting.DataSmooth);
+                    // The smoothed array is kept apart from currentFData, and the plots below read
+                    // from the smoothed values.
+                    float[] smoothFData = DataSmooth(currentFData, defaultSetting.DataSmooth);
                     if (!selectPosition.Contains(p))
                     {
                         Series series = new Series(string.Format("{0}{1}", ExFun.ToLanguage("key_position"), p),
@@ -802,7 +812,7 @@ namespace ImageSpec
                             // Reflectance values are floats in the same band-by-band layout as the
                             // raw data, so the index has no byte factor: band * Samples + p.
                             series.Points.Add(new SeriesPoint(spec.Hdr.WaveLength[i],
-                                currentFData[i * spec.Hdr.Samples + p]));
+                                smoothFData[i * spec.Hdr.Samples + p]));
                         }
                     }
 
@@ -817,7 +827,7 @@ namespace ImageSpec
                         for (int j = 0; j < spec.Hdr.Bands; j++)      //通过特征波段来绘制图线
                         {
                             series.Points.Add(new SeriesPoint(spec.Hdr.WaveLength[j],
-                                currentFData[j * spec.Hdr.Samples + i]));
+                                smoothFData[j * spec.Hdr.Samples + i]));
                         }
                     }
                 }
@@ -1367,8 +1377,10 @@ namespace ImageSpec
             {
                 // lambdaToColor maps the wavelength to an RGB triple that is used for the brush.
                 int[] rgb = ColorSource.lambdaToColor(i, 0.8, 255d);
-                Brush brush = new SolidBrush(Color.FromArgb(rgb[0], rgb[1], rgb[2]));
-                e.Graphics.FillRectangle(brush, x, y, per, 5);
+                using (Brush brush = new SolidBrush(Color.FromArgb(rgb[0], rgb[1], rgb[2])))
+                {
+                    e.Graphics.FillRectangle(brush, x, y, per, 5);
+                }
                 x += per;
             }
         }

@@ -654,8 +654,10 @@ namespace ImageSpec
 				// Each 0.5-wide band of the visible X range is filled with the colour of that
 				// wavelength, drawn as a 5-pixel strip along the bottom of the chart.
 				int[] array = ColorScience.ColorSource.lambdaToColor(num6, 0.8, 255.0);
-				Brush brush = new SolidBrush(Color.FromArgb(array[0], array[1], array[2]));
-				e.Graphics.FillRectangle(brush, num3, (float)num4, num5, 5f);
+				using (Brush brush = new SolidBrush(Color.FromArgb(array[0], array[1], array[2])))
+				{
+					e.Graphics.FillRectangle(brush, num3, (float)num4, num5, 5f);
+				}
 				num3 += num5;
 			}
 		}

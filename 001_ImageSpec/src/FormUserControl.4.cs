@@ -332,10 +332,10 @@ namespace ImageSpec
             for (double wave = minValue; wave <= maxValue; wave += 0.5)
             {
                 int[] rgb = ColorScience.ColorSource.lambdaToColor(wave, 0.8, 255d);
-                // A new brush is created on every step and on every paint, and it is never
-                // disposed.
-                System.Drawing.Brush brush = new System.Drawing.SolidBrush(Color.FromArgb(rgb[0], rgb[1], rgb[2]));
-                e.Graphics.FillRectangle(brush, meHeight, meTop, lineWidth, 5);
+                using (System.Drawing.Brush brush = new System.Drawing.SolidBrush(Color.FromArgb(rgb[0], rgb[1], rgb[2])))
+                {
+                    e.Graphics.FillRectangle(brush, meHeight, meTop, lineWidth, 5);
+                }
                 meHeight += lineWidth;
 
             }
