@@ -539,12 +539,12 @@ namespace ImageSpec
         }
 
         /// <summary>
-        /// Typing a number outside 0 to 100 makes the track bar assignment throw before ShowColor
+        /// A typed number outside 0 to 100 moves the track bar to its nearest end before ShowColor
         /// runs.
         /// </summary>
         private void txtMagicValue_TextChanged(object sender, EventArgs e)
         {
-            trackBarMagic.Value = (int) MagicTolerance;
+            trackBarMagic.Value = (int) Math.Max(trackBarMagic.Minimum, Math.Min(trackBarMagic.Maximum, MagicTolerance));
             ShowColor();
         }
 
