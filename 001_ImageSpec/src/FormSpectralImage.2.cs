@@ -580,8 +580,7 @@ namespace ImageSpec
                     return;
                 int length = GlobalData.baseCamera.baslerHeight;
                 // Limits the plotted rows to the shorter of sensor height and wavelength table so
-                // wavelength[i] stays in range. The ROI offset added below must still fit inside
-                // that table.
+                // wavelength[i] stays in range.
                 length = (length > wavelength.Length ? wavelength.Length : length);
                 for(int i = 0; i < length; i++)
                 {
@@ -602,8 +601,9 @@ namespace ImageSpec
                 Series series = new Series("参考区域", ViewType.Line);
                 chartControl1.Series.Add(series);
                 // With ROI zones on, row i of the frame maps to wavelength index i +
-                // ROIZoneOffset, so the table must hold at least length + offset entries.
+                // ROIZoneOffset, so length is cut to the entries the table holds past the offset.
                 int offset = defaultSetting.ROIZoneMode == ROIZoneMode.On ? defaultSetting.ROIZoneOffset : 0;
+                length = Math.Min(length, wavelength.Length - offset);
                 for(int i = 0; i < length; i++)
                 {
                     series.Points.Add(new SeriesPoint(Math.Round(wavelength[i + offset], 1), new double[] { refData[i] }));
