@@ -159,8 +159,8 @@ namespace ImageSpec
 					}
 				}
 				this.defaultSetting.WeightCoefficient = array;
-				GlobalData.defaultSetting.SaveDefaultSetting(GlobalData.fileName);
-				MessageBox.Show(ExFun.ToLanguage("key_import_success"));
+				string text = GlobalData.defaultSetting.SaveDefaultSetting(GlobalData.fileName);
+				MessageBox.Show(string.IsNullOrEmpty(text) ? ExFun.ToLanguage("key_import_success") : text);
 			}
 			catch (Exception ex)
 			{
@@ -733,8 +733,8 @@ namespace ImageSpec
 			saveFileDialog.Filter = "*.lorvatix|*.lorvatix|*.xml|*.xml";
 			if (saveFileDialog.ShowDialog() == DialogResult.OK)
 			{
-				GlobalData.defaultSetting.SaveDefaultSetting(saveFileDialog.FileName);
-				MessageBox.Show("导出成功");
+				string text = GlobalData.defaultSetting.SaveDefaultSetting(saveFileDialog.FileName);
+				MessageBox.Show(string.IsNullOrEmpty(text) ? "导出成功" : text);
 			}
 		}
 

@@ -401,8 +401,8 @@ namespace ImageSpec.UserControls
                 JsonConvert.DeserializeObject<LensCalibrationCoefficient>(stringContent).init();
                 textEditLensAdjustFile.Text = selectPath;
                 defaultSetting.LensAdjustFilePath = selectPath;
-                GlobalData.defaultSetting.SaveDefaultSetting(GlobalData.fileName);
-                FormShowHelper.ShowMessage(ExFun.ToLanguage("key_import_success"));
+                string text = GlobalData.defaultSetting.SaveDefaultSetting(GlobalData.fileName);
+                FormShowHelper.ShowMessage(string.IsNullOrEmpty(text) ? ExFun.ToLanguage("key_import_success") : text);
             }
             catch
             {
