@@ -140,10 +140,10 @@ namespace ImageSpec
                 }
                 else if (hdr.dataType != 4)
                 {
-                    // Which overload is used depends on the active tool, not on myRegion.toolType.
+                    // Which overload is used depends on myRegion.toolType.
                     // Ellipse and polygon sample their point list, and the rest average over the
                     // bounding rectangle.
-                    if (picturePreview.currentTool.toolType == PictureTool.EllipseSelect || picturePreview.currentTool.toolType == PictureTool.PolygonSelection)
+                    if (myRegion.toolType == PictureTool.EllipseSelect || myRegion.toolType == PictureTool.PolygonSelection)
                     {
                         fdata = hdr.GetFDataAt(points, userData, defaultSetting);
                     }
@@ -378,9 +378,9 @@ namespace ImageSpec
                     {
                         return;
                     }
-                    // The smoothed array is stored back into currentFData, and the reads below use
+                    // The smoothed array is kept in a local copy, and the reads below use
                     // the smoothed values.
-                    currentFData = dataSmooth(currentFData, defaultSetting.DataSmooth);
+                    var smoothFData = dataSmooth(currentFData, defaultSetting.DataSmooth);
                     if (!selectPosition.Contains(position))
                     {
                         Series series2 = new Series(string.Format("{0}{1}", ExFun.ToLanguage("key_position"), position), ViewType.Line);
@@ -392,7 +392,7 @@ namespace ImageSpec
                             // Float frame, same band-interleaved layout, indexed per element: band
                             // * samples + position.
                             series2.Points.Add(
-                                new SeriesPoint(hdr.waveLength[i], new double[] { currentFData[i * hdr.samples + position] }));
+                                new SeriesPoint(hdr.waveLength[i], new double[] { smoothFData[i * hdr.samples + position] }));
                         }
                     }
                     for (int j = 0; j < selectPosition.Count; j++)
@@ -404,7 +404,7 @@ namespace ImageSpec
 
                         for (int i = 0; i < hdr.bands; i++)
                         {
-                            series.Points.Add(new SeriesPoint(hdr.waveLength[i], new double[] { currentFData[i * hdr.samples + pos] }));
+                            series.Points.Add(new SeriesPoint(hdr.waveLength[i], new double[] { smoothFData[i * hdr.samples + pos] }));
                         }
                     }
                 }
@@ -728,6 +728,7 @@ namespace ImageSpec
             }
             catch (Exception ex)
             {
+                timer1.Stop();
                 LogHelper.WriteLog(ex.Message, ex);
                 MessageBox.Show(ex.Message);
             }            
