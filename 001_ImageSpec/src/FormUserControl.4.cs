@@ -110,7 +110,7 @@ namespace ImageSpec
         {
             // Importing is refused while the camera is running, so that the calibration data does
             // not change during a measurement.
-            if(GlobalData.baseCamera.deviceStatus == BaseCamera.DeviceStatus.Running)
+            if(GlobalData.baseCamera?.deviceStatus == BaseCamera.DeviceStatus.Running)
             {
                 MessageBox.Show(ExFun.ToLanguage("key_measureing_tip"));
                 return;
@@ -136,7 +136,7 @@ namespace ImageSpec
                     {
                         string[] cols = lines[i].Split('\t');
                         //判断前两个是否合法，不合法退出循环
-                        if (cols.Length < 2 || !float.TryParse(cols[0], out float x) || !float.TryParse(cols[1], out float y)) { break; }
+                        if (cols.Length < 2 || !float.TryParse(cols[0], out float x) || !float.TryParse(cols[1], out float y)) { if (xs.Count == 0) { continue; } break; }
                         xs.Add(x);
                         ys.Add(y);
                     }
@@ -214,8 +214,6 @@ namespace ImageSpec
                 }));
             };
 
-            // The loading form and the button state below are changed outside Invoke, which means
-            // they run on the camera event's thread.
             GlobalData.baseCamera.GrabStopped += async (o, e) =>
             {
                 this.Invoke(new Action(() =>
@@ -237,12 +235,15 @@ namespace ImageSpec
                 //自动曝时，测量完成后开启计算自动调整曝光时间
                 if (isAutoExposureMeasure)
                 {
-                    FormShowHelper.CloseLoadingForm();
-                    FormShowHelper.ShowLoadingForm(ExFun.ToLanguage("key_calc_exposure_in_process"), 20, true);
-                    btnOpen.Enabled = false;
-                    btnSave.Enabled = false;
-                    btnClear.Enabled = false;
-                    EnabledButton(false);
+                    this.Invoke(new Action(() =>
+                    {
+                        FormShowHelper.CloseLoadingForm();
+                        FormShowHelper.ShowLoadingForm(ExFun.ToLanguage("key_calc_exposure_in_process"), 20, true);
+                        btnOpen.Enabled = false;
+                        btnSave.Enabled = false;
+                        btnClear.Enabled = false;
+                        EnabledButton(false);
+                    }));
 
                     // Auto exposure first measures one pass and computes the exposure from its
                     // line data. Once the computation has finished, the handler below starts the
@@ -296,8 +297,7 @@ namespace ImageSpec
                     EnabledButton(false);
                     btnOpenCloseCamera.ImageOptions.Image = global::ImageSpec.Properties.Resources.closed;
                     // baseCamera is set to null. Any later handler that uses GlobalData.baseCamera
-                    // without a null check (for example the light buttons) will throw until the
-                    // camera is registered again.
+                    // without a null check will throw until the camera is registered again.
                     GlobalData.baseCamera = null;
                     formDeviceSetting?.SetProperty();
                 }));
@@ -424,12 +424,13 @@ namespace ImageSpec
         private void btnCloseLight_Click(object sender, EventArgs e)
         {
             //相机灯控制
-            GlobalData.baseCamera.lEDControl.CloseLed(1);
+            GlobalData.baseCamera?.lEDControl.CloseLed(1);
         }
 
         private void btnOpenLight_Click(object sender, EventArgs e)
         {
-            var led = GlobalData.baseCamera.lEDControl;
+            var led = GlobalData.baseCamera?.lEDControl;
+            if (led == null) return;
             if (!led.IsConnected)
             {
                 string errMsg = led.ConnectMotor();
