@@ -121,8 +121,8 @@ namespace ImageSpec
             {
                 if(Path.GetExtension(openFile.FileName) == ".xlsx" || Path.GetExtension(openFile.FileName) == ".xls")
                 {
-                    // Excel files are imported by GlobalData and the method returns early. The
-                    // text-file path below is the only one that saves the user data here.
+                    // Excel files are imported and saved by GlobalData, and the method returns
+                    // early.
                     GlobalData.ImportWhiteData(openFile.FileName);
                     return;
                 }   

@@ -679,8 +679,8 @@ namespace ImageSpec
                 userData.WhiteCalibData = new float[2][];
                 userData.WhiteCalibData[0] = xs.ToArray();
                 userData.WhiteCalibData[1] = ys.ToArray();
-                defaultSetting.SaveDefaultSetting(GlobalData.fileName);
-                MessageBox.Show(ExFun.ToLanguage("key_import_success"));
+                string text = defaultSetting.SaveDefaultSetting(GlobalData.fileName) + userData.SaveUserData(GlobalData.fileName);
+                MessageBox.Show(string.IsNullOrEmpty(text) ? ExFun.ToLanguage("key_import_success") : text);
             }
             catch (Exception ex)
             {
