@@ -241,6 +241,7 @@ namespace ImageSpec
                         if (length >= int.MaxValue)
                         {
                             this.WhiteBalanceFaceData = null;
+                            break;
                         }
                     }
                 }
