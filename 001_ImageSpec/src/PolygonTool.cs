@@ -140,6 +140,7 @@ namespace ImageSpec
                 controlPicture.RefreshImage();
                 return;
             }
+            drawpaths.Clear();
             drawpaths.Add(points);
             region.MakeEmpty();
             GraphicsPath gplTemp = new GraphicsPath();
