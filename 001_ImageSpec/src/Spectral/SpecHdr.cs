@@ -93,7 +93,7 @@ namespace ImageSpec.Spectral
             // matching what ParseArray strips.
             return string.Format("ENVI\r\ndescription = {0}\r\nsamples = {1}\r\nlines = {2}\r\nbands = {3}\r\nheader offset = {4}\r\nfile type = {5}\r\ndata type = {6}\r\ninterleave = {7}\r\nsensor type = {8}\r\nbyte order = {9}\r\nx start = {10}\r\ny start = {11}\r\ndefault bands = {{{12}}}\r\ndefault thresholds = {{{13}}}\r\nwavelength units = {14}\r\nwavelength = {{{15}}}",
                 Description, Samples, Lines, Bands, HeaderOffset, FileType, DataType, InterLeave, SensorType, ByteOrder, StartX, StartY,
-                String.Join(",", DefaultBands), String.Join(",", DefaultThresholds), WaveLengthUnits, string.Join(",", WaveLength));
+                String.Join(",", DefaultBands), String.Join(",", DefaultThresholds), WaveLengthUnits, string.Join(",", WaveLength.Select(w => w.ToString(CultureInfo.InvariantCulture))));
         }
         /// <summary>
         /// 保存配置文件
