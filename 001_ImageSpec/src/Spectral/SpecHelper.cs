@@ -146,7 +146,7 @@ namespace ImageSpec.Spectral
                     for (int j = 0; j < height; j++)
                     {
                         var index = ((start + i) + j * width) * 3;
-                        var index2 = (i + j * length) * 3;
+                        var index2 = (i * height + j) * 3;
                         mainData[index] = splitData[index2];
                         mainData[index + 1] = splitData[index2 + 1];
                         mainData[index + 2] = splitData[index2 + 2];
