@@ -250,7 +250,7 @@ namespace ImageSpec.Spectral
                         {
                             for (int j = 0; j < Hdr.Samples; j++)
                             {
-                                reflexAdjustCoefficient.Add(defaultSetting.whiteBalanceFactor / userData.WhiteBlanceLineData.Data[i * Hdr.Samples + j]);
+                                reflexAdjustCoefficient.Add(defaultSetting.whiteBalanceFactor / whiteAvgDataSource[i * Hdr.Samples + j]);
                             }
                         }
                     }
@@ -313,7 +313,7 @@ namespace ImageSpec.Spectral
                         {
                             for (int j = 0; j < Hdr.Samples; j++)
                             {
-                                reflexAdjustCoefficient.Add(whiteFaceData[i] / userData.WhiteBlanceLineData.Data[i * Hdr.Samples + j]);
+                                reflexAdjustCoefficient.Add(whiteFaceData[i] / whiteAvgDataSource[i * Hdr.Samples + j]);
                             }
                         }
                     }
