@@ -1,5 +1,5 @@
 /* Stand-in for the native EtherCamera.dll (Tools/EtherCamera.cs imports it), written from the program's calls only:
- * one simulated 320 (spatial) x 256 (spectral) InGaAs camera, 14 valid bits in 16-bit pixels, delivering frames to
+ * one simulated 320 (spatial) x 256 (spectral) InGaAs camera, 14 valid bits in 16-bit pixels (or 8-bit), delivering frames to
  * the hook from a thread of its own at the set frame rate. Frame formula as in stubs/Shared/SimCamera.cs.
  * Built by stubs/build.sh into stubs/native/libEtherCamera.so; Mono resolves DllImport("EtherCamera.dll") to it
  * beside the assembly (the build copies it there). Not vendor code. */
@@ -102,6 +102,8 @@ static void *Capture(void *arg)
                 frame[r * w + c] = v >= max ? max : (unsigned short)v; /* little-endian host */
             }
         }
+        if (imageFormat == 0) /* the 8-bit format packs one byte a pixel */
+            for (int i = 0; i < w * h; i++) ((unsigned char *)frame)[i] = (unsigned char)frame[i];
         if (hook) hook(frame, w, h, imageFormat, hookUser);
         double period = FramePeriod();
         due.tv_nsec += (long)(period * 1e9);

@@ -301,6 +301,7 @@ namespace ImageSpec.Tools
             {
                 return "setImageFormat fail";
             }
+            bit = 14;
             // The 100 ms pauses between native calls give the device time to apply each setting
             // before the next command; removing them may make the following set or get fail.
             Thread.Sleep(100);
@@ -420,9 +421,14 @@ namespace ImageSpec.Tools
                 {
                     return string.Format("ROIZoneSize Must be{0}-{1}", minHeight, maxSize);
                 }
-                // The size is set before the offset and always at full width, 320. The size +
-                // offset limit is checked only after the size has already been written, so a
-                // rejected offset leaves the new size in place.
+                // The offset is first reset to 0, then the size is set at full width, 320, and
+                // then the offset. The size + offset limit is checked only after the size has
+                // already been written, so a rejected offset leaves the new size in place.
+                if (!setROIZoonOffset(_deviceId, 0, 0))
+                {
+                    return "setROIZoonOffset fail";
+                }
+                Thread.Sleep(100);
                 if (!setROIZoonSize(_deviceId, (ushort)maxWidth, (ushort)size))
                 {
                     return "setROIZoonSize fail";
@@ -712,6 +718,7 @@ namespace ImageSpec.Tools
             {
                 return "setImageFormat fail";
             }
+            bit = mode == 1 ? 14 : 8;
             return string.Empty;
         }
 
@@ -737,11 +744,18 @@ namespace ImageSpec.Tools
         //FrameChangedCallback
         private void FrameChangedCallback(IntPtr buf, Int32 width, Int32 height, Int32 type, IntPtr index)
         {
-            // Each pixel arrives as 2 bytes with 14 significant bits, so a 320 x 256 frame copies
-            // 320 * 256 * 2 = 163840 bytes. The buffer size assumes this 16-bit layout whatever
-            // the type argument reports.
+            // In the 16-bit format each pixel arrives as 2 bytes with 14 significant bits, so a
+            // 320 x 256 frame copies 320 * 256 * 2 = 163840 bytes. In the 8-bit format each pixel
+            // arrives as 1 byte and is widened into the same 2-byte layout.
             byte[] buff = new byte[width * height * 2]; //16位格式时，每个图像数据像素有16bit=2byte,表示有效数据为后14bit
-            Marshal.Copy(buf, buff, 0, width * height * 2);
+            if (bit == 8)
+            {
+                for (int i = 0; i < width * height; i++) buff[i * 2] = Marshal.ReadByte(buf, i);
+            }
+            else
+            {
+                Marshal.Copy(buf, buff, 0, width * height * 2);
+            }
             GrabedOneFrameData(buff);
         }
 
