@@ -403,15 +403,22 @@ namespace ImageSpec.Tools
                 motorStatus = MotorStatus.Running;
                 // The control register (81) is written 6, then the target is set, then 15 and 31.
                 // This order is kept as is.
-                WriteSingleRegister(MotorAdress, 81, (ushort)6);
-                WriteSingleRegister(MotorAdress, 57, 1);
+                string err = WriteSingleRegister(MotorAdress, 81, (ushort)6);
+                err += WriteSingleRegister(MotorAdress, 57, 1);
                 int position = (int)(dstPosition * PulseOneMillimeter);
                 // Negative targets are split as two's complement. For example, -800 becomes
                 // {0xFFFF, 0xFCE0}.
                 ushort[] shorts = new ushort[2] { (ushort)(position >> 16), (ushort)(position & 0xffff) };
-                WriteMultipleRegisters(MotorAdress, 83, shorts);
-                WriteMultipleRegisters(MotorAdress, 81, new ushort[1] { 15 });
-                WriteMultipleRegisters(MotorAdress, 81, new ushort[1] { 31 });
+                err += WriteMultipleRegisters(MotorAdress, 83, shorts);
+                if (string.IsNullOrEmpty(err))
+                    err = WriteMultipleRegisters(MotorAdress, 81, new ushort[1] { 15 });
+                if (string.IsNullOrEmpty(err))
+                    err = WriteMultipleRegisters(MotorAdress, 81, new ushort[1] { 31 });
+                if (!string.IsNullOrEmpty(err))
+                {
+                    StopMotors();
+                    return err;
+                }
                 // Blocks the calling thread until the motor reports that it has stopped.
                 return SetTimer(sleepTime);
             }
