@@ -53,7 +53,9 @@ namespace ImageSpec.Tools
                 mutex.ReleaseMutex();
 
                 Console.WriteLine("Start Process B and press ENTER to continue.");
+                Console.ReadLine();
                 Console.WriteLine("Start Process C and press ENTER to continue.");
+                Console.ReadLine();
                 mutex.WaitOne();
 
                 using (MemoryMappedViewStream stream = mmf.CreateViewStream())
