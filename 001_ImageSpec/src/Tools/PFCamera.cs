@@ -260,9 +260,9 @@ namespace ImageSpec.Tools {
         private void previewFrameCallback(object obj) {
 
             // The loop condition is the only stop signal. StopGrab and CloseCamera clear the flag,
-            // and the thread exits after its current GetNextBuffer call returns. The flag is not
-            // volatile.
-            while(isStartPreview) {
+            // and a later StartGrab replaces previewThread, so an older worker leaves as well; the
+            // thread exits after its current GetNextBuffer call returns. The flag is not volatile.
+            while(isStartPreview && previewThread == Thread.CurrentThread) {
                 PFCLRStream stream = (PFCLRStream)obj;
                 PFCLRBuffer buffer = new PFCLRBuffer();
                 PFCLRImage image = new PFCLRImage();
@@ -327,10 +327,10 @@ namespace ImageSpec.Tools {
                     return "ROIZoneSize Must be an even number";
                 }
                 if(roiSize % 16 != 0) {
-                    // Only the stored setting is rounded down to a multiple of 16; the local
-                    // roiSize keeps the original even value, so the range check and SetROISize
-                    // below use it. Example: 40 is stored as 32 but 40 is written to the camera.
-                    defaultSetting.ROIZoneSize = (roiSize / 16) * 16;
+                    // The size is rounded down to a multiple of 16 and stored, so the range
+                    // check and SetROISize below use the rounded value. Example: 40 becomes 32.
+                    roiSize = (roiSize / 16) * 16;
+                    defaultSetting.ROIZoneSize = roiSize;
                 }
                 if(roiSize < minSize || roiSize > maxSize) {
                     return string.Format("ROIZoneSize Must be" + "{0}-{1}", minSize, maxSize);
@@ -339,8 +339,8 @@ namespace ImageSpec.Tools {
                 if(!string.IsNullOrEmpty(result)) {
                     return result;
                 }
-                // This check reads the settings, so it sees the size already rounded to 16 while
-                // the camera got the unrounded size. It runs after SetROISize, so a rejected
+                // This check reads the settings, so it sees the size already rounded to 16, the
+                // same size the camera got. It runs after SetROISize, so a rejected
                 // combination still leaves the new size on the camera.
                 if(defaultSetting.ROIZoneSize + defaultSetting.ROIZoneOffset > maxHeight) {
                
