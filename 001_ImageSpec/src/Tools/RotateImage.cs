@@ -170,7 +170,7 @@ namespace ImageSpec.Tools
                             // A one-pixel margin is kept on every side so that posX+1 and posY+1
                             // stay inside the source. Source edge pixels therefore come out white
                             // too.
-                            if ((yDbl < 1) || (yDbl > srcBmp.Height - 1) || (xDbl < 1) || (xDbl > srcBmp.Width - 1))
+                            if ((yDbl < 1) || (yDbl >= srcBmp.Height - 1) || (xDbl < 1) || (xDbl >= srcBmp.Width - 1))
                             {
                                 //源图中不存在的象素用白色的象素来进行填补
                                 pdst[j * 3 + i * dstData.Stride] = 255;
