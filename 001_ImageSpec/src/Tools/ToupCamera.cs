@@ -18,8 +18,8 @@ namespace ImageSpec.Tools
         /// </summary>
         Toupcam camera;
         /// <summary>
-        /// Holds the current ROI size once UpdateROI has run. OnEventImage sizes its pull buffer
-        /// from these, so they must match the ROI the device is actually using.
+        /// Holds the current ROI size once UpdateROI has run. They must match the ROI the device
+        /// is actually using.
         /// </summary>
         int width;
         int height;
@@ -311,18 +311,25 @@ namespace ImageSpec.Tools
         }
 
         /// <summary>
-        /// Allocates two bytes per pixel because the 12-bit raw samples arrive in 16-bit
-        /// containers. For example, a 2048×100 ROI needs 409,600 bytes. The image is always pulled,
-        /// even when isGrab is false, and a failed pull throws on the SDK callback thread.
+        /// Pulls into a full-sensor buffer at two bytes per pixel, because the 12-bit raw samples
+        /// arrive in 16-bit containers, then trims it to the frame size. For example, a 2048×100
+        /// frame yields 409,600 bytes. The image is always pulled, even when isGrab is false, and
+        /// a failed pull drops the frame.
         /// </summary>
         void OnEventImage()
         {
-            var tmpBuffer = new byte[width * height * 2];
+            int sensorWidth, sensorHeight;
+            if (!string.IsNullOrEmpty(GetSize(out sensorWidth, out sensorHeight)))
+            {
+                return;
+            }
+            var tmpBuffer = new byte[sensorWidth * sensorHeight * 2];
             Toupcam.FrameInfoV3 frameInfo;
             if (!camera.PullImageV3(tmpBuffer, 0, 16, 0, out frameInfo))
             {
-                throw new Exception("OnEventImage fail");
+                return;
             }
+            Array.Resize(ref tmpBuffer, (int)(frameInfo.width * frameInfo.height * 2));
 
             if (isGrab)
             {
@@ -365,16 +372,16 @@ namespace ImageSpec.Tools
             int size_width, size_height;
             if (defaultSetting.ROIZoneMode == ROIZoneMode.On)
             {
-                // Height is set before the offset, and each call is checked against the sensor
-                // size on its own. So the new height plus the old offset must also fit within the
+                // Height and offset are set together, so only the final ROI must fit within the
                 // sensor.
-                result = SetROIHeight(defaultSetting.ROIZoneSize);
+                uint roiOffsetX, roiOffsetY;
+                result = GetRoi(out roiOffsetX, out roiOffsetY, out width, out height);
                 if (!string.IsNullOrEmpty(result))
                 {
                     return result;
                 }
 
-                result = SetROIOffsetY(defaultSetting.ROIZoneOffset);
+                result = SetRoi(roiOffsetX, (uint)defaultSetting.ROIZoneOffset, width, (uint)defaultSetting.ROIZoneSize);
                 if (!string.IsNullOrEmpty(result))
                 {
                     return result;
