@@ -204,6 +204,8 @@ namespace ImageSpec
                     // The overlay bitmap and its Graphics are remade to the new image's size,
                     // since overlay shapes are drawn in image pixels; a null image leaves the old
                     // ones in place.
+                    this.drawGraphics?.Dispose();
+                    this.drawImg?.Dispose();
                     this.drawImg = new Bitmap(image.Width, image.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                     this.drawGraphics = Graphics.FromImage(this.drawImg);
                 }
