@@ -191,7 +191,7 @@ namespace ImageSpec.UserControls
         {
             // Ignores the click while the selected motor is running, so a second relative move is
             // not queued on top of the first.
-            if (currentMotor != null && currentMotor.motorStatus == MotorStatus.Running)
+            if (currentMotor == null || currentMotor.motorStatus == MotorStatus.Running)
             {
                 return;
             }
@@ -226,7 +226,7 @@ namespace ImageSpec.UserControls
         /// <param name="e"></param>
         private async void btnReduce_Click(object sender, EventArgs e)
         {
-            if (currentMotor != null && currentMotor.motorStatus == MotorStatus.Running)
+            if (currentMotor == null || currentMotor.motorStatus == MotorStatus.Running)
             {
                 return;
             }
@@ -263,6 +263,10 @@ namespace ImageSpec.UserControls
                 MessageBox.Show("请输入数字");
                 return;
             }
+            if (currentMotor == null)
+            {
+                return;
+            }
             // Unlike the relative moves, this does not skip when the motor is already running, so
             // a new absolute target can be sent mid-move.
             string str = await Task.Run(() =>
@@ -288,7 +292,7 @@ namespace ImageSpec.UserControls
         /// <param name="e"></param>
         private void btnSpeed_Click(object sender, EventArgs e)
         {
-            if (currentMotor != null && currentMotor.motorStatus == MotorStatus.Running)
+            if (currentMotor == null || currentMotor.motorStatus == MotorStatus.Running)
             {
                 return;
             }
@@ -349,7 +353,7 @@ namespace ImageSpec.UserControls
             }
             // Only grid properties whose names match an EnumMotorParam member are sent to the
             // motor; any other property changes only the local copy.
-            if (System.Enum.TryParse(name, out EnumMotorParam enumMotorParam))
+            if (currentMotor != null && System.Enum.TryParse(name, out EnumMotorParam enumMotorParam))
             {
                 string str = currentMotor.SetMotorParam(enumMotorParam, e.ChangedItem.Value);
                 if (!string.IsNullOrEmpty(str))
