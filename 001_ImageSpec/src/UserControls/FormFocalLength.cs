@@ -268,7 +268,7 @@ namespace ImageSpec.UserControls
         {
             // Sends the chosen range value itself, for example "30" sends 30. A value typed
             // outside 0 to 255, or a non-number, throws in Convert.ToByte.
-            if (!LEDControl.LaserControl(2, Convert.ToByte(cbxRange.SelectedItem)))
+            if (!LEDControl.LaserControl(2, Convert.ToByte(cbxRange.Text)))
                 MessageBox.Show("量程设置失败");
         }
 
