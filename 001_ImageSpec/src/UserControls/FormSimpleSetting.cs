@@ -988,12 +988,12 @@ namespace ImageSpec.UserControls
             // -1 is never stored.
             if (cbxR.SelectedIndex >= 0)
             {
-                // The index is stored as the combo item index. With ROI on, that differs from a
-                // channel index by WaveIndex[0].
-                defaultSetting.rIndex = cbxR.SelectedIndex;
+                // The index is stored as a channel index. With ROI on, the camera's combo item
+                // index is offset by WaveIndex[0]; a file's bands are listed from 0.
+                defaultSetting.rIndex = cbxR.SelectedIndex + (defaultSetting.ROIZoneMode == ROIZoneMode.On && !bandsOfFile ? defaultSetting.WaveIndex[0] : 0);
                 if (GlobalData.baseCamera != null)
                 {
-                    GlobalData.baseCamera.rIndex = cbxR.SelectedIndex;
+                    GlobalData.baseCamera.rIndex = defaultSetting.rIndex;
                 }
                 rdoCIERGB_CheckedChanged(null, null);
             }
@@ -1006,10 +1006,10 @@ namespace ImageSpec.UserControls
         {
             if (cbxG.SelectedIndex >= 0)
             {
-                defaultSetting.gIndex = cbxG.SelectedIndex;
+                defaultSetting.gIndex = cbxG.SelectedIndex + (defaultSetting.ROIZoneMode == ROIZoneMode.On && !bandsOfFile ? defaultSetting.WaveIndex[0] : 0);
                 if (GlobalData.baseCamera != null)
                 {
-                    GlobalData.baseCamera.gIndex = cbxG.SelectedIndex;
+                    GlobalData.baseCamera.gIndex = defaultSetting.gIndex;
                 }
                 rdoCIERGB_CheckedChanged(null, null);
             }
@@ -1022,10 +1022,10 @@ namespace ImageSpec.UserControls
         {
             if (cbxB.SelectedIndex >= 0)
             {
-                defaultSetting.bIndex = cbxB.SelectedIndex;
+                defaultSetting.bIndex = cbxB.SelectedIndex + (defaultSetting.ROIZoneMode == ROIZoneMode.On && !bandsOfFile ? defaultSetting.WaveIndex[0] : 0);
                 if (GlobalData.baseCamera != null)
                 {
-                    GlobalData.baseCamera.bIndex = cbxB.SelectedIndex;
+                    GlobalData.baseCamera.bIndex = defaultSetting.bIndex;
                 }
                 rdoCIERGB_CheckedChanged(null, null);
             }
@@ -1092,6 +1092,7 @@ namespace ImageSpec.UserControls
         /// </summary>
         public void UpdateWaveIndex()
         {
+            bandsOfFile = false;
             //设置阈值
             this.txtMaxSignal.Text = defaultSetting.SignalThreshold.ToString();
             //计算光谱通道
@@ -1179,12 +1180,19 @@ namespace ImageSpec.UserControls
 
 
         /// <summary>
+        /// True while the R, G and B lists hold an opened file's bands rather than the camera's
+        /// channels.
+        /// </summary>
+        bool bandsOfFile;
+
+        /// <summary>
         /// 更新光谱通道
         /// </summary>
         public void UpdateWaveIndex(HDR hdr)
         {
             // A null header leaves the combos as they are.
             if (hdr == null) return;
+            bandsOfFile = true;
             //设置阈值
             this.txtMaxSignal.Text = defaultSetting.SignalThreshold.ToString();
             cbxR.Items.Clear();
@@ -1223,9 +1231,9 @@ namespace ImageSpec.UserControls
                     {
                         int index;
                         // Each band falls back to the stored index on its own if it does not parse
-                        // as an integer. For example "{10,x,30}" selects 10, the stored gIndex,
-                        // and 30.
-                        if (int.TryParse(defaultBands[0], out index))
+                        // as an integer or is not below the band count. For example "{10,x,30}"
+                        // selects 10, the stored gIndex, and 30.
+                        if (int.TryParse(defaultBands[0], out index) && index < cbxR.Items.Count)
                         {
                             cbxR.SelectedIndex = index;
                         }
@@ -1237,7 +1245,7 @@ namespace ImageSpec.UserControls
 
                     {
                         int index;
-                        if (int.TryParse(defaultBands[1], out index))
+                        if (int.TryParse(defaultBands[1], out index) && index < cbxG.Items.Count)
                         {
                             cbxG.SelectedIndex = index;
                         }
@@ -1248,7 +1256,7 @@ namespace ImageSpec.UserControls
                     }
                     {
                         int index;
-                        if (int.TryParse(defaultBands[2], out index))
+                        if (int.TryParse(defaultBands[2], out index) && index < cbxB.Items.Count)
                         {
                             cbxB.SelectedIndex = index;
                         }
