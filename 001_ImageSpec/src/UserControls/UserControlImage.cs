@@ -327,9 +327,14 @@ namespace ImageSpec.UserControls
                         widthRelative = Math.Min((float)(pointDown.X - rect.X) / (float)rect.Width, widthRelative);
                     }
                 }
-                // Height is not clamped here; CalcWhiteAdjustRect and MouseUp trim it to the
-                // image.
+                // Height is trimmed at the image top here; CalcWhiteAdjustRect and MouseUp trim
+                // the rest to the image.
                 heightRelative = (float)Math.Abs(pointDown.Y - pointMove.Y) / (float)rect.Height;//计算高度比例
+                if (startYRelative < 0)
+                {
+                    heightRelative = Math.Max(0, heightRelative + startYRelative);
+                    startYRelative = 0;
+                }
 
                 this.Refresh();
             }
