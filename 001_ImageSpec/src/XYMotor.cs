@@ -359,13 +359,13 @@ namespace ImageSpec
 
         // Each move first writes control word 6 and then selects mode 57 (1 here). Direction,
         // target and the 0x4f/0x5f start words must follow in that order.
-        WriteSingleRegister(MotorAdress, 81, 6);
-        WriteSingleRegister(MotorAdress, 57, 1);
+        string err = WriteSingleRegister(MotorAdress, 81, 6);
+        err += WriteSingleRegister(MotorAdress, 57, 1);
 
         if (direction)
-          WriteMultipleRegisters(MotorAdress, 82, new ushort[] { (ushort)(isAdd ? 1 : 0) });//设定方向
+          err += WriteMultipleRegisters(MotorAdress, 82, new ushort[] { (ushort)(isAdd ? 1 : 0) });//设定方向
         else
-          WriteMultipleRegisters(MotorAdress, 82, new ushort[] { (ushort)(isAdd ? 0 : 1) });//设定方向
+          err += WriteMultipleRegisters(MotorAdress, 82, new ushort[] { (ushort)(isAdd ? 0 : 1) });//设定方向
 
         ushort[] sendData = new ushort[2];
         // The relative length goes out unsigned. The sign is carried by register 82, which is set
@@ -373,9 +373,14 @@ namespace ImageSpec
         int targetPosition = (int)(length * PulseOneMillimeter);
         sendData[0] = (ushort)(targetPosition >> 16);
         sendData[1] = (ushort)(targetPosition & 0xffff);
-        WriteMultipleRegisters(MotorAdress, 83, sendData);
-        WriteMultipleRegisters(MotorAdress, 81, new ushort[] { 0x4f });
-        WriteMultipleRegisters(MotorAdress, 81, new ushort[] { 0x5f });
+        err += WriteMultipleRegisters(MotorAdress, 83, sendData);
+        err += WriteMultipleRegisters(MotorAdress, 81, new ushort[] { 0x4f });
+        err += WriteMultipleRegisters(MotorAdress, 81, new ushort[] { 0x5f });
+        if (!string.IsNullOrEmpty(err))
+        {
+          StopMotors();
+          return err;
+        }
         return SetTimer(sleepTime);
       }
       catch (Exception ex)
@@ -761,7 +766,7 @@ namespace ImageSpec
           UpdatePulse();
           break;
         case EnumMotorParam.stepAngle:
-          stepAngle = (int)data;
+          stepAngle = Convert.ToSingle(data);
           UpdatePulse();
           break;
         case EnumMotorParam.acceleration:
@@ -878,6 +883,7 @@ namespace ImageSpec
     /// <returns></returns>
     public static string ResetMotors()
     {
+      bool homed = false;
       try
       {
         if (!IsConnected)
@@ -901,7 +907,10 @@ namespace ImageSpec
           err += WriteSingleRegister(MotorList[i].MotorAdress, 81, 0xf);
           err += WriteSingleRegister(MotorList[i].MotorAdress, 81, 0x1f);
           if (!string.IsNullOrEmpty(err))
+          {
+            StopMotors();
             return err;
+          }
         }
 
         System.Threading.Thread.Sleep(500);
@@ -940,6 +949,7 @@ namespace ImageSpec
           if (MotorList[i].gohomeSpeed > MotorList[i].targetSpeed)
             err += WriteMultipleRegisters(MotorList[i].MotorAdress, 91, shorts);//当前速度 否则运动
         }
+        homed = true;
         return err;
       }
       catch (Exception ex)
@@ -950,9 +960,9 @@ namespace ImageSpec
       }
       finally
       {
-        // NotReset stays true only if an emergency stop happened during homing. This runs on
-        // success, error and exception alike.
-        NotReset = IsEmergencyStop;
+        // NotReset stays true if homing did not finish or an emergency stop happened during it.
+        // This runs on success, error and exception alike.
+        NotReset = !homed || IsEmergencyStop;
       }
     }
     /// <summary>
