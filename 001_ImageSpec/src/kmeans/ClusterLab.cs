@@ -83,6 +83,7 @@ namespace kmeans {
 					X = row * (MaxWidth + interval),
 					Y = column * (MaxHeight + NewNameHeight)
 				});
+				bt.Dispose();
 				#endregion
 				#region 文字
 				// Caption is centred horizontally on the cell, with its top at the bottom of the
