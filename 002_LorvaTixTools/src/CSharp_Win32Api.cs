@@ -58,8 +58,7 @@ namespace LorvaTix.Tools
                 int Desc;
                 if (!InternetGetConnectedState(out Desc, 0)) return false;
 
-                // Input must be an absolute URI. Only its Authority (the host, plus the port when
-                // it is not the scheme default) is pinged.
+                // Input must be an absolute URI. Only its host is pinged; any port is ignored.
                 Uri http = new Uri(strIpOrDName);
 
                 System.Net.NetworkInformation.Ping objPingSender = new System.Net.NetworkInformation.Ping();//创建对象
@@ -71,7 +70,7 @@ namespace LorvaTix.Tools
                 // The timeout is in milliseconds, so slower hosts are reported as unreachable. The
                 // payload is empty.
                 int obTimeout = 120;
-                PingReply reply = objPingSender.Send(http.Authority, obTimeout, bytes, objPinOptions);
+                PingReply reply = objPingSender.Send(http.DnsSafeHost, obTimeout, bytes, objPinOptions);
                 string strInfo = reply.Status.ToString();
                 if (strInfo.Equals("Success"))//返回消息
                 {
@@ -102,7 +101,7 @@ namespace LorvaTix.Tools
 
         public static void ShowWindowAsync(int cmdShow = 1)
         {
-            ShowWindowAsync(Process.GetCurrentProcess().MainWindowHandle, 3);
+            ShowWindowAsync(Process.GetCurrentProcess().MainWindowHandle, cmdShow);
         }
 
         /// <summary>
