@@ -60,7 +60,7 @@ namespace LorvaTix.Tools
                 return false;
             }
 
-            for (int i = 0; i < obj1.Count; i++)
+            for (int i = 0; i < (obj1?.Count ?? 0); i++)
             {
                 if (!Compare<T>(obj1[i], obj2[i]))
                 {
