@@ -147,9 +147,9 @@ namespace LorvaTix.Tools
                 return string.Empty;
             }
 
-            // The first attribute on the member is taken as its DescriptionAttribute. With no
-            // attributes, the member name is returned.
-            object[] attributes = fi.GetCustomAttributes(false);
+            // The first DescriptionAttribute on the member is used. With no DescriptionAttribute,
+            // the member name is returned.
+            object[] attributes = fi.GetCustomAttributes(typeof(DescriptionAttribute), false);
             if (attributes.Length == 0)
                 return value.ToString();
             else
