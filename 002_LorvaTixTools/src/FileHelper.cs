@@ -55,10 +55,10 @@ namespace LorvaTix.Tools
             IntPtr handle = _lopen(fileFullName, OF_READWRITE | OF_SHARE_DENY_NONE);
             if (handle == HFILE_ERROR)
             {
-                return false;
+                return true;
             }
             CloseHandle(handle);
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -450,6 +450,7 @@ namespace LorvaTix.Tools
                 }
                 // 把 Stream 转换成 byte[]
                 byte[] bytes = new byte[stream.Length];
+                stream.Seek(0, SeekOrigin.Begin);
                 stream.Read(bytes, 0, bytes.Length);
                 // 设置当前流的位置为流的开始
                 stream.Seek(0, SeekOrigin.Begin);
