@@ -44,7 +44,7 @@ namespace LorvaTix.Tools
                     }
 
                     HttpWebResponse httpWebResponse = (HttpWebResponse)req.GetResponse();
-                    if (httpWebResponse.StatusCode != HttpStatusCode.OK)
+                    if ((int)httpWebResponse.StatusCode < 200 || (int)httpWebResponse.StatusCode >= 300)
                         continue;
 
                     using (StreamReader streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
