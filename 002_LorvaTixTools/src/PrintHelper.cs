@@ -225,9 +225,8 @@ namespace LorvaTix.Tools {
                 data = new DataLine { MarginTop = (int)(s_col.Height / 2 + row_spacing), MarginBottom = row_spacing, Left = margin_left, Right = margin_left + Width };
             } else {
                 // Left and Right from callers are relative to the left margin. They are shifted in
-                // place, so reusing the same DataLine object on another page shifts it again.
-                data.Left += margin_left;
-                data.Right += margin_left;
+                // a copy, so the caller's DataLine object keeps its values.
+                data = new DataLine { MarginTop = data.MarginTop, MarginBottom = data.MarginBottom, Left = data.Left + margin_left, Right = data.Right + margin_left, DrawDirection = data.DrawDirection, RowMonopoly = data.RowMonopoly };
             }
             if (data.DrawDirection == DrawDirection.TopToBottom) {
                 if (data.RowMonopoly) {
@@ -321,9 +320,9 @@ namespace LorvaTix.Tools {
             // the cursor, so the line sits under the text. RowMonopoly false keeps the cursor
             // where it is.
             DrawLine(g, new DataLine() { DrawDirection = data.DrawDirection, Left = line_location_x, Right = line_location_x + data.Boxlength, MarginTop = 0, MarginBottom = (int)(s.Height * -1), RowMonopoly = false });
-            // The caption x is shifted left by the box and text widths, and then depends on the
-            // chosen StringFormat.
-            g.DrawString(data.Title, font_text, Brushes.Black, location_x - data.Boxlength - s.Width, location_y, format);
+            // For right alignment the caption x is shifted left by the box and text widths; otherwise
+            // the caption ends where the line starts. It then depends on the chosen StringFormat.
+            g.DrawString(data.Title, font_text, Brushes.Black, data.BoxAlign == AlignType.Right ? location_x - data.Boxlength - s.Width : location_x + s.Width, location_y, format);
         }
         /// <summary>
         /// 打印
