@@ -169,11 +169,11 @@ namespace LorvaTix.Tools {
         /// <returns></returns>
         public static int ConvertDateTimeInt(DateTime time)
         {
-            // The epoch is 1970-01-01 treated as UTC and converted to local time. This gives Unix
-            // seconds for a local time, but only with the current DST offset.
-            System.DateTime m = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            // The epoch is 1970-01-01 UTC. The time is converted to UTC with its own offset, which
+            // gives Unix seconds.
+            System.DateTime m = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
             // This overflows int for times past 2038 or far in the past.
-            return (int)(time - m).TotalSeconds;
+            return (int)(time.ToUniversalTime() - m).TotalSeconds;
         }
         /// <summary>
         /// 转换 int时间戳 为 DateTime
@@ -182,7 +182,7 @@ namespace LorvaTix.Tools {
         /// <returns></returns>
         public static DateTime ConvertIntDateTime(double d)
         {
-            return System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)).AddSeconds(d);
+            return new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds(d).ToLocalTime();
         }
         /// <summary>
         /// 去除文件非法字符
@@ -191,9 +191,8 @@ namespace LorvaTix.Tools {
         /// <returns></returns>
         public static string ReplaceInvalidFileName(string fileName)
         {
-           // Trim removes invalid characters only at the ends. Invalid characters in the middle
-           // stay.
-           return fileName.Trim(Path.GetInvalidFileNameChars());
+           // Invalid characters are removed wherever they occur.
+           return string.Join(string.Empty, fileName.Split(Path.GetInvalidFileNameChars()));
         }
     }
 }
