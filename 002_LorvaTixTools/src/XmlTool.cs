@@ -24,8 +24,8 @@ namespace LorvaTix.Tools
                 xmlDoc = new XmlDocument();
 
                 strXmlPath = xmlPath;
-                // A missing file leaves the document empty with no root, so AddXmlNode and
-                // DeleteNode fail until content is loaded.
+                // A missing file leaves the document empty with no root; the first node added
+                // by AddXmlNode becomes the root.
                 if (File.Exists(strXmlPath))
                 {
                     xmlDoc.Load(xmlPath);
@@ -194,15 +194,20 @@ namespace LorvaTix.Tools
 
         public void AddXmlNode()
         {
-            xmlDoc.DocumentElement.AppendChild(xmlNode);
+            if (xmlDoc.DocumentElement == null)
+                xmlDoc.AppendChild(xmlNode);
+            else
+                xmlDoc.DocumentElement.AppendChild(xmlNode);
         }
 
         public void DeleteNode(string nodePath)
         {
             XmlNodeList xmlNodeList = xmlDoc.SelectNodes(nodePath);
-            // Only the first match is removed, and only if it is a direct child of the root; no
-            // match passes null to RemoveChild.
-            xmlDoc.DocumentElement.RemoveChild(xmlNodeList.Item(0));
+            XmlNode node = xmlNodeList.Item(0);
+            // Only the first match is removed, from whichever parent holds it; no match removes
+            // nothing.
+            if (node != null)
+                node.ParentNode.RemoveChild(node);
         }
 
         public void UpdateNode(string nodePath, string childName, string value)
