@@ -3,7 +3,7 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 [ -n "${DISPLAY:-}" ] || exec xvfb-run -a bash start.sh "$@"
-exe=001_ImageSpec/bin/Debug/net48/ImageSpec.exe
+exe=ImageSpec/bin/Debug/net48/ImageSpec.exe
 [ -f "$exe" ] || dotnet build ImageSpec.sln -nologo -v q || exit 1
 export MONO_IOMAP=all
 # The device stand-ins answer on pseudo-terminals; GetHardName finds them through the variables this sets.
