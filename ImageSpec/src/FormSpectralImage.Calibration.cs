@@ -86,10 +86,10 @@ namespace ImageSpec
 			}
 			else
 			{
-				string text2 = await Task.Run(() => this.baseCamera.InnerWhiteCalibrate(MeasureType.InnerWhiteCalibrate1));
-				if (!string.IsNullOrEmpty(text2))
+				string error = await Task.Run(() => this.baseCamera.InnerWhiteCalibrate(MeasureType.InnerWhiteCalibrate1));
+				if (!string.IsNullOrEmpty(error))
 				{
-					MessageBox.Show(text2);
+					MessageBox.Show(error);
 				}
 			}
 		}
@@ -117,10 +117,10 @@ namespace ImageSpec
 				return;
 			}
 			// The table has 31 columns, each as long as the camera's pixel count.
-			float[][] array = new float[31][];
+			float[][] weightCoefficient = new float[31][];
 			for (int curIndex = 0; curIndex < 31; curIndex++)
 			{
-				array[curIndex] = new float[DefaultSetting.CameraPixelNum];
+				weightCoefficient[curIndex] = new float[DefaultSetting.CameraPixelNum];
 			}
 			FileStream fileStream = null;
 			try
@@ -153,12 +153,12 @@ namespace ImageSpec
 							ICell cell = row.GetCell(j + 1);
 							if (cell != null)
 							{
-								array[j][i - 1] = (float)cell.NumericCellValue;
+								weightCoefficient[j][i - 1] = (float)cell.NumericCellValue;
 							}
 						}
 					}
 				}
-				this.defaultSetting.WeightCoefficient = array;
+				this.defaultSetting.WeightCoefficient = weightCoefficient;
 				string text = GlobalData.defaultSetting.SaveDefaultSetting(GlobalData.fileName);
 				MessageBox.Show(string.IsNullOrEmpty(text) ? ExFun.ToLanguage("key_import_success") : text);
 			}
@@ -436,11 +436,11 @@ namespace ImageSpec
 				DataGridViewRow newRow = this.dataGridView1.Rows[this.dataGridView1.NewRowIndex];
 				// Rows are removed from the last selected one back to the first, and the
 				// uncommitted new row is skipped because the grid cannot remove it.
-				for (int num = count - 1; num >= 0; num--)
+				for (int i = count - 1; i >= 0; i--)
 				{
-					if (this.dataGridView1.SelectedRows[num] != newRow)
+					if (this.dataGridView1.SelectedRows[i] != newRow)
 					{
-						this.dataGridView1.Rows.Remove(this.dataGridView1.SelectedRows[num]);
+						this.dataGridView1.Rows.Remove(this.dataGridView1.SelectedRows[i]);
 					}
 				}
 			}
@@ -483,62 +483,62 @@ namespace ImageSpec
 			caliberInfos = new List<CaliberInfo>();
 			// NewRowIndex is -1 when the grid has no new-row placeholder; in that case every row
 			// is read, and otherwise the placeholder and anything after it are left out.
-			int num = (dataGridView1.NewRowIndex < 0) ? dataGridView1.Rows.Count : dataGridView1.NewRowIndex;
-			if (num <= 0)
+			int rowCount = (dataGridView1.NewRowIndex < 0) ? dataGridView1.Rows.Count : dataGridView1.NewRowIndex;
+			if (rowCount <= 0)
 			{
 				return "未输入任何数据";
 			}
-			for (int num2 = 0; num2 < num; num2++)
+			for (int row = 0; row < rowCount; row++)
 			{
 				CaliberInfo caliberInfo = new CaliberInfo();
 				caliberInfos.Add(caliberInfo);
-				int num3 = 0;
+				int column = 0;
 				// Columns are read in the order ShowCaliber writes them: visible, name, StartX,
 				// StartY, EndX, EndY. Reading stops at the first empty or non-numeric cell, and
 				// the message gives that cell's 1-based row and column.
-				DataGridViewCheckBoxCell dataGridViewCheckBoxCell = (DataGridViewCheckBoxCell)dataGridView1.Rows[num2].Cells[num3++];
+				DataGridViewCheckBoxCell dataGridViewCheckBoxCell = (DataGridViewCheckBoxCell)dataGridView1.Rows[row].Cells[column++];
 				caliberInfo.visible = Convert.ToBoolean(dataGridViewCheckBoxCell.Value);
-				DataGridViewCell dataGridViewCell = dataGridView1.Rows[num2].Cells[num3++];
+				DataGridViewCell dataGridViewCell = dataGridView1.Rows[row].Cells[column++];
 				if (string.IsNullOrEmpty(dataGridViewCell.Value?.ToString()))
 				{
-					return $"第{num2 + 1}行第{num3}列的值为空";
+					return $"第{row + 1}行第{column}列的值为空";
 				}
 				caliberInfo.name = dataGridViewCell.Value?.ToString();
-				dataGridViewCell = dataGridView1.Rows[num2].Cells[num3++];
+				dataGridViewCell = dataGridView1.Rows[row].Cells[column++];
 				if (string.IsNullOrEmpty(dataGridViewCell.Value?.ToString()))
 				{
-					return $"第{num2 + 1}行第{num3}列的值为空";
+					return $"第{row + 1}行第{column}列的值为空";
 				}
 				if (!float.TryParse(dataGridViewCell.Value?.ToString(), out caliberInfo.StartX))
 				{
-					return $"第{num2 + 1}行第{num3}列的值为非数字";
+					return $"第{row + 1}行第{column}列的值为非数字";
 				}
-				dataGridViewCell = dataGridView1.Rows[num2].Cells[num3++];
+				dataGridViewCell = dataGridView1.Rows[row].Cells[column++];
 				if (string.IsNullOrEmpty(dataGridViewCell.Value?.ToString()))
 				{
-					return $"第{num2 + 1}行第{num3}列的值为空";
+					return $"第{row + 1}行第{column}列的值为空";
 				}
 				if (!float.TryParse(dataGridViewCell.Value?.ToString(), out caliberInfo.StartY))
 				{
-					return $"第{num2 + 1}行第{num3}列的值为非数字";
+					return $"第{row + 1}行第{column}列的值为非数字";
 				}
-				dataGridViewCell = dataGridView1.Rows[num2].Cells[num3++];
+				dataGridViewCell = dataGridView1.Rows[row].Cells[column++];
 				if (string.IsNullOrEmpty(dataGridViewCell.Value?.ToString()))
 				{
-					return $"第{num2 + 1}行第{num3}列的值为空";
+					return $"第{row + 1}行第{column}列的值为空";
 				}
 				if (!float.TryParse(dataGridViewCell.Value?.ToString(), out caliberInfo.EndX))
 				{
-					return $"第{num2 + 1}行第{num3}列的值为非数字";
+					return $"第{row + 1}行第{column}列的值为非数字";
 				}
-				dataGridViewCell = dataGridView1.Rows[num2].Cells[num3++];
+				dataGridViewCell = dataGridView1.Rows[row].Cells[column++];
 				if (string.IsNullOrEmpty(dataGridViewCell.Value?.ToString()))
 				{
-					return $"第{num2 + 1}行第{num3}列的值为空";
+					return $"第{row + 1}行第{column}列的值为空";
 				}
 				if (!float.TryParse(dataGridViewCell.Value?.ToString(), out caliberInfo.EndY))
 				{
-					return $"第{num2 + 1}行第{num3}列的值为非数字";
+					return $"第{row + 1}行第{column}列的值为非数字";
 				}
 			}
 			return string.Empty;
@@ -624,41 +624,41 @@ namespace ImageSpec
 
 		private void chartControl1_Paint(object sender, PaintEventArgs e)
 		{
-			if (!(chartControl1.Diagram is XYDiagram xYDiagram))
+			if (!(chartControl1.Diagram is XYDiagram diagram))
 			{
 				return;
 			}
 			// Bounds and minimum size come from non-public members of the diagram through
 			// reflection, so a change in the charting library's internals can break this painting.
-			Rectangle privateProperty = PropertyHelper.GetPrivateProperty<Rectangle>(xYDiagram, "LastBounds");
-			float num = (float)xYDiagram.AxisX.VisualRange.MinValueInternal;
-			float num2 = (float)xYDiagram.AxisX.VisualRange.MaxValueInternal;
-			SizeF sizeF = e.Graphics.MeasureString(((int)xYDiagram.AxisY.VisualRange.MaxValueInternal).ToString(), xYDiagram.AxisX.Label.Font);
+			Rectangle bounds = PropertyHelper.GetPrivateProperty<Rectangle>(diagram, "LastBounds");
+			float minValue = (float)diagram.AxisX.VisualRange.MinValueInternal;
+			float maxValue = (float)diagram.AxisX.VisualRange.MaxValueInternal;
+			SizeF sizeF = e.Graphics.MeasureString(((int)diagram.AxisY.VisualRange.MaxValueInternal).ToString(), diagram.AxisX.Label.Font);
 			// The strip starts past the Y-axis labels, estimated by measuring the widest Y value's
 			// text plus 15 pixels.
-			float num3 = sizeF.Width + 15f;
-			int num4 = chartControl1.Height - 8;
-			GRealSize2D privateProperty2 = PropertyHelper.GetPrivateProperty<GRealSize2D>(xYDiagram, "MinimumLayoutSize");
+			float stripX = sizeF.Width + 15f;
+			int stripY = chartControl1.Height - 8;
+			GRealSize2D minimumSize = PropertyHelper.GetPrivateProperty<GRealSize2D>(diagram, "MinimumLayoutSize");
 			// When the diagram is squeezed below its minimum layout size, the label-width offset
 			// is replaced by a fixed 15 so the strip still starts near the left edge.
-			if (privateProperty.Width < privateProperty2.Width)
+			if (bounds.Width < minimumSize.Width)
 			{
-				num3 = 15f;
+				stripX = 15f;
 			}
 			// Bands are 0.5 wide, so the plot width left after the offset is split into
 			// (max-min)/0.5 strips; e.g. a visible range of 400 to 700 gives 600 strips, and 600
 			// pixels of width make each strip 1 pixel wide.
-			float num5 = (float)(privateProperty.Width - num3) / ((num2 - num) / 0.5f);
-			for (float num6 = num; num6 <= num2; num6 += 0.5f)
+			float stripWidth = (float)(bounds.Width - stripX) / ((maxValue - minValue) / 0.5f);
+			for (float wave = minValue; wave <= maxValue; wave += 0.5f)
 			{
 				// Each 0.5-wide band of the visible X range is filled with the colour of that
 				// wavelength, drawn as a 5-pixel strip along the bottom of the chart.
-				int[] array = ColorScience.ColorSource.lambdaToColor(num6, 0.8, 255.0);
-				using (Brush brush = new SolidBrush(Color.FromArgb(array[0], array[1], array[2])))
+				int[] rgb = ColorScience.ColorSource.lambdaToColor(wave, 0.8, 255.0);
+				using (Brush brush = new SolidBrush(Color.FromArgb(rgb[0], rgb[1], rgb[2])))
 				{
-					e.Graphics.FillRectangle(brush, num3, (float)num4, num5, 5f);
+					e.Graphics.FillRectangle(brush, stripX, (float)stripY, stripWidth, 5f);
 				}
-				num3 += num5;
+				stripX += stripWidth;
 			}
 		}
 
@@ -745,10 +745,10 @@ namespace ImageSpec
 				MessageBox.Show("仪器未连接");
 				return;
 			}
-			int num = this.DateTimeToStamp(DateTime.Now);
+			int stamp = this.DateTimeToStamp(DateTime.Now);
 			// The current time in epoch seconds is shown in both file-code boxes and kept as the
 			// stored original number.
-			string text = (this.txtFileCode.Text = (this.txtOriginalNum.Text = num.ToString()));
+			string text = (this.txtFileCode.Text = (this.txtOriginalNum.Text = stamp.ToString()));
 			this.defaultSetting.OriginalNum = text;
 			this.defaultSetting.InstrumentSerial = (this.txtFileSerial.Text = this.txtInstrumentSerial.Text);
 			GlobalData.defaultSetting.SaveDefaultSetting(GlobalData.fileName);
@@ -760,10 +760,10 @@ namespace ImageSpec
 				Array.Clear(this.baseCamera.lEDControl.deviceInfo.OriginalNum, 0, 30);
 				byte[] bytes = Encoding.Default.GetBytes(text);
 				Array.Copy(bytes, this.baseCamera.lEDControl.deviceInfo.OriginalNum, bytes.Length);
-				string text2 = this.baseCamera.lEDControl.SetDeviceInfo();
-				if (!string.IsNullOrEmpty(text2))
+				string error = this.baseCamera.lEDControl.SetDeviceInfo();
+				if (!string.IsNullOrEmpty(error))
 				{
-					MessageBox.Show(text2);
+					MessageBox.Show(error);
 				}
 			}
 		}
@@ -812,45 +812,45 @@ namespace ImageSpec
 			}
 			// With the ROI zone on, image rows begin partway down the sensor, so the offset moves
 			// row indices onto sensor wavelength indices.
-			int num = (defaultSetting.ROIZoneMode == ROIZoneMode.On) ? defaultSetting.ROIZoneOffset : 0;
-			short num2 = Convert.ToInt16(this.cbxPoint.SelectedItem.ToString());
-			List<int> list = new List<int>();
+			int offset = (defaultSetting.ROIZoneMode == ROIZoneMode.On) ? defaultSetting.ROIZoneOffset : 0;
+			short column = Convert.ToInt16(this.cbxPoint.SelectedItem.ToString());
+			List<int> peaks = new List<int>();
 			Series series = new Series(string.Empty, ViewType.Point);
 			this.chartControl1.Series.Add(series);
-			double[] array = null;
+			double[] waveLengths = null;
 			if (this.xAxisType)
 			{
 				// The camera wavelength table is used only when it has at least as many entries as
 				// the image has rows; otherwise the WaveLength table is used.
-				array = ((baseCamera.baslerHeight <= defaultSetting.WaveLengths_Camera.Length) ? defaultSetting.WaveLengths_Camera : WaveLength);
+				waveLengths = ((baseCamera.baslerHeight <= defaultSetting.WaveLengths_Camera.Length) ? defaultSetting.WaveLengths_Camera : WaveLength);
 			}
 			else
 			{
-				array = WaveLength;
+				waveLengths = WaveLength;
 			}
 			// The first and last rows are skipped because each candidate is compared with the rows
 			// directly above and below it.
 			for (int i = 1; i < GlobalData.baseCamera.baslerHeight - 1; i++)
 			{
 				// currentData holds 16-bit samples in row-major order, so the byte offset of row i
-				// and column num2 is (i * width + num2) * 2; e.g. with a width of 100, row 3 and
+				// and column is (i * width + column) * 2; e.g. with a width of 100, row 3 and
 				// column 5 start at byte 610.
-				int num3 = BitConverter.ToInt16(currentData, (i * baseCamera.baslerWidth + num2) * 2);
-				if (num3 > peakRange)
+				int value = BitConverter.ToInt16(currentData, (i * baseCamera.baslerWidth + column) * 2);
+				if (value > peakRange)
 				{
-					int num4 = BitConverter.ToInt16(currentData, ((i - 1) * baseCamera.baslerWidth + num2) * 2);
-					int num5 = BitConverter.ToInt16(currentData, ((i + 1) * baseCamera.baslerWidth + num2) * 2);
+					int previous = BitConverter.ToInt16(currentData, ((i - 1) * baseCamera.baslerWidth + column) * 2);
+					int next = BitConverter.ToInt16(currentData, ((i + 1) * baseCamera.baslerWidth + column) * 2);
 					// A peak must be strictly higher than the row before and at least as high as
 					// the row after, so a flat top of equal samples is marked once, at its first
 					// row.
-					if (num3 > num4 && num3 >= num5)
+					if (value > previous && value >= next)
 					{
-						list.Add(i);
+						peaks.Add(i);
 						// The argument is looked up with the ROI offset added, so the wavelength
 						// table has to hold at least baslerHeight - 1 + offset entries.
-						series.Points.Add(new SeriesPoint(Math.Round(array[i + num], 1), new double[1]
+						series.Points.Add(new SeriesPoint(Math.Round(waveLengths[i + offset], 1), new double[1]
 						{
-							BitConverter.ToInt16(currentData, (i * baseCamera.baslerWidth + num2) * 2)
+							BitConverter.ToInt16(currentData, (i * baseCamera.baslerWidth + column) * 2)
 						}));
 					}
 				}
