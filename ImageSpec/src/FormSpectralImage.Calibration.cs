@@ -648,7 +648,7 @@ namespace ImageSpec
 			// Bands are 0.5 wide, so the plot width left after the offset is split into
 			// (max-min)/0.5 strips; e.g. a visible range of 400 to 700 gives 600 strips, and 600
 			// pixels of width make each strip 1 pixel wide.
-			float stripWidth = (float)(bounds.Width - stripX) / ((maxValue - minValue) / 0.5f);
+			float stripWidth = (bounds.Width - stripX) / ((maxValue - minValue) / 0.5f);
 			for (float wave = minValue; wave <= maxValue; wave += 0.5f)
 			{
 				// Each 0.5-wide band of the visible X range is filled with the colour of that
@@ -656,7 +656,7 @@ namespace ImageSpec
 				int[] rgb = ColorScience.ColorSource.lambdaToColor(wave, 0.8, 255.0);
 				using (Brush brush = new SolidBrush(Color.FromArgb(rgb[0], rgb[1], rgb[2])))
 				{
-					e.Graphics.FillRectangle(brush, stripX, (float)stripY, stripWidth, 5f);
+					e.Graphics.FillRectangle(brush, stripX, stripY, stripWidth, 5f);
 				}
 				stripX += stripWidth;
 			}

@@ -717,8 +717,8 @@ namespace ImageSpec
             string code;
             // The calibration code is the current timestamp, so each fit gets a new number that
             // goes into the settings and the device.
-            int num = DateTimeToStamp(DateTime.Now);
-            code = num.ToString();
+            int stamp = DateTimeToStamp(DateTime.Now);
+            code = stamp.ToString();
             defaultSetting.InstrumentSerial = txtFileSerial.Text = txtInstrumentSerial.Text;
             defaultSetting.OriginalNum = txtFileCode.Text = txtOriginalNum.Text = code;
             GlobalData.defaultSetting.SaveDefaultSetting(GlobalData.fileName);
