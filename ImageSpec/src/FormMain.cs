@@ -1359,10 +1359,10 @@ namespace ImageSpec
                 return;
             }
 
-            // Despite the names, yMin and yMax hold the visible X-axis range, which is the
-            // wavelength in nm. A colour strip is painted under the chart in 0.5 nm steps.
-            double yMin = xyDiagram.AxisX.VisualRange.MinValueInternal;
-            double yMax = xyDiagram.AxisX.VisualRange.MaxValueInternal;
+            // xMin and xMax hold the visible X-axis range, which is the wavelength in nm. A colour
+            // strip is painted under the chart in 0.5 nm steps.
+            double xMin = xyDiagram.AxisX.VisualRange.MinValueInternal;
+            double xMax = xyDiagram.AxisX.VisualRange.MaxValueInternal;
             SizeF sizeF = e.Graphics.MeasureString(((int)(xyDiagram.AxisY.VisualRange.MaxValueInternal)).ToString(), xyDiagram.AxisX.Label.Font);
 
             // The strip starts to the right of the widest Y-axis label, measured from the largest
@@ -1372,8 +1372,8 @@ namespace ImageSpec
             // per is the width of one 0.5 nm slice. For example, a 400 to 1000 nm range has 1200
             // slices. With a chart width of 498 and x = 40, each slice is (498-96-40)/1200, about
             // 0.30 px.
-            float per = (float)((chartControl1.Width - 96 - x) / ((yMax - yMin) / 0.5));
-            for (double i = yMin; i <= yMax; i += 0.5)
+            float per = (float)((chartControl1.Width - 96 - x) / ((xMax - xMin) / 0.5));
+            for (double i = xMin; i <= xMax; i += 0.5)
             {
                 // lambdaToColor maps the wavelength to an RGB triple that is used for the brush.
                 int[] rgb = ColorSource.lambdaToColor(i, 0.8, 255d);

@@ -76,19 +76,18 @@ namespace kmeans {
 					Width = bt.Width,
 					Height = bt.Height
 				});
-				// Despite the names, column holds the row index and row holds the column index.
-				int column = i / CellColumns;//第几行,以0为起始  
-				int row = i - (column) * CellColumns;//第几列，以0为起始  
+				int row = i / CellColumns;//第几行,以0为起始  
+				int column = i - row * CellColumns;//第几列，以0为起始  
 				g.DrawImage(bt, new Point {
-					X = row * (MaxWidth + interval),
-					Y = column * (MaxHeight + NewNameHeight)
+					X = column * (MaxWidth + interval),
+					Y = row * (MaxHeight + NewNameHeight)
 				});
 				bt.Dispose();
 				#endregion
 				#region 文字
 				// Caption is centred horizontally on the cell, with its top at the bottom of the
 				// tallest image, inside the 40-pixel band.
-				Point p = new Point(row * (MaxWidth + interval) + MaxWidth / 2, (column * (MaxHeight + NewNameHeight)) + MaxHeight);
+				Point p = new Point(column * (MaxWidth + interval) + MaxWidth / 2, (row * (MaxHeight + NewNameHeight)) + MaxHeight);
 				g.DrawString(nameList[i], f, b, p, sf);
 				#endregion
 			}
