@@ -14,7 +14,6 @@ namespace ImageSpec
         UserControlPicture picParent;
         public Bitmap originBmp;
         private DataTable table;
-        private bool clusterRunning;
 
         public FormAutoSeparation()
         {
@@ -291,38 +290,27 @@ namespace ImageSpec
             userData.AutoClusterNum = (int)this.nudClusterNum.Value;
 
 
-            // Clustering runs off the UI thread; errors come back as a message string, and an
-            // empty string means success.
-            var button = sender as Control;
-            if (button != null)
-                button.Enabled = false;
+            // Clustering runs off the UI thread on a copy of the image, with the button and the grid
+            // disabled until it ends; errors come back as a message string, and an empty string
+            // means success.
+            btnCluster.Enabled = false;
             this.gridControl1.Enabled = false;
-            this.clusterRunning = true;
             var workBmp = (Bitmap)this.originBmp.Clone();
-            string mes;
-            try
-            {
-                mes = await Task.Run(() =>
+            string mes = await Task.Run(() =>
+             {
+                 try
                  {
-                     try
-                     {
-                         return measureData.StartAutoCluster(workBmp);
-                     }
-                     catch (Exception ex)
-                     {
-                         LogHelper.WriteLog(ex.Message, ex);
-                         return ex.Message;
-                     }
-                 });
-            }
-            finally
-            {
-                workBmp.Dispose();
-                this.clusterRunning = false;
-                this.gridControl1.Enabled = true;
-                if (button != null)
-                    button.Enabled = true;
-            }
+                     return measureData.StartAutoCluster(workBmp);
+                 }
+                 catch (Exception ex)
+                 {
+                     LogHelper.WriteLog(ex.Message, ex);
+                     return ex.Message;
+                 }
+             });
+            workBmp.Dispose();
+            this.gridControl1.Enabled = true;
+            btnCluster.Enabled = true;
             if (!string.IsNullOrEmpty(mes))
             {
                 MessageBox.Show(mes);
@@ -398,7 +386,8 @@ namespace ImageSpec
         {
             if (e.Column.FieldName == "颜色")
             {
-                if (!this.clusterRunning && e.RowHandle >= 0 && e.RowHandle < this.measureData.autoColorList.Count)
+                // The grid is disabled while clustering rebuilds autoColorList.
+                if (this.gridControl1.Enabled && e.RowHandle >= 0 && e.RowHandle < this.measureData.autoColorList.Count)
                 {
                     var color = this.measureData.autoColorList[e.RowHandle].ColorValue;
                     e.Appearance.BackColor = color;
