@@ -230,12 +230,7 @@ namespace ImageSpec
 
 
                     var x = picturePreview.Image;
-                }));
-
-                //自动曝时，测量完成后开启计算自动调整曝光时间
-                if (isAutoExposureMeasure)
-                {
-                    this.Invoke(new Action(() =>
+                    if (isAutoExposureMeasure)
                     {
                         FormShowHelper.CloseLoadingForm();
                         FormShowHelper.ShowLoadingForm(ExFun.ToLanguage("key_calc_exposure_in_process"), 20, true);
@@ -243,8 +238,12 @@ namespace ImageSpec
                         btnSave.Enabled = false;
                         btnClear.Enabled = false;
                         EnabledButton(false);
-                    }));
+                    }
+                }));
 
+                //自动曝时，测量完成后开启计算自动调整曝光时间
+                if (isAutoExposureMeasure)
+                {
                     // Auto exposure first measures one pass and computes the exposure from its
                     // line data. Once the computation has finished, the handler below starts the
                     // real CameraMeasure.
