@@ -393,7 +393,7 @@ namespace ImageSpec
             try
             {
                 fs = new FileStream(filePath, FileMode.Open);
-                BinaryFormatter formatter = new BinaryFormatter();
+                BinaryFormatter formatter = new BinaryFormatter { Binder = new DataFileBinder() };
                 return formatter.Deserialize(fs);
 
             }

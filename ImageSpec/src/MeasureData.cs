@@ -888,7 +888,7 @@ namespace ImageSpec
                 byte[] version = writer.ReadBytes(25);
                 int count = writer.ReadInt32();
                 MemoryStream stream2 = new MemoryStream(writer.ReadBytes(count));
-                BinaryFormatter bf = new BinaryFormatter();
+                BinaryFormatter bf = new BinaryFormatter { Binder = new DataFileBinder() };
                 MeasureData oldMeasureData = bf.Deserialize(stream2) as MeasureData;
                 if (uid != oldMeasureData.uid) return false;
                 int dataCount = writer.ReadInt32();
@@ -983,7 +983,7 @@ namespace ImageSpec
                 reader.ReadBytes(25);
                 int count = reader.ReadInt32();
                 MemoryStream stream2 = new MemoryStream(reader.ReadBytes(count));
-                BinaryFormatter bf = new BinaryFormatter();
+                BinaryFormatter bf = new BinaryFormatter { Binder = new DataFileBinder() };
                 var measureData = bf.Deserialize(stream2) as MeasureData;
                 measureData.TestDataDiv = new List<float[][]>();
                 int cycle = reader.ReadInt32();
@@ -1472,12 +1472,18 @@ namespace ImageSpec
                 if (!string.IsNullOrEmpty(ret)) return ret;
                 List<float[][]> testDatas = new List<float[][]>();
                 int singleHeight = hDR.lines;
+                float[][] lineDatas = hDR.GetData();
                 for (int i = 0; i < singleHeight; i++)
                 {
                     float[][] pixs = new float[hDR.samples][];
                     for (int j = 0; j < hDR.samples; j++)
                     {
                         pixs[j] = new float[hDR.bands];
+                        // SaveBILBands writes the points of each band last to first.
+                        for (int k = 0; k < hDR.bands; k++)
+                        {
+                            pixs[j][k] = lineDatas[i][k * hDR.samples + hDR.samples - 1 - j];
+                        }
                     }
                     testDatas.Add(pixs);
                 }

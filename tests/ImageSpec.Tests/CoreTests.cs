@@ -168,6 +168,38 @@ namespace ImageSpec.Tests
         }
 
         [Fact]
+        public void MeasureDataSavedAsSpeChnimgAndImagecolorsOpensBack()
+        {
+            string dir = NewDir();
+            GlobalData.userData = GlobalData.userData ?? new UserData();
+            // 3 lines of 2 points, each point its own spectrum.
+            var lines = new List<float[][]>();
+            for (int x = 0; x < 3; x++)
+                lines.Add(new[] { ColorTests.Build(i => x * 10 + i), ColorTests.Build(i => 50 + x * 10 + i) });
+            MeasureData data = MeasureData.CreateMeasureData(lines, out Bitmap bmp);
+            data.pickDatas.Add(new PickData(ColorTests.Red, 4, 10) { name = "red" });
+
+            string spe = Path.Combine(dir, "m.spe");
+            Assert.Equal(string.Empty, data.SaveBILBands(spe));
+            Assert.Equal(string.Empty, MeasureData.ReadBILBand(spe, out MeasureData fromSpe, out bmp));
+            Assert.Equal(lines[2][0], fromSpe.TestDataDiv[2][0]);
+            Assert.Equal(lines[1][1], fromSpe.TestDataDiv[1][1]);
+
+            string chnimg = Path.Combine(dir, "m.chnimg");
+            MeasureData.SerializeData(data, chnimg);
+            MeasureData fromChnimg = MeasureData.DeserializeData(chnimg);
+            Assert.Equal(lines[2][1], fromChnimg.TestDataDiv[2][1]);
+            Assert.Equal("red", fromChnimg.pickDatas[0].name);
+            string colors = Path.Combine(dir, "m.imagecolors");
+            GlobalData.SerializeData(data, colors);
+            Assert.Equal(lines[1][0], ((MeasureData)GlobalData.DeserializeData(colors)).TestDataDiv[1][0]);
+            // A file holding a type that is not the program's data is refused before it is built.
+            GlobalData.SerializeData(new System.Collections.ArrayList { 1 }, colors);
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => GlobalData.DeserializeData(colors));
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void WhiteAndDarkCalibrationArithmetic()
         {
             var hdr = new HDR { samples = 2, bands = 2, dataType = 12 };
