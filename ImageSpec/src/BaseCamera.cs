@@ -459,6 +459,10 @@ namespace ImageSpec
                 deviceStatus = DeviceStatus.Stopped;
                 XYMotor.StopMotors();
                 StopGrab();
+                if (MeasureType == MeasureType.Record && recordData.Count > 0)
+                {
+                    SaveRecordData(null);
+                }
                 if (defaultSetting.ledControl && !defaultSetting.ledManual)
                 {
                     lEDControl?.CloseLed(1);
@@ -1520,17 +1524,32 @@ namespace ImageSpec
 
         private void SaveRecordData(byte[] data)
         {
-            recordData.Add(data);
-            // The record buffer is flushed once it holds at least 100 MiB. The list is replaced
-            // instead of cleared, so the background task does not see it change underneath it.
-            if (recordData.Count * data.Length >= bufferLength)
+            if (data != null) recordData.Add(data);
+            // The record buffer is flushed once it holds at least 100 MiB, and when the recording
+            // stops (data null): its frames are appended to the file and the header counts them.
+            // The list is replaced instead of cleared, so the background task does not see it
+            // change underneath it.
+            if (data == null || recordData.Count * data.Length >= bufferLength)
             {
                 if (recordHdr != null && !string.IsNullOrEmpty(recordHdr.fileName))
                 {
+                    var frames = recordData;
                     recordData = new List<byte[]>();
                     Task.Run(() =>
                     {
-                        var error = recordHdr.SaveHdr(recordHdr.fileName);
+                        string error;
+                        try
+                        {
+                            // The first flush replaces a file of that name; later ones append.
+                            if (recordHdr.lines == 0) File.Delete(recordHdr.fileName);
+                            recordHdr.lines += frames.Count;
+                            error = EnviHelper.SaveHeader(recordHdr.fileName.Replace(".spe", ".hdr"), recordHdr);
+                            if (string.IsNullOrEmpty(error)) HDR.SaveBILBands(recordHdr.fileName, frames);
+                        }
+                        catch (Exception ex)
+                        {
+                            error = ex.Message;
+                        }
                         if (!string.IsNullOrEmpty(error))
                         {
                             StopCamera();

@@ -1,5 +1,5 @@
 // Each camera class is opened through its SDK stand-in (stubs/) the way GlobalData.InitBaslerCamera picks it,
-// records frames through BaseCamera (StartRecord -> vendor StartGrab -> SDK callback -> GrabedOneFrameData) and
+// records frames through BaseCamera (StartRecord -> vendor StartGrab -> SDK callback -> GrabedOneFrameData) into a .spe file and
 // checks that the frames are W x H little-endian ushorts whose level follows the exposure.
 using System;
 using System.Diagnostics;
@@ -54,15 +54,26 @@ namespace ImageSpec.Tests
             {
                 Assert.Equal(string.Empty, camera.SetFloatValue("ExposureTime", exposure));
                 camera.recordData.Clear();
-                Assert.Equal(string.Empty, camera.StartRecord(Path.Combine(Path.GetTempPath(), "CameraTests.spe")));
+                string file = Path.Combine(Path.GetTempPath(), "CameraTests.spe"), header = file.Replace(".spe", ".hdr");
+                File.Delete(file);
+                File.Delete(header);
+                Assert.Equal(string.Empty, camera.StartRecord(file));
                 var watch = Stopwatch.StartNew();
                 // the first frame may have been exposed before the change: use a later one
                 while (camera.recordData.Count < 3 && watch.ElapsedMilliseconds < 5000) Thread.Sleep(10);
                 camera.StopCamera();
-                Thread.Sleep(100);
-                Assert.True(camera.recordData.Count >= 3, "no frames from " + camera.GetType().Name);
-                byte[] frame = camera.recordData.Last();
-                Assert.Equal(camera.baslerWidth * camera.baslerHeight * 2, frame.Length);
+                // Stopping writes the recorded frames to the file, and its header counts them.
+                int frameLength = camera.baslerWidth * camera.baslerHeight * 2;
+                HDR hdr = null;
+                while (watch.ElapsedMilliseconds < 10000 && (hdr == null || hdr.lines < 3 || new FileInfo(file).Length < (long)hdr.lines * frameLength))
+                {
+                    Thread.Sleep(50);
+                    hdr = File.Exists(header) && File.Exists(file) ? EnviHelper.ReadHeader(header) : null;
+                }
+                Assert.True(hdr != null && hdr.lines >= 3, "no frames from " + camera.GetType().Name);
+                Assert.Equal((long)hdr.lines * frameLength, new FileInfo(file).Length);
+                byte[] frame = File.ReadAllBytes(file).Skip((hdr.lines - 1) * frameLength).ToArray();
+                Assert.Equal(frameLength, frame.Length);
                 double sum = 0;
                 for (int i = 0; i < frame.Length; i += 2) sum += BitConverter.ToUInt16(frame, i);
                 return sum / (frame.Length / 2);
