@@ -55,6 +55,15 @@ namespace ImageSpec.Tests
                 Assert.Null(SpecHelper.GetUshortTypeSpecData(hdr, file, 3, 0));
                 Assert.Null(SpecHelper.GetFloatTypeSpecData(hdr, file, 0, 1, new List<double>()));
             }
+            // Reflectance against an imported white board: value × board reflectance / white reference.
+            var setting = new DefaultSetting { WhiteCalibMode = EnumWhiteCalibMode.WhiteCalibData, AdjustType = EnumAdjustType.Area,
+                WaveLengths_Camera = new double[] { 400, 410, 420, 430, 440 } };
+            var user = new UserData { ReflexAdjustData = new float[] { 2000, 2000, 2000, 2000, 2000 } };
+            user.WhiteCalibData = new[] { new float[] { 400, 410, 420, 430, 440 }, new float[] { 90, 80, 70, 60, 50 } };
+            var spec = new SpecStream(Path.Combine(dir, "a.spe"));
+            float[] reflectance = spec.GetFloatTypeSpecData(new[] { new PointF(1, 3) }, user, setting);
+            spec.Dispose();
+            Assert.Equal(new[] { 45.135f, 40.52f, 35.805f, 30.99f, 26.075f }, reflectance.Select(v => (float)Math.Round(v, 3)));
             Directory.Delete(dir, true);
         }
 

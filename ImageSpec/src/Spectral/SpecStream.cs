@@ -186,8 +186,8 @@ namespace ImageSpec.Spectral
         List<double> CalcReflexAdjustCoefficient(int x, int y, UserData userData, DefaultSetting defaultSetting)
         {
             List<double> reflexAdjustCoefficient = new List<double>();
-            // whiteFaceData is never filled and stays all zero, so every coefficient of the
-            // WhiteCalibData branch below is 0 divided by the reference.
+            // whiteFaceData holds the white board's reflectance per band, which the WhiteCalibData
+            // branch below divides by the reference.
             float[] whiteFaceData = new float[Hdr.Bands];
             if (defaultSetting.WhiteCalibMode == EnumWhiteCalibMode.WhiteBalanceFactor)
             {
@@ -195,7 +195,7 @@ namespace ImageSpec.Spectral
                 if (defaultSetting.AdjustType == EnumAdjustType.Line)
                 {
                     //校正白板取最中间
-                    if (userData.WhiteBlanceLineData != null && userData.WhiteBlanceLineData.Data.Length == Hdr.SizeOfFrame)
+                    if (userData.WhiteBlanceLineData != null && userData.WhiteBlanceLineData.Data.Length == Hdr.Samples * Hdr.Bands)
                     {
 
                         for (int i = 0; i < Hdr.Bands; i++)
@@ -215,7 +215,7 @@ namespace ImageSpec.Spectral
                         // Face mode picks the reference frame for column x, or the last frame when
                         // x is past the end.
                         ushort[] whiteBalanceFaceData = userData.WhiteBalanceFaceData.Data.Count <= x ? userData.WhiteBalanceFaceData.Data[userData.WhiteBalanceFaceData.Data.Count - 1] : userData.WhiteBalanceFaceData.Data[x];
-                        if (whiteBalanceFaceData != null && whiteBalanceFaceData.Length == Hdr.SizeOfFrame)
+                        if (whiteBalanceFaceData != null && whiteBalanceFaceData.Length == Hdr.Samples * Hdr.Bands)
                         {
                             for (int i = 0; i < Hdr.Bands; i++)
                             {
@@ -244,7 +244,7 @@ namespace ImageSpec.Spectral
                             }
                         }
                     }
-                    if (whiteAvgDataSource != null && whiteAvgDataSource.Length == Hdr.SizeOfFrame)
+                    if (whiteAvgDataSource != null && whiteAvgDataSource.Length == Hdr.Samples * Hdr.Bands)
                     {
                         for (int i = 0; i < Hdr.Bands; i++)
                         {
@@ -258,11 +258,12 @@ namespace ImageSpec.Spectral
             }
             else
             {
+                defaultSetting.GetWhiteCalibData(whiteFaceData, userData);
                 //取正中间
                 if (defaultSetting.AdjustType == EnumAdjustType.Line)
                 {
                     //校正白板取最中间
-                    if (userData.WhiteBlanceLineData != null && userData.WhiteBlanceLineData.Data.Length == Hdr.SizeOfFrame)
+                    if (userData.WhiteBlanceLineData != null && userData.WhiteBlanceLineData.Data.Length == Hdr.Samples * Hdr.Bands)
                     {
                         for (int i = 0; i < Hdr.Bands; i++)
                         {
@@ -279,7 +280,7 @@ namespace ImageSpec.Spectral
                     if (userData.WhiteBalanceFaceData != null && userData.WhiteBalanceFaceData.Data != null)
                     {
                         ushort[] whiteBalanceFaceData = userData.WhiteBalanceFaceData.Data.Count <= x ? userData.WhiteBalanceFaceData.Data[userData.WhiteBalanceFaceData.Data.Count - 1] : userData.WhiteBalanceFaceData.Data[x];
-                        if (whiteBalanceFaceData != null && whiteBalanceFaceData.Length == Hdr.SizeOfFrame)
+                        if (whiteBalanceFaceData != null && whiteBalanceFaceData.Length == Hdr.Samples * Hdr.Bands)
                         {
                             for (int i = 0; i < Hdr.Bands; i++)
                             {
@@ -306,7 +307,7 @@ namespace ImageSpec.Spectral
                             }
                         }
                     }
-                    if (whiteAvgDataSource != null && whiteAvgDataSource.Length == Hdr.SizeOfFrame)
+                    if (whiteAvgDataSource != null && whiteAvgDataSource.Length == Hdr.Samples * Hdr.Bands)
                     {
 
                         for (int i = 0; i < Hdr.Bands; i++)
