@@ -397,7 +397,7 @@ namespace ImageSpec
                     else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                     {
                         // The lattice row is chosen by the rectangle's first line.
-                        if (userData.WhiteBalanceFaceData != null && userData.WhiteBalanceFaceData.Data != null && rect.X <= userData.WhiteBalanceFaceData.Data.Count)
+                        if (userData.WhiteBalanceFaceData != null && userData.WhiteBalanceFaceData.Data != null && rect.X < userData.WhiteBalanceFaceData.Data.Count)
                         {
                             FData2 = WhiteBalanceCal(sData, userData.WhiteBalanceFaceData.Data[rect.X], defaultSetting.whiteBalanceFactor);
                         }
@@ -432,7 +432,7 @@ namespace ImageSpec
                     }
                     else if (defaultSetting.AdjustType == EnumAdjustType.Face)
                     {
-                        if (userData.WhiteBalanceFaceData != null && userData.WhiteBalanceFaceData.Data != null && rect.X <= userData.WhiteBalanceFaceData.Data.Count)
+                        if (userData.WhiteBalanceFaceData != null && userData.WhiteBalanceFaceData.Data != null && rect.X < userData.WhiteBalanceFaceData.Data.Count)
                         {
                             FData2 = WhiteBalanceCal(sData, userData.WhiteBalanceFaceData.Data[rect.X], WhiteCalibData);
                         }
@@ -1627,9 +1627,7 @@ namespace ImageSpec
                         {
                             float* pFData = (float*)pSDataX;
 
-                            // When the ring has not wrapped, float data is drawn one column to the
-                            // right of its line index.
-                            int displayedIndex = _status ? (int)(i - _position + _maxLines) % _maxLines : (int)(i + 1);
+                            int displayedIndex = _status ? (int)(i - _position + _maxLines) % _maxLines : (int)i;
                             // Float data is treated as already calibrated, so only the colour path
                             // depends on the settings.
                             if (defaultSetting.EnableWhiteBalance && defaultSetting.EnableCIERgb)
@@ -1707,7 +1705,7 @@ namespace ImageSpec
                 defaultSetting.GetWhiteCalibData(WhiteCalibData, userData);
 
                 byte[] fData = new byte[bands * samples * 4];
-                fs = new FileStream(filePath, FileMode.OpenOrCreate);
+                fs = new FileStream(filePath, FileMode.Create);
                 fs.Seek(0, SeekOrigin.End);
 
                 fixed (byte* pFData = fData)

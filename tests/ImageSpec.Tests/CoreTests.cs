@@ -177,6 +177,49 @@ namespace ImageSpec.Tests
         }
 
         [Fact]
+        public void CalibratedCubeSavedOverAnOldFileOpensAndDrawsEveryLine()
+        {
+            string dir = NewDir();
+            if (GlobalData.TranslateTool == null) GlobalData.InitTranslateTool();
+            string raw = Path.Combine(dir, "raw.spe"), saved = Path.Combine(dir, "cal.spe");
+            var hdr = new HDR { samples = 2, lines = 3, bands = 3, dataType = 12, fileType = "ENVI Standard", interleave = "bil",
+                waveLength = new double[] { 400, 500, 600 } };
+            Assert.Equal(string.Empty, EnviHelper.SaveHeader(raw.Replace(".spe", ".hdr"), hdr));
+            File.WriteAllBytes(raw, Enumerable.Range(0, 18).SelectMany(i => BitConverter.GetBytes((ushort)1000)).ToArray());
+            HDR read = EnviHelper.ReadHeader(raw);
+            Assert.Equal(string.Empty, EnviHelper.ReadBILBands(raw, read));
+            var setting = new DefaultSetting { AdjustType = EnumAdjustType.Line, WhiteCalibMode = EnumWhiteCalibMode.WhiteBalanceFactor, whiteBalanceFactor = 50,
+                rIndex = 0, gIndex = 1, bIndex = 2 };
+            GlobalData.defaultSetting = setting;
+            var user = new UserData { WhiteBlanceLineData = new WhiteBalanceLineData(Enumerable.Repeat(1000f, 6).ToArray(), 0, 0, "", 1, 1) };
+            // Saving the calibrated floats again over the same file replaces it.
+            File.WriteAllBytes(saved, new byte[100]);
+            Assert.Equal(string.Empty, read.SaveFloatType(saved, setting, user));
+            Assert.Equal(string.Empty, read.SaveFloatType(saved, setting, user));
+            Assert.Equal(3 * 6 * 4, new FileInfo(saved).Length);
+
+            // The float cube is drawn one line a column, from column 0 on.
+            HDR cal = EnviHelper.ReadHeader(saved);
+            Assert.Equal(4, cal.dataType);
+            Assert.Equal(string.Empty, EnviHelper.ReadBILBands(saved, cal));
+            using (var bmp = new Bitmap(3, 2, PixelFormat.Format24bppRgb))
+            {
+                Assert.Equal(string.Empty, cal.StartUpdate(user, setting, bmp).Result);
+                cal.PreviewImage();
+                for (int x = 0; x < 3; x++)
+                    Assert.Equal(Color.FromArgb(127, 127, 127).ToArgb(), bmp.GetPixel(x, 1).ToArgb());
+            }
+
+            // Lattice calibration: a rectangle from the line past the last lattice row has no row to use.
+            setting.AdjustType = EnumAdjustType.Face;
+            user.WhiteBalanceFaceData = new WhiteBalanceFaceData(new List<ushort[]> { new ushort[6], new ushort[6] }, 0, 0, "", 1, 1);
+            Assert.Null(read.GetFDataAt(new Rectangle(2, 0, 1, 1), user, setting));
+            read.Clear();
+            cal.Clear();
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void MeasureDataSavedAsSpeChnimgAndImagecolorsOpensBack()
         {
             string dir = NewDir();
