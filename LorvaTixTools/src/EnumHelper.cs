@@ -172,8 +172,8 @@ namespace LorvaTix.Tools
             if (string.IsNullOrEmpty(value))
                 return string.Empty;
 
-            // value must be an exact, case-sensitive member name.
-            object[] attributes = type.GetField(value).GetCustomAttributes(typeof(DescriptionAttribute), false);
+            // value must be an exact, case-sensitive member name; any other gives an empty string.
+            object[] attributes = type.GetField(value)?.GetCustomAttributes(typeof(DescriptionAttribute), false);
             if (attributes == null || attributes.Length == 0)
                 return string.Empty;
             else

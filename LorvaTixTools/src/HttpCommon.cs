@@ -64,12 +64,13 @@ namespace LorvaTix.Tools
         /// </summary>
         /// <param name="url"></param>
         /// <param name="parameters"></param>
+        /// <param name="fileName">where the downloaded file is saved</param>
         /// <param name="asyncCompleted"></param>
         /// <param name="authorization_token"></param>
         /// <param name="lang"></param>
         /// <param name="origin"></param>
         /// <param name="encode"></param>
-        public static void HttpDownloadFileAsync(string url, string parameters, AsyncCompletedEventHandler asyncCompleted, string authorization_token = null, string lang = null, string origin = null, Encoding encode = null)
+        public static void HttpDownloadFileAsync(string url, string parameters, string fileName, AsyncCompletedEventHandler asyncCompleted, string authorization_token = null, string lang = null, string origin = null, Encoding encode = null)
         {
             WebClient wc = new WebClient { Encoding = encode ?? Encoding.UTF8 };
             wc.Headers.Add("Authorization", authorization_token);
@@ -85,7 +86,7 @@ namespace LorvaTix.Tools
             {
                 wc.DownloadFileCompleted += asyncCompleted;
             }
-            wc.DownloadStringAsync(new Uri(url + "?" + parameters));
+            wc.DownloadFileAsync(new Uri(url + "?" + parameters), fileName);
         }
 
         /// <summary>

@@ -238,12 +238,6 @@ namespace LorvaTix.Tools
             {
                 throw ex;
             }
-            finally
-            {
-                // The document is dropped after saving, so every later call on this instance
-                // fails; create a new XmlTool.
-                xmlDoc = null;
-            }
         }
 
         public void SaveXml(Stream xml)
@@ -258,10 +252,6 @@ namespace LorvaTix.Tools
             catch (Exception ex)
             {
                 throw ex;
-            }
-            finally
-            {
-                xmlDoc = null;
             }
         }
     }

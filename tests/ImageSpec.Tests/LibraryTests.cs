@@ -71,6 +71,10 @@ namespace ImageSpec.Tests
             tool.UpdateNode("/root/item", "v", "2");
             tool.SaveXml();
             Assert.Equal("2", new XmlTool(file).GetNodeValue("/root/item", "v"));
+            // The same tool edits and saves again.
+            tool.UpdateNode("/root/item", "v", "3");
+            tool.SaveXml();
+            Assert.Equal("3", new XmlTool(file).GetNodeValue("/root/item", "v"));
         }
 
         [Fact]
@@ -112,6 +116,7 @@ namespace ImageSpec.Tests
             Assert.Equal("Alpha", Sample.A.ToDescription());
             Assert.Equal("Alpha", EnumHelper.GetEnumDescription<Sample>(1));
             Assert.Equal("", EnumHelper.GetEnumDescription<Sample>(2));
+            Assert.Equal("", EnumHelper.GetEnumDescription<Sample>("NoSuchMember"));
             Assert.Throws<ArgumentException>(() => EnumHelper.GetEnumDescription<int>(1));
         }
 
@@ -153,6 +158,11 @@ namespace ImageSpec.Tests
                 Assert.Equal("POST {\"a\":1}", HttpTool.Post(server.Url + "echo", "{\"a\":1}"));
                 Assert.Equal("GET ", HttpCommon.HttpGet(server.Url + "echo"));
                 Assert.Equal("POST x", HttpCommon.HttpPost(server.Url + "echo", "x"));
+                string file = Path.GetTempFileName();
+                var downloaded = new ManualResetEventSlim();
+                HttpCommon.HttpDownloadFileAsync(server.Url + "echo", "q=2", file, (o, e) => downloaded.Set(), "token");
+                Assert.True(downloaded.Wait(10000));
+                Assert.Equal("GET q=2", File.ReadAllText(file));
                 // Error statuses are mapped to the error-code classes.
                 Assert.Equal("{'error_code' : '400'}", HttpTool.Get(server.Url + "missing", ""));
                 Assert.Equal("{'error_code' : '500'}", HttpTool.Post(server.Url + "fail", ""));
