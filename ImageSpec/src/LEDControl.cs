@@ -258,7 +258,7 @@ namespace ImageSpec
                             };
 
 							// The reply type decides the role of each port. A port that answers
-							// neither 1 nor 2 stays open and is not assigned to either field.
+							// neither 1 nor 2, or that a later port of its type replaces, is closed.
 							ReadInfo(serialPortTemp, sendbufs, 4, 7, 50, out Area);
 
 							if (Area.type == 1)
@@ -266,15 +266,19 @@ namespace ImageSpec
 								// Keeps the imaging unit's area so a later check can tell whether
 								// one was found.
 								ImageSpecArea = Area;
+                                DisconnectMotor(imageSpecSerialPort);
                                 imageSpecSerialPort = serialPortTemp;
                             }
                             if (Area.type == 2)
                             {
+                                DisconnectMotor(serialPort);
 								serialPort = serialPortTemp;
                                 // When several ports answer type 2, the last one wins, and msg
                                 // holds only that port's device-info result.
                                 msg = GetDeviceInfo();
 							}
+                            if (Area.type != 1 && Area.type != 2)
+                                DisconnectMotor(serialPortTemp);
                         }
 
                         // An empty msg means success, including the case where no light-source
@@ -416,13 +420,17 @@ namespace ImageSpec
 							if (Area.type == 1)
                             {
 								ImageSpecArea = Area;
+                                DisconnectMotor(imageSpecSerialPort);
                                 imageSpecSerialPort = serialPortTemp;
                             }
                             if (Area.type == 2)
                             {
+                                DisconnectMotor(serialPort);
 								serialPort = serialPortTemp;
 								msg = GetDeviceInfo();
 							}
+                            if (Area.type != 1 && Area.type != 2)
+                                DisconnectMotor(serialPortTemp);
                         }
                         // 知道光源仪器连接的是哪个端口的设备
                         if (ImageSpecArea.StartX == null)
@@ -435,7 +443,8 @@ namespace ImageSpec
                     else if (defaultSetting.deviceUseType == EnumDeviceUseType.ImageSpec)
                     {
                         // Every port is probed, and the last one that answers type 1 becomes
-                        // serialPort. Ports that answer otherwise stay open but are not kept.
+                        // serialPort and, as with one port, imageSpecSerialPort. Every other port
+                        // probed is closed.
                         string msg = string.Empty;
                         // Releases both held ports first, so serialPort is null unless a type-1
                         // reply arrives. The null check below depends on that.
@@ -470,9 +479,15 @@ namespace ImageSpec
 
 							if (Area.type == 1)
                             {
+                                DisconnectMotor(serialPort);
                                 serialPort = serialPortTemp;
+                                imageSpecSerialPort = serialPortTemp;
                                 ImageSpecArea = Area;
                                 msg = GetDeviceInfo();
+                            }
+                            else
+                            {
+                                DisconnectMotor(serialPortTemp);
                             }
                         }
                         // 知道光源仪器连接的是哪个端口的设备

@@ -1,5 +1,9 @@
 using System;
+using System.IO;
 using System.IO.Ports;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
 using Xunit;
 
 namespace ImageSpec.Tests
@@ -52,6 +56,45 @@ namespace ImageSpec.Tests
             Assert.Equal(12.5f, back.StartX[1]);
             Assert.Equal((short)1234, back.Motor_Deceleration);
             Assert.Equal(1, back.type);
+        }
+
+        [DllImport("libc")]
+        static extern long readlink(string path, byte[] buffer, long size);
+
+        static string Target(string link)
+        {
+            var buffer = new byte[256];
+            long n = readlink(link, buffer, buffer.Length);
+            return n > 0 ? Encoding.ASCII.GetString(buffer, 0, (int)n) : link;
+        }
+
+        /// <summary>How many files this process holds open on the stand-in's port.</summary>
+        static int Opened(string unit)
+        {
+            string pts = Target(DeviceStandIns.Port(unit));
+            return Directory.GetFiles("/proc/self/fd").Count(fd => Target(fd) == pts);
+        }
+
+        [Fact]
+        public void SeveralPortsKeepEachUnitAndCloseTheOthers()
+        {
+            int motorOpened = Opened("motor");
+            // Light control on, both units (FigSpec use): the port that answers neither type is closed.
+            setting.deviceType = EnumDeviceType.FS2X;
+            setting.deviceUseType = EnumDeviceUseType.FigSpec;
+            string ports = string.Join(":", DeviceStandIns.Port("motor"), DeviceStandIns.Port("led"), DeviceStandIns.Port("lens"));
+            DeviceStandIns.With(DeviceStandIns.StmVar, ports, () => Assert.Equal(string.Empty, led.ConnectMotor()));
+            Assert.True(led.IsConnected && led.IsConnectImageSpec);
+            Assert.Equal(motorOpened, Opened("motor"));
+            // Light control off, imaging use: the imaging unit carries the lens traffic as well.
+            led.DisconnectMotor();
+            setting.ledControl = false;
+            setting.deviceUseType = EnumDeviceUseType.ImageSpec;
+            ports = string.Join(":", DeviceStandIns.Port("motor"), DeviceStandIns.Port("lens"));
+            DeviceStandIns.With(DeviceStandIns.StmVar, ports, () => Assert.Equal(string.Empty, led.ConnectMotor()));
+            Assert.True(led.IsConnectImageSpec);
+            Assert.Equal(1, led.ImageSpecArea.type);
+            Assert.Equal(motorOpened, Opened("motor"));
         }
 
         [Fact]
