@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -47,6 +48,29 @@ namespace ImageSpec.Tests
                 Thread.Sleep(20);
             }
             Assert.True(done(), what);
+        }
+
+        /// <summary>Runs action, closing every message box it shows; how many it showed.</summary>
+        public static int DismissingMessages(Action action)
+        {
+            int shown = 0;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (o, e) =>
+                {
+                    foreach (Form box in new List<Form>(Application.OpenForms.OfType<Form>()))
+                    {
+                        if (box.GetType().Name == "MessageBoxForm")
+                        {
+                            shown++;
+                            box.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
         }
 
         sealed class EditedItem : GridItem
@@ -496,6 +520,48 @@ namespace ImageSpec.Tests
                 FormDriver.EditGrid(form, form.cameraProperty, "ExposureTime", 3000);
                 Assert.Equal(3000f, camera.GetFloatValue("ExposureTime"));
                 Assert.Equal(3000, setting.ExposureTime);
+            }
+        }
+
+        [Fact]
+        public void BaslerGridLoadsPastARefusedZoneAndTakesEditsWhileGrabbing()
+        {
+            var camera = OpenCamera(EnumDeviceType.FS2X);
+            // Opened while the camera grabs, the grid still writes its edits to the camera.
+            Assert.Equal(string.Empty, camera.InitMeasureData(MeasureType.None, out MeasureData data, out System.Drawing.Bitmap bmp));
+            Assert.Equal(string.Empty, camera.StartPreview());
+            FormDeviceSetting form;
+            using (form = DeviceSetting())
+            {
+                Assert.Equal(0, FormDriver.DismissingMessages(() => FormDriver.EditGrid(form, form.cameraProperty, "ExposureTime", 3000)));
+                Assert.Equal(3000f, camera.GetFloatValue("ExposureTime"));
+            }
+            camera.StopCamera();
+            // An odd stored zone size is refused and shown; the grid still gets its object.
+            setting.ROIZoneMode = ROIZoneMode.On;
+            setting.ROIZone0Size = 101;
+            Assert.Equal(1, FormDriver.DismissingMessages(() => form = DeviceSetting()));
+            using (form)
+                Assert.Same(form.cameraProperty, Ctl<PropertyGrid>(form, "propertyGrid1").SelectedObject);
+        }
+
+        [Fact]
+        public void GridOddRoiOffsetOrSizeOnEtherKeepsTheOldValue()
+        {
+            var type = typeof(BaseCamera).Assembly.GetType("ImageSpec.Tools.EtherCamera");
+            var camera = GlobalData.baseCamera = (BaseCamera)Activator.CreateInstance(type, setting);
+            Assert.Equal(string.Empty, camera.OpenCamera());
+            Assert.Equal(string.Empty, camera.SetCamera());
+            GlobalData.defaultSetting.WaveLengths_Camera = new double[2048];
+            setting.ROIZoneMode = ROIZoneMode.On;
+            setting.ROIZoneOffset = 20;
+            setting.ROIZoneSize = 100;
+            using (var form = DeviceSetting())
+            {
+                FormDriver.DismissingMessages(() => FormDriver.EditGrid(form, form.cameraProperty, "ROIZoneOffset", 31));
+                Assert.Equal(20, setting.ROIZoneOffset);
+                FormDriver.DismissingMessages(() => FormDriver.EditGrid(form, form.cameraProperty, "ROIZoneSize", 63));
+                Assert.Equal(100, setting.ROIZoneSize);
             }
         }
 

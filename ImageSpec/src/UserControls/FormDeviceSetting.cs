@@ -224,32 +224,41 @@ namespace ImageSpec.UserControls
                 {
                     MessageBox.Show(ret);
                 }
+                // Parameters must be set before SetBaslerROI, which indexes it directly, and
+                // before any edit in the grid, running or not.
+                Parameters = (baseCamera as BaslerCamera)?.camera.Parameters;
                 // ROI and height are pushed to the camera only when it is not running, because
-                // most of these parameters cannot be written while grabbing.
+                // most of these parameters cannot be written while grabbing. A zone the camera
+                // refuses is shown, and the form still loads.
                 if (baseCamera.deviceStatus != BaseCamera.DeviceStatus.Running)
                 {
-                    if (baseCamera is BaslerCamera)
+                    try
                     {
-                        // Parameters must be set before SetBaslerROI, which indexes it directly.
-                        Parameters = (baseCamera as BaslerCamera).camera.Parameters;
-                        SetBaslerROI();
+                        if (baseCamera is BaslerCamera)
+                        {
+                            SetBaslerROI();
+                        }
+                        else if (baseCamera is MVCamera)
+                        {
+                            SetMVROI();
+                        }
+                        else if(baseCamera is EtherCamera)
+                        {
+                            SetEtherROI();
+                            SetAcquisitionFrameRate();
+                        }
+                        else if (baseCamera is PFCamera)
+                        {
+                            SetPFROI();
+                        }
+                        else if(baseCamera is ToupCamera)
+                        {
+                            SetToupROI();
+                        }
                     }
-                    else if (baseCamera is MVCamera)
+                    catch (Exception ex)
                     {
-                        SetMVROI();
-                    }
-                    else if(baseCamera is EtherCamera)
-                    {
-                        SetEtherROI();
-                        SetAcquisitionFrameRate();
-                    }
-                    else if (baseCamera is PFCamera)
-                    {
-                        SetPFROI();
-                    }
-                    else if(baseCamera is ToupCamera)
-                    {
-                        SetToupROI();
+                        MessageBox.Show(ex.Message);
                     }
                 }
                 ShowProperty("BinningHorizontalMode", baseCamera is BaslerCamera);
@@ -1807,11 +1816,10 @@ namespace ImageSpec.UserControls
                         break;
                     case "ROIZoneOffset":
                         int offset = (int)e.ChangedItem.Value;
-                        // An odd offset resets the stored offset to the old value, but the new
-                        // offset is still carried into the range check below.
+                        // An odd offset falls back to the old value before the range check below.
                         if(offset % 2 != 0)
                         {
-                            GlobalData.defaultSetting.ROIZoneOffset = (int)e.OldValue;
+                            offset = (int)e.OldValue;
                         }
                         // If offset plus current size exceeds 256 rows, the old offset is kept.
                         if (GlobalData.defaultSetting.ROIZoneSize + offset > maxH)
@@ -1826,7 +1834,7 @@ namespace ImageSpec.UserControls
                         int size = (int)e.ChangedItem.Value;
                         if(size % 2 != 0)
                         {
-                            GlobalData.defaultSetting.ROIZoneSize = (int)e.OldValue;
+                            size = (int)e.OldValue;
                         }
                         // The size is raised to at least 32, then cut so offset plus size stays
                         // within 256. For example, offset 200 with size 100 becomes 56.
