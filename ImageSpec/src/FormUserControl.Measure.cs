@@ -570,6 +570,13 @@ namespace ImageSpec
                     result = GlobalData.baseCamera.StartPreview();//预览
                     if (!string.IsNullOrEmpty(result))
                     {
+                        // A slide started above is awaited and the motors stopped, so a speed-mode
+                        // run does not go on without a capture.
+                        if (slideTask != null)
+                        {
+                            await slideTask;
+                            XYMotor.StopMotors();
+                        }
                         MessageBox.Show(result);
                         return;
                     }
