@@ -869,7 +869,8 @@ namespace ImageSpec
 
         private void RenameToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (listBox1.SelectedItems.Count == 0)
+            // Only regions have names; the curve positions the list may show have none.
+            if (listBox1.SelectedItems.Count == 0 || chxShowCurve.Checked)
             {
                 MessageBox.Show(ExFun.ToLanguage("key_please_select_a_region"));
                 return;

@@ -154,6 +154,12 @@ namespace ImageSpec.Tests
                 Assert.Equal(new[] { "X=1,Y=2" }, list.Items.Cast<object>().Select(o => o.ToString()));
                 Assert.Contains(chart.Series.Cast<Series>(), s => s.Name == "X=1,Y=2");
                 Assert.DoesNotContain(chart.Series.Cast<Series>(), s => s.Name == "X=5,Y=2");
+                // Curve positions have no names: renaming one is refused, and the list keeps showing them.
+                ((System.Collections.Generic.List<int>)t.GetField("selectPosition", Private).GetValue(form)).Add(3);
+                ((CheckBox)t.GetField("chxShowCurve", Private).GetValue(form)).Checked = true;
+                list.SelectedIndex = 0;
+                Assert.Equal(1, FormDriver.DismissingMessages(() => t.GetMethod("RenameToolStripMenuItem_Click", Private).Invoke(form, new object[] { null, null })));
+                Assert.Equal(new[] { "3" }, list.Items.Cast<object>().Select(o => o.ToString()));
             }
         }
     }

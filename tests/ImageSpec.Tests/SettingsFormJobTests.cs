@@ -50,7 +50,7 @@ namespace ImageSpec.Tests
             Assert.True(done(), what);
         }
 
-        /// <summary>Runs action, closing every message box it shows; how many it showed.</summary>
+        /// <summary>Runs action, closing every message box or other dialog it shows; how many message boxes it showed.</summary>
         public static int DismissingMessages(Action action)
         {
             int shown = 0;
@@ -60,9 +60,9 @@ namespace ImageSpec.Tests
                 {
                     foreach (Form box in new List<Form>(Application.OpenForms.OfType<Form>()))
                     {
-                        if (box.GetType().Name == "MessageBoxForm")
+                        if (box.Modal && !box.InvokeRequired)
                         {
-                            shown++;
+                            shown += box.GetType().Name == "MessageBoxForm" ? 1 : 0;
                             box.Close();
                         }
                     }
