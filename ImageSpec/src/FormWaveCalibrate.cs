@@ -42,8 +42,9 @@ namespace ImageSpec
 
         List<List<PickData>> standards = new List<List<PickData>>();
         /// <summary>
-        /// One slot per entry in listBox1, indexed by the same position as standards. Each slot
-        /// holds the frames captured for that standard, and the slot owns its list.
+        /// One slot per entry in listBox1, indexed by the same position as standards, and made
+        /// anew with them. Each slot holds the frames captured for that standard, and the slot
+        /// owns its list.
         /// </summary>
         public List<byte[]>[] TestYZData = new List<byte[]>[12];
         float minOffset=0;
@@ -178,6 +179,7 @@ namespace ImageSpec
             var stds = GlobalData.userData.SCI_stdYZData;
             if (stds != null)
             {
+                this.TestYZData = new List<byte[]>[stds.Count];
                 for (int i = 0; i < stds.Count; i++)
                 {
                     this.listBox1.Items.Add($"标准{i + 1}");
@@ -448,10 +450,9 @@ namespace ImageSpec
             var rows=this.gvSample.GetSelectedRows();
             if (rows.Length == 0)
                 return;
-            // The chart series are split by name. cs1 holds the curves in row order. cs2 holds the
-            // difference series, which start at row 1, hence the rowIndex - 1 below.
-            var cs1 = this.chartControl1.Series.Where(m => !m.Name.Contains("差异")).ToList();
-            var cs2 = this.chartControl1.Series.Where(m => m.Name.Contains("差异")).ToList();
+            // The chart may show only the selected rows' curves, so a row's curve and its
+            // difference series are found by the row's name.
+            var series = this.chartControl1.Series.ToList();
 
             for (int i = rows.Length-1; i >= 0; i--)
             {
@@ -460,10 +461,10 @@ namespace ImageSpec
                 if (rowIndex == 0)
                     continue;
 
-                this.chartControl1.Series.Remove((Series)cs1[rowIndex]);
-                if (rowIndex > 0)
+                var name = this.sampleList[rowIndex].name;
+                foreach (var curve in series.Where(m => m.Name == name || m.Name == name + "差异"))
                 {
-                    this.chartControl1.Series.Remove((Series)cs2[rowIndex -1]);
+                    this.chartControl1.Series.Remove(curve);
                 }
                 this.sampleList.RemoveAt(rowIndex);
                 tableSample.Rows.RemoveAt(rowIndex);
@@ -508,6 +509,8 @@ namespace ImageSpec
                         // This points currentPickDatas at standards[i], so OnSelectedData2 appends
                         // the swept results to that standard's own list.
                         this.currentPickDatas = standards[i];
+                        if (!this.IsHandleCreated)
+                            return;
                         this.Invoke(new Action(() =>
                         {
                             // This trims the standard back to its reference entry, so a new sweep
@@ -565,6 +568,8 @@ namespace ImageSpec
                 // null.
                 Bitmap bmp;
                 this.formMeasureStd.measureData = MeasureData.CreateMeasureData(divTestData, out bmp);
+                if (!this.IsHandleCreated)
+                    return;
                 this.Invoke(new Action(() =>
                  {
                      this.formMeasureStd.ShowImage(bmp);
@@ -690,9 +695,6 @@ namespace ImageSpec
             if (openFileDialog.ShowDialog() != DialogResult.OK)
                 return;
 
-            // The old standards are dropped before parsing starts. If the file fails partway, the
-            // list stays empty while listBox1 still shows its previous items.
-            this.standards.Clear();
             var datas = new List<float[]>();
 
             FileStream stream = null;
@@ -705,13 +707,13 @@ namespace ImageSpec
                     : new HSSFWorkbook(stream);
                 var sheet = wk.GetSheetAt(0);
                 var rowCount = sheet.LastRowNum;
-                // Row 0 of the sheet is treated as a header. Reading stops at the first row whose
-                // first cell is empty. Columns 1 to 31 hold the 31 reflectance values, and a
-                // missing cell is left at 0.
+                // Row 0 of the sheet is treated as a header. Reading stops at the first row that is
+                // blank or whose first cell is empty. Columns 1 to 31 hold the 31 reflectance
+                // values, and a missing cell is left at 0.
                 for (int i = 1; i <= rowCount; i++)
                 {
                     var row = sheet.GetRow(i);
-                    if (string.IsNullOrEmpty(row.GetCell(0)?.ToString()))
+                    if (string.IsNullOrEmpty(row?.GetCell(0)?.ToString()))
                         break;
 
                     var refArr = new float[31];
@@ -725,6 +727,10 @@ namespace ImageSpec
                     datas.Add(refArr);
                 }
 
+                // The old standards, and the frames captured for them, are dropped only once the
+                // file has been read, so a file that fails keeps them and listBox1 in step.
+                this.standards.Clear();
+                this.TestYZData = new List<byte[]>[datas.Count];
                 //将文件中的数据显示到用户界面
                 this.listBox1.Items.Clear();
                 for (int i = 0; i < datas.Count; i++)

@@ -50,8 +50,11 @@ namespace ImageSpec.Tests
             Assert.True(done(), what);
         }
 
-        /// <summary>Runs action, closing every message box or other dialog it shows; how many message boxes it showed.</summary>
-        public static int DismissingMessages(Action action)
+        /// <summary>
+        /// Runs action, closing every message box or other dialog it shows; how many message boxes it
+        /// showed. Given a file name, Mono's file dialog is answered with it.
+        /// </summary>
+        public static int DismissingMessages(Action action, string fileName = null)
         {
             int shown = 0;
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -60,7 +63,13 @@ namespace ImageSpec.Tests
                 {
                     foreach (Form box in new List<Form>(Application.OpenForms.OfType<Form>()))
                     {
-                        if (box.Modal && !box.InvokeRequired)
+                        Button open = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open");
+                        if (box.Modal && !box.InvokeRequired && fileName != null && open != null)
+                        {
+                            box.Controls.OfType<ComboBox>().ElementAt(1).Text = fileName;
+                            open.PerformClick();
+                        }
+                        else if (box.Modal && !box.InvokeRequired)
                         {
                             shown += box.GetType().Name == "MessageBoxForm" ? 1 : 0;
                             box.Close();

@@ -13,8 +13,8 @@ namespace ImageSpec.Tests
 {
     /// <summary>
     /// Jobs of the windows FormSpectralImage opens (built, not started): the pixel→wavelength fit of
-    /// FormWaveFit, the laser→focus curve of FormFocalLength and FormAutoSeparation's clustering, each
-    /// run through the window's own button handler.
+    /// FormWaveFit, the laser→focus curve of FormFocalLength, FormAutoSeparation's clustering and
+    /// FormWaveCalibrate's sample and standard lists, each run through the window's own button handler.
     /// </summary>
     public class SpectralWindowsTests
     {
@@ -90,6 +90,60 @@ namespace ImageSpec.Tests
                 Assert.Equal(254.02, focal.fitedPositions[99], 6);
                 ResidualsZeroUncheckedBlank(grid, 5, Get<TextBox>(form, "txtFormula").Text);
             }
+        }
+
+        static void Sheet(string file, params float[][] rows)
+        {
+            var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            var sheet = book.CreateSheet();
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("name");
+            for (int i = 0; i < rows.Length; i++)
+            {
+                if (rows[i] == null) continue; // a blank row
+                var row = sheet.CreateRow(i + 1);
+                row.CreateCell(0).SetCellValue("std" + i);
+                for (int j = 0; j < 31; j++) row.CreateCell(j + 1).SetCellValue(rows[i][j]);
+            }
+            using (var stream = System.IO.File.Create(file)) book.Write(stream);
+        }
+
+        [Fact]
+        public void WaveCalibrateDeletesSampleCurvesAndKeepsStandardsAndTheirFramesInStep()
+        {
+            GlobalData.defaultSetting = GlobalData.defaultSetting ?? new DefaultSetting();
+            if (GlobalData.TranslateTool == null) GlobalData.InitTranslateTool();
+            // Thirteen saved standards.
+            GlobalData.userData = new UserData { SCI_stdYZData = Enumerable.Range(0, 13).Select(i => ColorTests.Flat(10 + i)).ToList() };
+            string file = System.IO.Path.GetTempFileName() + ".xlsx";
+            using (var form = new FormWaveCalibrate(null))
+            {
+                form.Show();
+                var list = Get<ListBox>(form, "listBox1");
+                Assert.Equal(13, list.Items.Count);
+                list.SelectedIndex = 12;
+                form.TestYZData[12] = new List<byte[]> { new byte[2] };
+
+                // Of three debug samples the chart shows the selected one; deleting it removes its curve.
+                MethodInfo select = form.GetType().GetMethod("OnSelectedData", Private);
+                foreach (float level in new[] { 20f, 40f, 60f })
+                    select.Invoke(form, new object[] { new PickData(ColorTests.Flat(level)) });
+                Get<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gvSample").FocusedRowHandle = 2;
+                Click(form, "btnDel_Click");
+                Assert.Equal(new[] { "系列1", "系列2" }, Get<List<PickData>>(form, "sampleList").Select(p => p.name));
+                Assert.DoesNotContain(Get<DevExpress.XtraCharts.ChartControl>(form, "chartControl1").Series, c => c.Name.StartsWith("系列3"));
+
+                // A sheet read up to its blank row replaces the standards and drops the frames of the old ones.
+                Sheet(file, ColorTests.Flat(30), ColorTests.Flat(50), null, ColorTests.Flat(70));
+                Assert.Equal(0, FormDriver.DismissingMessages(() => Click(form, "btnImportStdData_Click"), file));
+                Assert.Equal(2, list.Items.Count);
+                Assert.Equal(new List<byte[]>[2], form.TestYZData);
+                // A file that cannot be read is reported and leaves both as they were.
+                System.IO.File.WriteAllText(file, "not a workbook");
+                Assert.Equal(1, FormDriver.DismissingMessages(() => Click(form, "btnImportStdData_Click"), file));
+                list.SelectedIndex = 1;
+                Assert.Equal(50f, Get<List<PickData>>(form, "currentPickDatas")[0].dataRef[0]);
+            }
+            System.IO.File.Delete(file);
         }
 
         [Fact]
