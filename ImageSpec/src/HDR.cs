@@ -620,7 +620,9 @@ namespace ImageSpec
             try
             {
                 // Only 16-bit or float data is saved. The header is written before the data, and a
-                // header error stops the save.
+                // header error stops the save. The data replaces a file of that name, as the
+                // header counts only these lines.
+                System.IO.File.Delete(filePath);
                 this.SaveBILBands(filePath);
                 return string.Empty;
             }

@@ -71,6 +71,8 @@ namespace ImageSpec.Tests
             // Save (btnSave, original signal) and open (btnOpen) give the same spectra back.
             string file = Path.Combine(dir, "m.spe");
             Assert.Equal("", hdr.SaveHdr(file));
+            // Saved again over the same file, the data replaces it.
+            Assert.Equal("", hdr.SaveHdr(file));
             HDR opened = EnviHelper.ReadHeader(file);
             Assert.Equal("", EnviHelper.ReadBILBands(file, opened));
             Assert.Equal(frames, opened.lines);
