@@ -144,6 +144,9 @@ namespace ImageSpec.Tests
                 Assert.Equal(50f, Get<List<PickData>>(form, "currentPickDatas")[0].dataRef[0]);
             }
             System.IO.File.Delete(file);
+            // The window made a camera for itself.
+            GlobalData.baseCamera?.CloseCamera();
+            GlobalData.baseCamera = null;
         }
 
         [Fact]
