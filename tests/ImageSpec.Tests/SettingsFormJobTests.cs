@@ -545,7 +545,11 @@ namespace ImageSpec.Tests
                 Assert.Equal(0, FormDriver.DismissingMessages(() => FormDriver.EditGrid(form, form.cameraProperty, "ExposureTime", 3000)));
                 Assert.Equal(3000f, camera.GetFloatValue("ExposureTime"));
             }
+            // Stopped as the Stop button does; the capture file is closed once the grab has stopped.
+            var stopped = new ManualResetEventSlim();
+            camera.GrabStopped += (o, e) => stopped.Set();
             camera.StopCamera();
+            Assert.True(stopped.Wait(10000));
             // An odd stored zone size is refused and shown; the grid still gets its object.
             setting.ROIZoneMode = ROIZoneMode.On;
             setting.ROIZone0Size = 101;
