@@ -1708,7 +1708,6 @@ namespace ImageSpec
 
                 byte[] fData = new byte[bands * samples * 4];
                 fs = new FileStream(filePath, FileMode.Create);
-                fs.Seek(0, SeekOrigin.End);
 
                 fixed (byte* pFData = fData)
                 {
